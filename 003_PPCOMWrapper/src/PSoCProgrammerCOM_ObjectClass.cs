@@ -745,5 +745,9 @@ namespace PP_COM_Wrapper
         [MethodImpl(MethodImplOptions.InternalCall), DispId(44)]
         [return: MarshalAs(UnmanagedType.BStr)]
         public virtual extern string Version();
+        /// <summary>Raised by the server when a probe is plugged in, with the probe's name.</summary>
+        public virtual extern event _IPSoCProgrammerCOM_ObjectEvents_ConnectedEventHandler Connected;
+        /// <summary>Raised by the server when a probe is pulled out, with the probe's name.</summary>
+        public virtual extern event _IPSoCProgrammerCOM_ObjectEvents_DisconnectedEventHandler Disconnected;
     }
 }
