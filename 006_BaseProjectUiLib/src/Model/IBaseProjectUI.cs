@@ -22,7 +22,17 @@ namespace BaseProjectUiLib.Model
         SUCCESS,
         WARN_CSX_UNASSIGNED,
         WARN_CSX_DUPLICATE,
-        IO_ERROR = 0
+        IO_ERROR = 0,
+        AutoCorrect,
+        Cancel,
+        PathNotFound,
+        InvalidPath,
+        // The names the libraries and the form spell the same two results with.
+        Saved = SUCCESS,
+        SAVED = SUCCESS,
+        Success = SUCCESS,
+        OK = SUCCESS,
+        Failed = ERROR
     }
     /// <summary>
     /// Values run 0 to 3 in order; unlike enuSaveResponse, IO_ERROR here is distinct from ERROR.
@@ -32,9 +42,15 @@ namespace BaseProjectUiLib.Model
         ERROR,
         SUCCESS,
         WARN_CSX_UNASSIGNED,
-        IO_ERROR
+        IO_ERROR,
+        // Sucessful and OK are the same result; Duplicate is what the library returns for a
+        // button row with no CSx assigned.
+        Sucessful = SUCCESS,
+        OK = SUCCESS,
+        Duplicate = WARN_CSX_UNASSIGNED,
+        Failed = ERROR
     }
-    public enum enuResponseCode { ERROR, SUCCESS };
+    public enum enuResponseCode { ERROR, SUCCESS, Success = SUCCESS, OK = SUCCESS, Fail = ERROR };
 }
 
 namespace BaseProjectUiLib
