@@ -127,7 +127,7 @@ namespace HEXtoSVF
             int returnCode = S_OK;
 
             uint absTemperature = (uint)Math.Abs((int)numericUpDownTemperature.Value);
-            uint isNegative = (numericUpDownTemperature.Value > 0) ? (uint)1 : (uint)0;
+            uint isNegative = (numericUpDownTemperature.Value < 0) ? (uint)1 : (uint)0;
 
             int hr = CodeGenerator.SetTemperature(isNegative, absTemperature);
             if (!SUCCEEDED(hr))
@@ -141,15 +141,16 @@ namespace HEXtoSVF
         }
 
         /// <summary>
-        /// Accepts only rooted paths that start with a drive letter or a backslash, such as
-        /// "C:\fw\app.hex" or "C:\". Null and empty strings fail. After the first character of each
+        /// Accepts rooted paths that start with a drive letter or a backslash, such as
+        /// "C:\fw\app.hex" or "C:\", and any path rooted on this system, such as "/fw/app.hex".
+        /// Null and empty strings fail. In the drive-letter form, after the first character of each
         /// segment, / : * ? &lt; &gt; " | are rejected.
         /// </summary>
         public static bool IsValidPath(string path)
         {
             string pattern = @"^(([a-zA-Z]\:)|(\\))(\\{1}|((\\{1})[^\\]([^/:*?<>""|]*))+)$";
             Regex reg = new Regex(pattern, RegexOptions.Compiled | RegexOptions.IgnoreCase);
-            return (path != null) && reg.IsMatch(path);
+            return (path != null) && (reg.IsMatch(path) || Path.IsPathRooted(path));
         }
 
         /// <summary>
@@ -438,8 +439,8 @@ namespace HEXtoSVF
             AboutBox new_about = new AboutBox();
             int new_left = this.Left + (this.Width / 2) - (new_about.Width / 2);
             int new_top = this.Top + (this.Height / 2) - (new_about.Height / 2);
-            new_about.ShowDialog();
             new_about.Location = new Point(new_left, new_top);
+            new_about.ShowDialog();
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
