@@ -1,0 +1,24 @@
+// Stand-in for the target board's buses behind the programmer probe: the devices on its I2C bus
+// and on its SPI bus. One bus for the whole process, whichever probe or COM object reaches it.
+using System.Collections.Generic;
+
+namespace PP_COM_Wrapper
+{
+    public static class SimulatedBus
+    {
+        // ==== THE place where the simulated I2C devices are registered: one line per device. ====
+        public static readonly List<I2CSlave> m_I2CSlaves = new List<I2CSlave>
+        {
+            new RegisterSlave(0x50, 256),
+        };
+
+        public static readonly SpiShiftRegister m_SpiDevice = new SpiShiftRegister(4);
+
+        /// <summary>The slave that acknowledges the 7-bit address, or null.</summary>
+        public static I2CSlave FindSlave(int address)
+        {
+            lock (m_I2CSlaves)
+                return m_I2CSlaves.Find(s => s.m_Address == address);
+        }
+    }
+}
