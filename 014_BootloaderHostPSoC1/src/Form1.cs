@@ -168,7 +168,13 @@ namespace Bootloader_Host_PSoC1
             // Forces the status text to paint now, because the download below runs on the UI
             // thread.
             Refresh();
-            Bootloader.UpdateFirmware(fName);
+            int rez = Bootloader.UpdateFirmware(fName);
+            if (!SUCCEEDED(rez))
+            {
+                StatusLabel.ForeColor = Color.Red;
+                StatusLabel.Text = "Failed";
+                return rez;
+            }
             StatusLabel.Text = "Ready";
             return 1;
         }
@@ -460,7 +466,7 @@ namespace Bootloader_Host_PSoC1
 
         private void labelFPath_TextChanged(object sender, EventArgs e)
         {
-            if (cbAddress.Items.Count > 0)
+            if (cbAddress.SelectedIndex >= 0)
             {
                 DnLoadBtn.Enabled = true;
             }
