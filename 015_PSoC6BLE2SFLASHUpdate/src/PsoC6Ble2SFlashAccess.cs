@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace PSoC6_BLE2_SFLASH_Update
@@ -269,8 +268,10 @@ namespace PSoC6_BLE2_SFLASH_Update
         #region Temp
 
 
-        [DllImport("kernel32.dll")]
-        public static extern int GetTickCount();
+        public static int GetTickCount()
+        {
+            return Environment.TickCount;
+        }
 
         public static bool SUCCEEDED(int hr)
         {
@@ -300,6 +301,7 @@ namespace PSoC6_BLE2_SFLASH_Update
         {
             dataOut = 0;
             String strError;
+            LastError = String.Empty;
 
             // Bit 0 of the call word selects where parameters live: when clear, the IPC data
             // register receives the SRAM scratch address and the ROM reads its arguments from
@@ -366,8 +368,8 @@ namespace PSoC6_BLE2_SFLASH_Update
                 }
             }
 
-            // Success only means the status nibble was 0xA; a non-success code never makes this
-            // return, it times out instead.
+            // Success only means the status nibble was 0xA; an SROM error code fails above with
+            // dataOut holding it.
             return hr;
         }
 
@@ -473,9 +475,14 @@ namespace PSoC6_BLE2_SFLASH_Update
                 dataOut = (UInt32)status;
                 if (SUCCEEDED(hr))
                 {
-                    // The result is ready only when the top nibble equals 0xA; any other top
-                    // nibble, including 0xF error codes, keeps polling until timeout.
+                    // The result is ready when the top nibble is 0xA (success) or 0xF (an error
+                    // code, which fails the call at once); any other value keeps polling until
+                    // timeout.
                     resultReady = ((dataOut & MXS40_SROMAPI_STATUS_MSK) == (MXS40_SROMAPI_STATUS_OK));
+                    if ((dataOut & MXS40_SROMAPI_STATUS_MSK) == MXS40_SROMAPI_STATUS_MSK)
+                    {
+                        return E_FAIL;
+                    }
                 }
 
                 if (!resultReady)
