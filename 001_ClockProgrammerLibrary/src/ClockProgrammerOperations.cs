@@ -1599,15 +1599,14 @@ namespace ClockProgrammerLibrary
 
         /// <summary>
         /// Builds a value from four bytes starting at index, most significant first; a zero byte
-        /// skips its step. The length check allows index + 3 to fall exactly at the end of the
-        /// array.
+        /// skips its step. The array must hold the bytes index to index + 3.
         /// </summary>
         int GetChecksumFromJedec(byte[] writeData, int index)
         {
             int checkSum = 0;
             int checkSumArr = 0;
 
-            if (writeData.Length < index + 3)
+            if (writeData.Length < index + 4)
                 return -1;
 
             if (writeData[index] != 0x00)
@@ -1658,9 +1657,9 @@ namespace ClockProgrammerLibrary
                 if (LoadChecksum(i, out HIGHChecksum) != S_OK)
                     return E_FAIL;
 
-                // FS profile i's checksum is read at 128 + 252*i plus 2 per earlier profile.
-                // Example: i = 1 reads at offset 380.
-                LOWChecksum = GetChecksumFromJedec(jedecBytes, atlasArrayIndex + 252 * i);
+                // FS profile i's block starts at 128 + 256*(i - 1); its checksum sits in the last
+                // bytes of the block. Example: i = 1 reads at offset 380.
+                LOWChecksum = GetChecksumFromJedec(jedecBytes, atlasArrayIndex + 256 * (i - 1) + 252);
 
                 if (HIGHChecksum != LOWChecksum)
                 {
@@ -1669,9 +1668,6 @@ namespace ClockProgrammerLibrary
                 profileStr = string.Format(Resource.FS, i - 1);
 
                 AppendTextToLog(string.Empty, string.Format(Resource.VerifyingChecksumProfile, profileStr), false);
-
-
-                atlasArrayIndex += ((i == 0) ? COMMON_SECTION_JEDEC_ADDR : (2));
             }
             return S_OK;
         }
@@ -1911,9 +1907,7 @@ namespace ClockProgrammerLibrary
                 m_Errors.Add(Resource.ErrorReadProtectionLevelFailed);
                 return E_FAIL;
             }
-            // This stores the whole protection word converted to a byte, while Atlas_Checksum
-            // stores only the protection bits, so the two images differ in this byte.
-            extendedImage[m_baFlashImage.Length] = Convert.ToByte(prot);
+            extendedImage[m_baFlashImage.Length] = GetProtectionBits(prot);
             extendedImage[m_baFlashImage.Length + 1] = Convert.ToByte(m_AtlasI2CAddr);
             tempBits = passedJedec.BytesToBits(extendedImage);
             deviceData = passedJedec.BitsToString(tempBits);
@@ -2000,8 +1994,8 @@ namespace ClockProgrammerLibrary
         }
 
         /// <summary>
-        /// On a read-protected device only the address and protection are logged, and the method
-        /// still returns S_OK.
+        /// On a read-protected device only the address and protection are logged, and the read
+        /// fails.
         /// </summary>
         private int Atlas_Read()
         {
@@ -2039,7 +2033,7 @@ namespace ClockProgrammerLibrary
             {
                 m_Errors.Add(string.Format(Resource.ErrorRRWProtectionState, "CY27400"));
                 PrintI2CandProtection(i2cAddr, prot);
-                return S_OK;
+                return E_FAIL;
             }
 
             if (!SUCCEEDED(ReadAtlasData(Resource.Reading, out flashImage)))
@@ -2825,14 +2819,7 @@ namespace ClockProgrammerLibrary
                             currentMem[j] = Convert.ToByte(m_AtlasI2CAddr);
                         if (i == memMap.Length - 3)
                         {
-                            if (protLevel == READ_PROT)
-                                currentMem[j] = READ_PROT;
-                            if (protLevel == WRITE_PROT)
-                                currentMem[j] = WRITE_PROT;
-                            if (protLevel == READ_WRITE_PROT)
-                                currentMem[j] = READ_WRITE_PROT;
-                            else
-                                currentMem[j] = 0;
+                            currentMem[j] = GetProtectionBits(protLevel);
                         }
                     }
                 }
@@ -3080,10 +3067,10 @@ namespace ClockProgrammerLibrary
             int index = 0;
             int len = 4; //One size
             //Count the underscore-separated silicon ID fields
-            for (; index < DBRecord.Length; ++index)
+            for (; siidOffset + index < DBRecord.Length; ++index)
             {
-                // Counts leading fields made of four underscore-separated parts. A record where
-                // every following field matches runs past the end of the array.
+                // Counts leading fields made of four underscore-separated parts, up to the end
+                // of the record.
                 if (DBRecord[siidOffset + index].Split('_').Length != len)
                 {
                     break;
@@ -3166,7 +3153,7 @@ namespace ClockProgrammerLibrary
                 if (m_connectedKitVersion != kitVersion.CY3675)
                 {
                     AppendTextToLog(string.Empty, Resource.FollowUG, false);
-                    AppendTextToLog(string.Empty, string.Format(Resource.ProgramBoardWHexFW, "CY3672A"), false);
+                    AppendTextToLog(string.Empty, string.Format(Resource.ProgramBoardWHexFW, "CY3675"), false);
                     led_ERROR();
                     return E_FAIL;
                 }
