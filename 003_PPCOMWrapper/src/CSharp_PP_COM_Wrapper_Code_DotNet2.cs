@@ -32,6 +32,7 @@ namespace PP_COM_Wrapper
     {
         SILICON_ID = 0x00000001,
         JTAG_ID = 0x00000002,
+        CHIPID_TYPE_JTAG = JTAG_ID,
     }
 
     /// <summary>
@@ -55,6 +56,14 @@ namespace PP_COM_Wrapper
         FREQ_00_4 = 0x0000001a,
         FREQ_00_2 = 0x0000009a,
         FREQ_RESET = 0x000000fc,
+        // Names used by ProgrammerLibrary; 0.5, 0.75 and 1.0 MHz have no code in this table.
+        MHz_6 = FREQ_06_0,
+        MHz_3 = FREQ_03_0,
+        MHz_1_5 = FREQ_01_5,
+        MHz_One = 0x000000a0,
+        MHz_3_Quarters = 0x000000a1,
+        Khz_750 = MHz_3_Quarters,
+        MHz_Half = 0x000000a2,
     }
 
     public enum enumHexFileType
@@ -69,6 +78,8 @@ namespace PP_COM_Wrapper
         SPIRIT = 0x00000007,
         STREET_FIGHTER = 0x00000008,
         EEPROM = 0x00000009,
+        ENUM_HEX_FILE_TYPE_PSOC4 = PSoC4,
+        ENUM_HEX_FILE_TYPE_PSOC4_B2B = Gen4_B2B,
     }
 
     /// <summary>
@@ -95,6 +106,11 @@ namespace PP_COM_Wrapper
         SWD = 0x00000008,
         SPI = 0x00000010,
         SWD_SWV = 0x00000020,
+        // ProgrammerLibrary's names: eSWD is its ISSP (PSoC1) path, eJTAG its DAP path.
+        eSWD = ISSP,
+        eJTAG = JTAG,
+        eI2C = I2C,
+        ePROPRIETARY_I2C = 0x00000040, // TrueTouch Bridge
     }
 
     public enum enumSWVMode
@@ -111,6 +127,20 @@ namespace PP_COM_Wrapper
         ARRAY_NVL_FACTORY = 0x00000008,
         ARRAY_NVL_WO_LATCHES = 0x00000010,
         ARRAY_ALL = 0x0000001f,
+        PP_SA_USER = ARRAY_FLASH,
+        PP_SA_USERNVL = ARRAY_NVL_USER,
+        enumSonosArrays_USER = ARRAY_NVL_USER,
+        PP_SA_WONVL = ARRAY_NVL_WO_LATCHES,
+    }
+
+    /// <summary>
+    /// The probe head a Gen4 back-to-back part is reached through, passed as the protocol
+    /// connector.
+    /// </summary>
+    public enum enumHeadIDWrapper
+    {
+        ENUM_CYHEADID_MASTER = 0x00000000,
+        ENUM_CYHEADID_SLAVE = 0x00000001,
     }
 
     public enum enumSpiBitOrder

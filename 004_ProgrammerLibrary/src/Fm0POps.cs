@@ -7,7 +7,6 @@ using System.Xml.Schema;
 using System.IO;
 using System.Threading;
 using System.Reflection;
-using ProgrammerLibrary.Protocol.PC4.Records;
 using ProgrammerLibrary.MemDescriptors;
 
 namespace ProgrammerLibrary
@@ -21,6 +20,8 @@ namespace ProgrammerLibrary
         #region Internal Constants
 
         private const byte SEARCH_ALL_DEVICES = 0;
+        private const int SUCCESS = S_OK;
+        private const int CYRET_ERR_GENERAL = E_FAIL;
 
         private const string VOLANS_FAMILY_NAME = "S6E1Axx";
         private const string BERRYPECKER_FAMILY_NAME = "S6E1Bxx";
@@ -74,16 +75,14 @@ namespace ProgrammerLibrary
 
         #region Private Variables
 
-        byte[] m_UserFlash;
+        internal byte[] m_UserFlash;
         bool flagOfCrane = false;
         int hexImageSize = 0;
         protected DelegateNoParam PrintReadFlash_Del;
 
         #endregion Private Variables
 
-        [DllImport("Kernel32", EntryPoint = "GetTickCount")]
-        
-        public static extern int GetTickCount();
+        public static int GetTickCount() { return Environment.TickCount; }
 
         #region Constructor
         public Fm0POps()
@@ -244,6 +243,9 @@ namespace ProgrammerLibrary
         // Auto-detect device based on Silicon ID
         protected int AutoChipDetectionBySiliconID(out ActiveDevice detectedDevice)
         {
+            // The caller passes m_ActiveDevice itself as detectedDevice, so the chosen name is
+            // kept before detectedDevice is cleared.
+            string activeDeviceName = m_ActiveDevice.deviceName;
             detectedDevice = new ActiveDevice();
             detectedDevice.flashSize = 0;
 
@@ -301,7 +303,7 @@ namespace ProgrammerLibrary
                     }
                     
                     //If previously active device is in devList, stop search and mark it as active
-                    if (devList[devCnt] == m_ActiveDevice.deviceName)
+                    if (devList[devCnt] == activeDeviceName)
                     {
                         detectedDevice.acquireModes = acquireModes;
                         detectedDevice.deviceName = devList[devCnt];
@@ -1026,7 +1028,7 @@ namespace ProgrammerLibrary
                 }
 
                 // read flash data
-                byte[] readedBlock; byte qualityValue = 0;
+                byte[] readedBlock; int qualityValue = 0;
 
 
                 if (!string.IsNullOrEmpty(family_Name) && family_Name.Contains(CRANE_FAMILY_NAME))
@@ -1040,10 +1042,8 @@ namespace ProgrammerLibrary
 
                     int start = 0;
                     int lenght = 0;
-                    for (int i = 0; i < flashBank.Length; i++)
+                    for (int i = 0; i < flashBank.Length - 1; i++)
                     {
-                        // flashBank[i + 1] is read here with i reaching flashBank.Length - 1, so
-                        // the match has to be found before the last sector start.
                         if (address > flashBank[i] && address < flashBank[i + 1])
                         {
                             // Rows past the fifth sector start are mapped to a read-row index that
@@ -1088,8 +1088,7 @@ namespace ProgrammerLibrary
                     }
                 }
 
-                // Every byte of an erased sector must read back as 0xFF. qualityValue is a byte,
-                // so a count above 255 wraps around.
+                // Every byte of an erased sector must read back as 0xFF.
                 if (qualityValue != 0) 
                 {
                     AppendTextWithStyleToLog("ERROR! -->", string.Format(((qualityValue > 1) ? "EraseRow test is failed. {0} bytes are not 0xFF" : "EraseRow test is failed. {0} byte is not 0xFF"), qualityValue), false, LogRowType.Error);
@@ -1778,7 +1777,7 @@ namespace ProgrammerLibrary
 
                 // The hex buffer is cleared first, so that HexDumpReadFlash starts writing at
                 // address 0 into an empty image.
-                pp.HEX_RemoveAll(ref m_lastError);
+                pp.HEX_RemoveAll(out m_lastError);
 
                 returnValue = Read();
                 if (!SUCCEEDED(returnValue))
@@ -1796,7 +1795,7 @@ namespace ProgrammerLibrary
                     }
                 }
 
-                returnValue = pp.HEX_WriteNewFile(m_sReadToHexFile, ref m_lastError) ;
+                returnValue = pp.HEX_WriteNewFile(m_sReadToHexFile, out m_lastError) ;
                 if (!SUCCEEDED(returnValue))
                 {
                     throw new Exception();
@@ -1818,7 +1817,7 @@ namespace ProgrammerLibrary
             }
 
             // remove all hex files from memeory 
-            pp.HEX_RemoveAll(ref m_lastError);
+            pp.HEX_RemoveAll(out m_lastError);
             return returnValue;
         }
         #endregion FM0 Read Methods
@@ -2117,18 +2116,9 @@ namespace ProgrammerLibrary
                         // Resizing to 256 + i also zero-fills any skipped all-zero blocks in
                         // front, so each kept block stays at its own offset.
                         Array.Resize<byte>(ref tmpArray, 256 + i);
-                        for (int j = i; j < i + 256; j++)
+                        for (int j = i; j < i + 256 && j < sourceArray.Length; j++)
                         {
-                            if (i == 0)
-                            {
-                                tmpArray.SetValue(sourceArray[j], j);  
-                            }
-                            else
-                            {
-                                // For blocks after the first, the copy is shifted back by one byte
-                                // relative to j.
-                                tmpArray.SetValue(sourceArray[j-1], j-1);
-                            }
+                            tmpArray.SetValue(sourceArray[j], j);
                         }
                     }
 			    }

@@ -5,6 +5,7 @@ namespace ProgrammerLibrary
 {
     internal class Gen4B2BOps : PSoC4Ops
     {
+        private const int CYRET_SUCCESS = S_OK;
         private const int SFLASH_CPUSS_PROTECTION = 0x0FFFF07C;
         private const int CHIP_PROT_VIRGIN = 0;
         private const int CHIP_PROT_OPEN = 1;
@@ -892,6 +893,22 @@ namespace ProgrammerLibrary
         }
 
     /// <summary>
+    /// ReadToHex of PSoC4Ops, with Read told to dump both halves into the hex buffer.
+    /// </summary>
+    public override int ReadToHex()
+    {
+        m_bReadToHexOperation = true;
+        try
+        {
+            return base.ReadToHex();
+        }
+        finally
+        {
+            m_bReadToHexOperation = false;
+        }
+    }
+
+    /// <summary>
     /// Reads master then slave and prints the combined arrays only when both halves were read. A
     /// PROTECTED master stops before the slave is touched.
     /// </summary>
@@ -927,7 +944,15 @@ namespace ProgrammerLibrary
             return status;
         if (SUCCEEDED(status))
         {
-            PrintReadArrays();
+            // The read result of both halves is the combined image, for the library's caller
+            // and for the hex dump of ReadToHex.
+            m_baFlashImage = m_baFlashImage_B2B;
+            m_baFlashProtection = m_baFlashProtection_B2B;
+            m_baChipLevelProtection = m_baChipLevelProtection_B2B;
+            if (m_bReadToHexOperation)
+                PrintReadFlash_Del();
+            else
+                PrintReadArrays();
         }
 
         return status;

@@ -15,8 +15,11 @@ namespace ProgrammerLibrary
         public const uint PSOC3_5_WRITE_ONCE_NVL_ADDR   = 0x90100000;
         #endregion Memory Map Definitions
 
-        [System.Runtime.InteropServices.DllImport("Kernel32", EntryPoint = "GetTickCount")]
-        public static extern int GetTickCount();
+        protected const int CY_SUCCESS = S_OK;
+        protected const int CY_ERROR = E_FAIL;
+        protected const int FALSE = 0;
+
+        public static int GetTickCount() { return Environment.TickCount; }
 
         public List<ProgrammerOperations.NvlArrayData> m_arraysNVL = new List<ProgrammerOperations.NvlArrayData>();
         public List<ProgrammerOperations.NvlArrayData> m_arraysWONVL = new List<ProgrammerOperations.NvlArrayData>();
@@ -1007,7 +1010,7 @@ namespace ProgrammerLibrary
 
                 // Empty the hex buffer so the dump starts from a blank image; it is emptied again
                 // after writing.
-                pp.HEX_RemoveAll(ref m_lastError);
+                pp.HEX_RemoveAll(out m_lastError);
 
                 if (!SUCCEEDED(retVal = Read()))
                 {
@@ -1023,7 +1026,7 @@ namespace ProgrammerLibrary
                 }
 
                 // And finally write to file
-                if (!SUCCEEDED(retVal = pp.HEX_WriteNewFile(m_sReadToHexFile, ref m_lastError)))
+                if (!SUCCEEDED(retVal = pp.HEX_WriteNewFile(m_sReadToHexFile, out m_lastError)))
                 {
                     throw new Exception();
                 }
@@ -1043,7 +1046,7 @@ namespace ProgrammerLibrary
             {
                 PrintReadFlash_Del = this.PrintReadArrays;
             }
-            pp.HEX_RemoveAll(ref m_lastError);
+            pp.HEX_RemoveAll(out m_lastError);
 
             return retVal;
         }

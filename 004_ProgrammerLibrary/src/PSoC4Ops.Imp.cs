@@ -31,8 +31,13 @@ namespace ProgrammerLibrary
 
         #region Wrapper imports
 
-        [System.Runtime.InteropServices.DllImport("kernel32.dll")]
-        public static extern int GetTickCount();
+        public static int GetTickCount() { return Environment.TickCount; }
+
+        protected enum ERROR_CODES
+        {
+            CY_SUCCESS = S_OK,
+            CY_ERROR = E_FAIL
+        }
 
         #endregion
 

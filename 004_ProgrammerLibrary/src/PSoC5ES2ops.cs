@@ -210,7 +210,7 @@ namespace ProgrammerLibrary
                     throw new Exception();
                 }
                 // If the mode cannot be read, Reset is assumed so finally restores a defined mode.
-                returnCode = pp.GetAcquireMode(ref oldAcquireMode, ref m_lastError);
+                returnCode = pp.GetAcquireMode(out oldAcquireMode, out m_lastError);
 
                 if (!SUCCEEDED(returnCode))
                 {
@@ -227,7 +227,7 @@ namespace ProgrammerLibrary
 
                     pp.DAP_ReleaseChip(out m_lastError);
 
-                    returnCode = pp.GetAcquireMode(ref oldAcquireMode, ref m_lastError);
+                    returnCode = pp.GetAcquireMode(out oldAcquireMode, out m_lastError);
                     // In Power mode the release may leave the target unpowered, so power is
                     // checked and turned back on before re-acquire.
                     if (SUCCEEDED(returnCode) && oldAcquireMode == AcquireModeStr.Power)

@@ -73,6 +73,70 @@ namespace ProgrammerLibrary
 
         #endregion // API types
 
+        private const int CY_RET_SUCCESS = S_OK;
+
+        #region Memory map
+
+        private enum FlashRegionAddress
+        {
+            MAIN_MAIN = CyMemParser.PSOC6_FLASH_ADDR,
+            MAIN_TOP = CyMemParser.PSOC6_FLASH_ADDR + CyMemParser.PSOC6_FLASH_SIZE,
+            WORK_WORK = CyMemParser.PSOC6_WFLASH_ADDR,
+            WORK_TOP = CyMemParser.PSOC6_WFLASH_ADDR + CyMemParser.PSOC6_WFLASH_SIZE,
+            SUPE_SUPE = CyMemParser.PSOC6_SFLASH_ADDR,
+            SUPE_TOP = CyMemParser.PSOC6_SFLASH_ADDR + CyMemParser.PSOC6_SFLASH_SIZE,
+            SUPE_USER = CyMemParser.PSOC6_USER_AREA_ADDR,
+            SUPE_NAR = CyMemParser.PSOC6_NAR_ADDR,
+            SUPE_PUBKEY = CyMemParser.PSOC6_PUBLIC_KEY_ADDR,
+            SUPE_TOC2 = CyMemParser.PSOC6_TOC2_1_ADDR,
+            SMIF_SMIF = CyMemParser.PSOC6_XIP_ADDR,
+            SMIF_TOP = CyMemParser.PSOC6_XIP_ADDR + CyMemParser.PSOC6_XIP_SIZE,
+            PSOC3_MAIN_START = MAIN_MAIN,
+            SROM = 0x00000000,              // ROM at the bottom of the address map
+            SROM_CONSTANTS = 0x00000000
+        }
+
+        private enum FlashRegionSize
+        {
+            MAIN_MAIN = CyMemParser.PSOC6_FLASH_SIZE,
+            WORK_WORK = CyMemParser.PSOC6_WFLASH_SIZE,
+            SUPE_SUPE = CyMemParser.PSOC6_SFLASH_SIZE,
+            SUPE_USER = CyMemParser.PSOC6_USER_AREA_SIZE,
+            SUPE_NAR = CyMemParser.PSOC6_NAR_SIZE,
+            SUPE_PUBKEY = CyMemParser.PSOC6_PUBLIC_KEY_SIZE,
+            SUPE_TOC2 = CyMemParser.PSOC6_TOC2_SIZE
+        }
+
+        private enum EFuseRegionAddress : uint
+        {
+            PROT_PROT = CyMemParser.PSOC6_EFUSE_PROT_ADDR,
+            PROT_TOP = CyMemParser.PSOC6_EFUSE_PROT_ADDR + CyMemParser.PSOC6_EFUSE_PROT_SIZE,
+            CUST_CUST = CyMemParser.PSOC6_EFUSE_CUSTOM_DATA_ADDR,
+            CUST_TOP = CyMemParser.PSOC6_EFUSE_CUSTOM_DATA_ADDR + CyMemParser.PSOC6_EFUSE_CUSTOM_DATA_SIZE
+        }
+
+        // Word offsets in ROM: the FlashBoot version and the device package word.
+        private enum FlashBootOffsets
+        {
+            RETVAL_OFFSET = 0x00002004,
+            DEVICE_PACKAGE = 0x00002008
+        }
+
+        private enum SMIF_Stage
+        {
+            SMIF_ERASE = FL_CMSIS_FNC_CODE_ERASE,
+            SMIF_PROGRAM = FL_CMSIS_FNC_CODE_PROGRAM,
+            SMIF_VERIFY = FL_CMSIS_FNC_CODE_VERIFY
+        }
+
+        private enum CHECKSUM_METHOD_TYPE
+        {
+            BY_ROW = CHECKSUM_API_SCOPE_ROW,
+            BY_MEMORY_TYPE = CHECKSUM_API_SCOPE_REGION
+        }
+
+        #endregion // Memory map
+
         #region NAMEs
 
         private const string MAIN_FLASH_NAME = "Main Flash";
@@ -140,8 +204,7 @@ namespace ProgrammerLibrary
             new Dictionary<string, KeyValuePair<uint, byte[]>>();   // eFuse Data:
         // <Name, Address:Data>
 
-        [DllImport("kernel32.dll")]
-        public static extern Int32 GetTickCount();
+        public static Int32 GetTickCount() { return Environment.TickCount; }
         #endregion
 
         #region Constructor
@@ -430,7 +493,7 @@ namespace ProgrammerLibrary
 
                     if (doDoubleProtect)
                     {
-                        rc = pp.PSoC6_CheckEfuseIntegrity(ref m_lastError);
+                        rc = pp.PSoC6_CheckEfuseIntegrity(out m_lastError);
                         if (!SUCCEEDED(rc))
                         {
                             throw new Exception();
@@ -441,7 +504,7 @@ namespace ProgrammerLibrary
                     // custom-data area unwritable.
                     if (doProgramEfuseCustomData)
                     {
-                        rc = pp.PSoC6_WriteCustomDataFromHex(bWriteIfBitsBlown, ref m_lastError);
+                        rc = pp.PSoC6_WriteCustomDataFromHex(bWriteIfBitsBlown, out m_lastError);
                         if (!SUCCEEDED(rc))
                         {
                             throw new Exception();
@@ -2520,7 +2583,7 @@ namespace ProgrammerLibrary
                 m_bReadDataPresent = false;
 
                 // remove previously read data from internal buffer
-                pp.HEX_RemoveAll(ref m_lastError);
+                pp.HEX_RemoveAll(out m_lastError);
 
                 // Read
                 if (!SUCCEEDED(Read()))
@@ -2562,7 +2625,7 @@ namespace ProgrammerLibrary
                         #region Add metadata record
 
                         object buff = null;
-                        if (!SUCCEEDED(pp.HEX_GenerateMetadata(ref buff, ref m_lastError)))
+                        if (!SUCCEEDED(pp.HEX_GenerateMetadata(out buff, out m_lastError)))
                         {
                             throw new Exception();
                         }
@@ -2581,7 +2644,7 @@ namespace ProgrammerLibrary
                 }
                 
                 // Save to hex file all changed
-                if (!SUCCEEDED(pp.HEX_WriteNewFile(m_sReadToHexFile, ref m_lastError)))
+                if (!SUCCEEDED(pp.HEX_WriteNewFile(m_sReadToHexFile, out m_lastError)))
                 {
                     throw new Exception();
                 }
@@ -2605,7 +2668,7 @@ namespace ProgrammerLibrary
             }
 
             // remove previously read data from internal buffer, all valid data were saved into a file already
-            pp.HEX_RemoveAll(ref m_lastError);
+            pp.HEX_RemoveAll(out m_lastError);
 
             return rc;
         }
@@ -2935,7 +2998,7 @@ namespace ProgrammerLibrary
                         uint eFuseSizeInBytes = Convert.ToUInt32(Math.Ceiling(Convert.ToDouble(eFuseSector.Size) / 8));
                         UInt32 offset = (eFuseSector.AddrStart - 0x90700000) / 8;
 
-                        rc = pp.PSoC6_VerifyProtect(offset, eFuseSizeInBytes, ref m_lastError);
+                        rc = pp.PSoC6_VerifyProtect(offset, eFuseSizeInBytes, out m_lastError);
                         if (!SUCCEEDED(rc))
                         {
                             AppendTextWithStyleToLog(string.Empty, m_lastError);
@@ -2977,7 +3040,7 @@ namespace ProgrammerLibrary
 
                     UInt32 offset = (eFuseSector.AddrStart - 0x90700000) / 8;
                     UInt32 eFuseSizeInBytes = Convert.ToUInt32(Math.Ceiling(Convert.ToDouble(eFuseSector.Size) / 8));
-                    rc = pp.PSoC6_ReadEfuseData(offset, eFuseSizeInBytes, ref comData, ref m_lastError);
+                    rc = pp.PSoC6_ReadEfuseData(offset, eFuseSizeInBytes, out comData, out m_lastError);
                     eFuseBin = comData as byte[];
                     // The returned length is checked against size / 8 rounded down. For a size
                     // that is not a multiple of 8, this differs from the rounded-up count
@@ -4057,7 +4120,7 @@ namespace ProgrammerLibrary
             hexData = new SortedList<int, byte[]>();
 
             int hexRowCount = 0;
-            int rc = pp.HEX_GetRowsCount(ref hexRowCount, ref m_lastError);
+            int rc = pp.HEX_GetRowsCount(out hexRowCount, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 return rc;
@@ -4098,7 +4161,7 @@ namespace ProgrammerLibrary
                 // one row past it, capped at addressEnd + 1.
                 int nextRowAddr = allHexRows.Count > 0 ? allHexRows.Peek() : Math.Min(rowAddr + rowSize, addressEnd + 1);
 
-                rc = pp.HEX_GetDataInRange((uint)rowAddr, (uint)nextRowAddr - 1, ref buff, ref m_lastError);
+                rc = pp.HEX_GetDataInRange((uint)rowAddr, (uint)nextRowAddr - 1, out buff, out m_lastError);
                 if (!SUCCEEDED(rc))
                 {
                     return rc;
@@ -4248,7 +4311,7 @@ namespace ProgrammerLibrary
             if (SUCCEEDED(rc) && false != cyEraseSectorExists)
             {
                 rc = pp.FL_ExecAPI(FL_CYERASESECTOR_API_NAME, address, size, -1, -1, -1, -1,
-                                   -1, -1, -1, timeout, null, ref retValue, ref logMsg);
+                                   -1, -1, -1, timeout, null, out retValue, out logMsg);
             }
             else
             {
@@ -4362,7 +4425,7 @@ namespace ProgrammerLibrary
                 // "checksum" property is 16-bit length in Flash Loader CyChecksum API
                 rc = pp.FL_ExecAPI(FL_CYCHECKSUM_API_NAME, address, size, -1, -1,
                                      -1, -1, -1, -1, -1,
-                                     timeout, null, ref retValue, ref log);
+                                     timeout, null, out retValue, out log);
 
                 // Parse results
                 checksum = (uint)retValue; // retValue is checksum in this case
@@ -4530,7 +4593,7 @@ namespace ProgrammerLibrary
             if (doShortMsg)
             {
                 byte[] chipIdData = GetChipID();
-                if (null != chipIdData && chipIdData.Length >= 2)
+                if (null != chipIdData && chipIdData.Length >= 4)
                 {
                     // In the short form, byte 2 is the revision and byte 3 is the family. The
                     // order differs from the long form, which reads the IDs through the bootloader

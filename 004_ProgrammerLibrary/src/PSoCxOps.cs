@@ -315,8 +315,8 @@ namespace ProgrammerLibrary
         {
             object checksum = null;
             object metadata = null;
-            if (!SUCCEEDED(pp.HEX_GenerateChecksum(ref checksum, ref m_lastError)) ||
-                !SUCCEEDED(pp.HEX_GenerateMetadata(ref metadata, ref m_lastError)))
+            if (!SUCCEEDED(pp.HEX_GenerateChecksum(out checksum, out m_lastError)) ||
+                !SUCCEEDED(pp.HEX_GenerateMetadata(out metadata, out m_lastError)))
             {
                 return E_FAIL;
             }
@@ -464,6 +464,9 @@ namespace ProgrammerLibrary
         /// </summary>
         protected int AutoChipDetection_by_SiliconID(out ActiveDevice detectedDevice)
         {
+            // Callers pass m_ActiveDevice itself as detectedDevice, so the chosen name is kept
+            // before detectedDevice is cleared.
+            string activeDeviceName = m_ActiveDevice.deviceName;
             detectedDevice = new ActiveDevice();
             detectedDevice.flashSize = 0;
 
@@ -495,10 +498,7 @@ namespace ProgrammerLibrary
                         if (SUCCEEDED(hr) == false)
                             return hr;
 
-                        // m_ActiveDevice is read here while the out parameter aliases the target
-                        // only after return, so this compares against the device chosen before
-                        // detection.
-                        if (flashSize > detectedDevice.flashSize || dl[deviceIdx]==m_ActiveDevice.deviceName)
+                        if (flashSize > detectedDevice.flashSize || dl[deviceIdx]==activeDeviceName)
                         {
                             detectedDevice.acquireModes = acquireModes;
                             detectedDevice.deviceName = dl[deviceIdx];
@@ -509,7 +509,7 @@ namespace ProgrammerLibrary
                             detectedDevice.sIDs = SIDs as string[];
                         }
 
-                        if (dl[deviceIdx].ToString() == m_ActiveDevice.deviceName)
+                        if (dl[deviceIdx].ToString() == activeDeviceName)
                             break;
                     }
                 }
@@ -523,6 +523,7 @@ namespace ProgrammerLibrary
         /// </summary>
         protected int AutoChipDetection_by_JtagID(out ActiveDevice detectedDevice)
         {
+            string activeDeviceName = m_ActiveDevice.deviceName;
             detectedDevice = new ActiveDevice();
             detectedDevice.flashSize = 0;
 
@@ -564,7 +565,7 @@ namespace ProgrammerLibrary
                             detectedDevice.pins = pins;
                             detectedDevice.sIDs = SIDs as string[];
                         }
-                        if (dl[deviceIdx].ToString() == m_ActiveDevice.deviceName)
+                        if (dl[deviceIdx].ToString() == activeDeviceName)
                         {
                             detectedDevice.acquireModes = acquireModes;
                             detectedDevice.deviceName = dl[deviceIdx];
@@ -1048,7 +1049,7 @@ namespace ProgrammerLibrary
 
         #region Append text to output window
 
-        protected void AppendTextWithStyleToLog(string actions, string results, bool showTime, LogRowType logRowType = LogRowType.Regular)
+        protected void AppendTextWithStyleToLog(string actions, string results, bool showTime = false, LogRowType logRowType = LogRowType.Regular)
         {
             if (Event_AppendTextWithStyleToLog != null)
             {
@@ -1410,7 +1411,7 @@ namespace ProgrammerLibrary
                             uint endAddr = m_CustomChecksumAddressRanges[i][1];
                             long cpsLength = (long)endAddr - (long)startAddr + 1;
 
-                            hr = pp.HEX_GetDataInRange(startAddr, endAddr, ref CDataInRangeE, ref strCDataInRange);
+                            hr = pp.HEX_GetDataInRange(startAddr, endAddr, out CDataInRangeE, out strCDataInRange);
 
                             if (SUCCEEDED(hr))
                             {

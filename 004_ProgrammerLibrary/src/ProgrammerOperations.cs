@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ProgrammerLibrary.IGenProgCommand;
 using PP_COM_Wrapper;
 using System.Windows.Forms;
 using ProgrammerLibrary.MemDescriptors;
@@ -20,6 +19,15 @@ namespace ProgrammerLibrary
         public const int E_SWITCH_FROM_CMSIS_TO_PROPPRI = -2147483642; //0x80004006;
 
 
+
+        /// <summary>
+        /// Event_IGenProg codes beside the CyProgrammingStatus ones.
+        /// </summary>
+        public enum ExitCodes
+        {
+            Warning = 200,
+            WrongTarget = 201
+        }
 
         #endregion
         const int LEOPARD_ID = 0xE0;
@@ -59,7 +67,7 @@ namespace ProgrammerLibrary
 
         bool m_bCreatorMode = false;
         string m_sHexFile;                      // Hex file name
-        ProgrammerLibrary.ActiveDevice m_ActiveDevice = null; // Current selected device information
+        ProgrammerLibrary.ActiveDevice m_ActiveDevice; // Current selected device information
         string m_sAcquireMode;                  // Current acquire mode
         bool m_bVerification = false;           // Verify data after program
         bool m_bAutoChipDetection = false;
@@ -427,17 +435,17 @@ namespace ProgrammerLibrary
                             case ProgrammerLibrary.ProbeLedsStatus.Success:
                                 // KitProg3 and MiniProg4 take a single status code rather than
                                 // per-LED settings; errors from these LED calls are ignored.
-                                pp.SetProgrammerStatus(0x02 /*Green*/, ref sError);
+                                pp.SetProgrammerStatus(0x02 /*Green*/, out sError);
                                 break;
                             case ProgrammerLibrary.ProbeLedsStatus.Fail:
-                                pp.SetProgrammerStatus(0x03 /*Red*/, ref sError);
+                                pp.SetProgrammerStatus(0x03 /*Red*/, out sError);
                                 break;
                             case ProgrammerLibrary.ProbeLedsStatus.Progress:
-                                pp.SetProgrammerStatus(0x01 /*Blue*/, ref sError);
+                                pp.SetProgrammerStatus(0x01 /*Blue*/, out sError);
                                 break;
                             case ProgrammerLibrary.ProbeLedsStatus.Off:
                             default:
-                                pp.SetProgrammerStatus(0x00 /*Off*/, ref sError);
+                                pp.SetProgrammerStatus(0x00 /*Off*/, out sError);
                                 break;
                         }
                     }
@@ -482,6 +490,10 @@ namespace ProgrammerLibrary
                     m_baChipLevelProtection = (PSoCxOps as PSoC4Ops).m_baChipLevelProtection;
                 }
             }
+            else if (PSoCxOps is Fm0POps)
+            {
+                m_baFlashImage = (PSoCxOps as Fm0POps).m_UserFlash;
+            }
             else if (PSoCxOps is PSoC6ops)
             {
                 {
@@ -507,7 +519,7 @@ namespace ProgrammerLibrary
 
                 int count;
                 // Initialize
-                iResult = pp.UpdateProgrammer1((int)UpdateProgrammerAction.Init, "", out count, out m_sLastError);
+                iResult = pp.UpdateProgrammer1((int)enumUpgradeFirmware.INITIALIZE, "", out count, out m_sLastError);
                 if (!SUCCEEDED(iResult)) throw new Exception();
 
                 AppendTextWithStyleToLog("", "Upgrading...", false, LogRowType.Regular);
@@ -516,14 +528,14 @@ namespace ProgrammerLibrary
                 for (int i = 0; i < count; i++)
                 {
                     // Program
-                    iResult = pp.UpdateProgrammer1((int)UpdateProgrammerAction.Program, "", out phase, out m_sLastError);
+                    iResult = pp.UpdateProgrammer1((int)enumUpgradeFirmware.UPGRADE_BLOCK, "", out phase, out m_sLastError);
                     if (!SUCCEEDED(iResult))
                     {
                         string dummy;
                         // Free is called here before throwing, so the programmer's update session
                         // is released even on failure; the error text from Free goes into a
                         // separate variable so m_sLastError keeps the original cause.
-                        pp.UpdateProgrammer1((int)UpdateProgrammerAction.Free, "", out phase, out dummy);
+                        pp.UpdateProgrammer1((int)enumUpgradeFirmware.FINALIZE, "", out phase, out dummy);
                         throw new Exception();
                     }
 
@@ -534,11 +546,11 @@ namespace ProgrammerLibrary
                 for (int i = 0; i < count; i++)
                 {
                     // Verify
-                    iResult = pp.UpdateProgrammer1((int)UpdateProgrammerAction.Verify, "", out phase, out m_sLastError);
+                    iResult = pp.UpdateProgrammer1((int)enumUpgradeFirmware.VERIFY_BLOCK, "", out phase, out m_sLastError);
                     if (!SUCCEEDED(iResult))
                     {
                         string dummy;
-                        pp.UpdateProgrammer1((int)UpdateProgrammerAction.Free, "", out phase, out dummy);
+                        pp.UpdateProgrammer1((int)enumUpgradeFirmware.FINALIZE, "", out phase, out dummy);
                         throw new Exception();
                     }
                     // Verify reports i + 1 so the bar reaches count/count at the end, while the
@@ -547,7 +559,7 @@ namespace ProgrammerLibrary
                 }
 
                 // Free
-                iResult = pp.UpdateProgrammer1((int)UpdateProgrammerAction.Free, "", out phase, out m_sLastError);
+                iResult = pp.UpdateProgrammer1((int)enumUpgradeFirmware.FINALIZE, "", out phase, out m_sLastError);
 
                 AppendTextWithStyleToLog("", "Succeeded", false, LogRowType.Regular);
                 return iResult;
@@ -719,6 +731,7 @@ namespace ProgrammerLibrary
                         PSoCOps = GetOperationsByJtagID(ref m_ChipID);
                         break;
 
+                    case enumInterfaces.SWD:
                     case enumInterfaces.eJTAG:
                         iResult = pp.DAP_Acquire(out m_sLastError);
                         if (!SUCCEEDED(iResult)) throw new ApplicationException();
@@ -810,6 +823,7 @@ namespace ProgrammerLibrary
                         if (!SUCCEEDED(iResult)) throw new Exception();
                         break;
 
+                    case enumInterfaces.SWD:
                     case enumInterfaces.eJTAG:
                         iResult = pp.DAP_ReleaseChip(out errorMessage);
                         if (!SUCCEEDED(iResult)) throw new Exception();
@@ -918,8 +932,6 @@ namespace ProgrammerLibrary
 
         public void SetFamily(string family)
         {
-            // m_ActiveDevice starts as null and is never created in this class, so it must be
-            // assigned elsewhere before any of these setters are called.
             m_ActiveDevice.familyName = family;
         }
 
@@ -1110,7 +1122,7 @@ namespace ProgrammerLibrary
             port = string.Empty;
             if (pp != null)
             {
-                iResult = pp.GetOpenedPort(ref port, ref this.m_sLastError);
+                iResult = pp.GetOpenedPort(out port, out this.m_sLastError);
             }
             // A failed or missing port lookup is reported as success with an empty port, so
             // callers must check for an empty string, not the return code.

@@ -152,6 +152,54 @@ namespace ProgrammerLibrary.MemDescriptors
 
 
         /// <summary>
+        /// Get a list of memory types with the list of mem sectors from the HEX file
+        /// 
+        /// For PSoC6 devices the memories the HEX file holds data for.
+        /// For other devices: Flash
+        /// </summary>
+        /// <param name="hexFile">HEX file to scan</param>
+        /// <param name="memTypesList">List of memories. Can be multi-sectored</param>
+        /// <param name="lastError"></param>
+        /// <returns></returns>
+        public int GetMemTypesListFromHex(string hexFile, bool isCreatorMode, out List<CyMemBase> memTypesList, out string lastError)
+        {
+            memTypesList = new List<CyMemBase>();
+
+            m_sHexFile = hexFile;
+            m_readDataDlg = ReadHexData;
+
+            int rslt = m_pp.HEX_ReadFile(m_sHexFile, out m_hexImageSize, out lastError);
+            if (!SUCCEEDED(rslt))
+            {
+                return rslt;
+            }
+
+            int familyCode;
+            rslt = GetDeviceInfoFromDataBase(out familyCode, out m_flashSize, out lastError);
+            if (!SUCCEEDED(rslt))
+            {
+                return rslt;
+            }
+
+            if (familyCode == LibraryCommon.PSOC6_FAMILY_CODE)
+            {
+                return PSoC6_ScanMemListFromHex(m_flashSize, isCreatorMode, out memTypesList, out lastError);
+            }
+
+            memTypesList.Add(new CyMemFlash(FLASH_ADDR_DEFAULT, m_flashSize));
+            return rslt;
+        }
+
+        /// <summary>
+        /// Reads data of the loaded HEX file, in the form of ReadDataDel
+        /// </summary>
+        private int ReadHexData(int addr, int size, out object data, out string strError)
+        {
+            return m_pp.HEX_GetDataInRange((uint)addr, (uint)(addr + size - 1), out data, out strError);
+        }
+
+
+        /// <summary>
         /// Check if the list is scanned from the device
         /// </summary>
         /// <param name="cyMemList">memory list</param>
