@@ -760,10 +760,10 @@ namespace SpiritUILib
                                         else
                                         {
                                             // On success the shared ConnectedSlaveID follows the
-                                            // loaded project's SlaveAddress. The live-output and
+                                            // written device's SlaveAddress. The live-output and
                                             // production-test controls are told to reinitialise
                                             // before 1 is returned.
-                                            ConnectedSlaveID = m_Device.CapSenseConfig.SlaveAddress;
+                                            ConnectedSlaveID = device.CapSenseConfig.SlaveAddress;
                                             if (m_capsenseOutputControl != null) m_capsenseOutputControl.ReInitRequest();
                                             if (m_productionTestingControl != null) m_productionTestingControl.ReInitRequest();
                                             return resp;

@@ -5,8 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO.Ports;
 using CustomLogger;
-using GraphLibrary;
-using GraphLib;
 using CustomControls;
 
 namespace SpiritUILib
@@ -40,7 +38,7 @@ namespace SpiritUILib
                     onTime = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownLEDOnTime, checkDelayOff.Checked, "LED ON time", "Visual config");
                 onPeriod1 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod1, showError, "LED global period", "Visual config");
                 onPeriod2 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod2, showError, "LED global period", "Visual config");
-                onPeriod3 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod3, showError, "LED global period", "Visual configk");
+                onPeriod3 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod3, showError, "LED global period", "Visual config");
                 onPeriod4 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod4, showError, "LED global period", "Visual config");
                 if (checkPowerOnLed.Checked) m_device.VisualFeedback.EnablePowerOnEffects = SpiritUILib.Model.enuEnableDisable.ENABLE;
                 else m_device.VisualFeedback.EnablePowerOnEffects = SpiritUILib.Model.enuEnableDisable.DISABLE;

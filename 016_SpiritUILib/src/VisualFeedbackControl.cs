@@ -1,10 +1,85 @@
 using System;
+using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
+using CustomLogger;
+using SpiritUILib.Model;
 
 namespace SpiritUILib
 {
     public partial class VisualFeedbackControl : UserControl, ISpiritControl
     {
+        private static readonly ILogger m_logger = MyLogFactory.GetInstance(LoggerType.MyLogger).GetLogger(Assembly.GetExecutingAssembly(), typeof(VisualFeedbackControl));
+        private SpiritDevice m_device = null;
+        private bool m_IsInBind = false;
+        private bool m_TableTooltipSet = false;
+        private bool updatingMaxPeriod = false;
+        private int prevMaxPeriod1, prevMaxPeriod2, prevMaxPeriod3, prevMaxPeriod4;
+        private int PrevPeriodVal1, PrevPeriodVal2, PrevPeriodVal3, PrevPeriodVal4;
+        private TextInfo textInfo = Constants.CulterUsed.TextInfo;
+
+        private delegate bool dlgChekPeriodMaxLimit(NumericUpDown sender, bool discradDuplicateEvent);
+
+        /// <summary>Raised with the button-control state when the LED effect choices change.</summary>
+        public event delegateLedeffectEnableChanged LedeffectEnableChangedevent;
+
+        public VisualFeedbackControl()
+        {
+            InitializeComponent();
+            pvt_SetDoubleBuffered(Controls);
+            SetToolTip(Controls);
+            foreach (NumericUpDown period in new NumericUpDown[] { numericUpDownPeriod1, numericUpDownPeriod2, numericUpDownPeriod3, numericUpDownPeriod4 })
+            {
+                period.KeyDown += new KeyEventHandler(txtGlobalPeriod_KeyDown);
+                period.LostFocus += new EventHandler(txtGlobalPeriod_LostFocus);
+                period.TextChanged += new EventHandler(numericUpDownPeriod_TextChanged);
+                period.ValueChanged += new EventHandler(numericUpDownPeriod_ValueChanged);
+            }
+            numericUpDownLEDOnTime.ValueChanged += new EventHandler(numericUpDownPeriod_ValueChanged);
+            comboButtonOffLEDBrightness.SelectedIndexChanged += new EventHandler(comboButtonOffLEDBrightness_SelectedIndexChanged);
+            checkPowerOnLed.CheckedChanged += new EventHandler(checkLedEffect_CheckedChanged);
+            checkButtonControl.CheckedChanged += new EventHandler(checkLedEffect_CheckedChanged);
+            checkDelayOff.CheckedChanged += new EventHandler(checkLedEffect_CheckedChanged);
+            HandleEnableControls();
+        }
+
+        private void checkLedEffect_CheckedChanged(object sender, EventArgs e)
+        {
+            try
+            {
+                HandleEnableControls();
+                SetGlobalPeriodLimit(!m_IsInBind);
+                if (LedeffectEnableChangedevent != null) LedeffectEnableChangedevent(checkButtonControl.Checked);
+            }
+            catch (Exception ex)
+            {
+                m_logger.Error(ex);
+            }
+        }
+
+        /// <summary>
+        /// The limit of a global period: 5100 for Period1 while it holds the delay-off LED on-time
+        /// (delay-off on, button control off), otherwise MAX_LED_PERIOD. groupName receives the LED
+        /// groups whose effects use the period.
+        /// </summary>
+        private int GetMaxGlobalPeriod(NumericUpDown period, ref string groupName)
+        {
+            int index = period == numericUpDownPeriod1 ? 0 : period == numericUpDownPeriod2 ? 1 : period == numericUpDownPeriod3 ? 2 : 3;
+            string[] groups = { "LED0", "LED1-3", "LED4-6", "LED7-9" };
+            ComboBox[][] users = {
+                new ComboBox[] { comboRampup0Power, comboHighTime0Power, comboRampDown0Power, comboLowTime0Power, comboRampup0Button, comboHighTime0Button, comboRampDown0Button, comboLowTime0Button },
+                new ComboBox[] { comboRampup123Power, comboHighTime123Power, comboRampDown123Power, comboLowTime123Power, comboRampup123Button, comboHighTime123Button, comboRampDown123Button, comboLowTime123Button },
+                new ComboBox[] { comboRampup456Power, comboHighTime456Power, comboRampDown456Power, comboLowTime456Power, comboRampup456Button, comboHighTime456Button, comboRampDown456Button, comboLowTime456Button },
+                new ComboBox[] { comboRampup789Power, comboHighTime789Power, comboRampDown789Power, comboLowTime789Power, comboRampup789Button, comboHighTime789Button, comboRampDown789Button, comboLowTime789Button } };
+            groupName = string.Empty;
+            for (int g = 0; g < groups.Length; g++)
+            {
+                if (Array.Exists(users[g], c => c.SelectedIndex == index)) groupName += (groupName.Length > 0 ? ", " : "") + groups[g];
+            }
+            if (index == 0 && !checkButtonControl.Checked && checkDelayOff.Checked) return Constants.MAX_LED_ON_PERIOD;
+            return Constants.MAX_LED_PERIOD;
+        }
+
         /// <summary>
         /// Tooltips are refreshed with each period's current limit. When delay-off is on and button
         /// control is off, Period1 gets a 0..5100 range and copies the LED on-time. Otherwise
@@ -134,7 +209,7 @@ namespace SpiritUILib
                         return;  //let user write till the end
 
                     if (((NumericUpDown)sender).Value % ((NumericUpDown)sender).Increment != 0)
-                        SpiritUIFactory.GetInstance().CheckLEDPeriod((NumericUpDown)sender, m_device != null && m_device.TrackingOn, "Output duration", "Visual config");
+                        SpiritUIFactory.GetInstance().CheckLEDPeriod((NumericUpDown)sender, m_device != null && m_device.TrackingOn, "LED global period", "Visual config");
                     if (ChekPeriodMaxLimit((NumericUpDown)sender, true))
                     {
                     }
@@ -288,11 +363,11 @@ namespace SpiritUILib
         {
             try
             {
-                // o is called with the button-control state whenever the brightness choice
-                // changes. Nothing happens when no handler is set.
-                if (o != null)
+                // The event is raised with the button-control state whenever the brightness
+                // choice changes. Nothing happens when no handler is set.
+                if (LedeffectEnableChangedevent != null)
                 {
-                    o(checkButtonControl.Checked);
+                    LedeffectEnableChangedevent(checkButtonControl.Checked);
                 }
             }
             catch (Exception ex)
