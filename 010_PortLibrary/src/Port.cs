@@ -142,12 +142,49 @@ namespace PortLibrary
         /// <returns>TRUE - if port is serial port, FALSE - if the port is other port</returns>
         public static bool IsCOMPort(string portName)
         {
-            // Routing rests only on the name prefix: any name starting with "COM" goes to the
-            // serial transport and every other name goes to PP_COM. The check is case-sensitive,
-            // and a null name throws.
-            if (portName.StartsWith("COM"))
+            // Routing rests only on the name: any name starting with "COM", or a device path such as
+            // "/dev/ttyUSB0", goes to the serial transport and every other name goes to PP_COM.
+            // The check is case-sensitive, and a null name throws.
+            if (portName.StartsWith("COM") || portName.StartsWith("/"))
                 return true;
             return false;
+        }
+        /// <summary>
+        /// The static method to initialize the PP_COM library and the serial transport
+        /// </summary>
+        /// <remarks>
+        /// The method must be called before any using of dynamic library.
+        /// </remarks>
+        /// <param name="strError">The description of error occurred</param>
+        /// <returns>The value could be HRESULT in hexadecimal format or 0 if it succeeded</returns>
+        public static int Initialize(out string strError)
+        {
+            ClearErrorMsg(out strError);
+            try
+            {
+                m_ppcom = new PSoCProgrammerCOM_ObjectClass();
+                m_ppcom.Connected += m_ppcom_Connected;
+                m_ppcom.Disconnected += m_ppcom_Disconnected;
+            }
+            catch
+            {
+                m_ppcom = null;
+                strError = "Cannot initialize PP COM!";
+                return E_FAIL;
+            }
+            try
+            {
+                m_rs232 = new SerialPort();
+                m_rs232.DeviceArrived += msgRS232_DeviceArrived;
+                m_rs232.DeviceRemoved += msgRS232_DeviceRemoved;
+            }
+            catch
+            {
+                m_rs232 = null;
+                strError = "Cannot initialize COM port!";
+                return E_FAIL;
+            }
+            return S_OK;
         }
         /// <summary>
         /// The static method to finalize the PP_COM library
@@ -164,7 +201,9 @@ namespace PortLibrary
             {
                 // The PP_COM object is released first. If that throws, the method returns before
                 // the serial transport is touched, so m_rs232 stays as it was.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ppcom);
+                // The COM server's managed stand-in is no COM object, and has nothing to release.
+                if (System.Runtime.InteropServices.Marshal.IsComObject(m_ppcom))
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ppcom);
                 m_ppcom = null;
                 // Forces a full collection so the released COM wrapper is collected now and not at
                 // some later GC.
@@ -822,7 +861,7 @@ namespace PortLibrary
         }
         public override int RX8_SetParams(Dictionary<string, object> param, out string strError)
         {
-            enumSWVMode mode = enumSWVMode._8N1;
+            enumSWVMode mode = enumSWVMode.TX8;
             int baud = 0;
             Object extra = null;
             ClearErrorMsg(out strError);
@@ -847,7 +886,7 @@ namespace PortLibrary
                 baud = (int)val;
                 // The protocol clock is set to 24 MHz before SWV_Setup, and a failure here stops
                 // the setup.
-                int res_clk = m_ppcom.SetProtocolClock(enumFrequencies._24MHz, out strError);
+                int res_clk = m_ppcom.SetProtocolClock(enumFrequencies.FREQ_24_0, out strError);
                 if (!SUCCEEDED(res_clk))
                 {
                     strError = "Failed to initialize Port's connector! " + strError;
@@ -869,7 +908,7 @@ namespace PortLibrary
         }
         public override int SetProtocol(enum_Interfaces protocol, out string strError)
         {
-            return m_ppcom.SetProtocol(protocol, out strError);
+            return m_ppcom.SetProtocol((enumInterfaces)protocol, out strError);
         }
         public override int SetPowerVoltage(string voltage, out string strError)
         {
@@ -953,11 +992,11 @@ namespace PortLibrary
         }
         public override int I2C_SetSpeed(enum_I2CSpeed speed, out string strError)
         {
-            return m_ppcom.I2C_SetSpeed(speed, out strError);
+            return m_ppcom.I2C_SetSpeed((enumI2Cspeed)speed, out strError);
         }
         public override int SPI_ConfigureBus(enum_SpiBitOrder BitOrder, enum_SpiMode mode, int freq, byte[] extra, out string strError)
         {
-            return m_ppcom.SPI_ConfigureBus(BitOrder, mode, freq, extra, out strError);
+            return m_ppcom.SPI_ConfigureBus((enumSpiBitOrder)BitOrder, (enumSpiMode)mode, freq, extra, out strError);
         }
         public override int SPI_DataTransfer(int mode, Object dataIN, out Object dataOUT, out string strError)
         {

@@ -1,10 +1,10 @@
 namespace PortLibrary
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.Specialized;
-    using System.Runtime.InteropServices;
-
-    public delegate void DeviceChangedHandler(string portName);
+    using System.IO;
+    using System.Threading;
 
     public class SerialPort
     {
@@ -40,7 +40,13 @@ namespace PortLibrary
         internal const uint PURGE_TXCLEAR = 0x0004;  // Kill the transmit queue if there.
         internal const uint PURGE_RXCLEAR = 0x0008;  // Kill the typeahead buffer if there.
 
-        private IntPtr m_portHandle;
+        private System.IO.Ports.SerialPort m_port;
+        /// <summary>
+        /// A pseudo-terminal (e.g. one end of a socat pair) has no modem lines, so Mono's serial
+        /// port cannot open it. It is read as a file instead, by a thread that queues what arrives.
+        /// </summary>
+        private FileStream m_pty;
+        private readonly List<byte> m_ptyReceived = new List<byte>();
         private string m_portName;
 
         private string m_LastError;
@@ -51,7 +57,7 @@ namespace PortLibrary
         /// </summary>
         public SerialPort()
         {
-            m_portHandle = System.IntPtr.Zero;
+            m_port = null;
             m_portName = "";
             m_LastError = "";
 
@@ -68,7 +74,7 @@ namespace PortLibrary
         /// </summary>
         ~SerialPort()
         {
-            // Runs on the finalizer thread. It stops the watcher but does not close m_portHandle.
+            // Runs on the finalizer thread. It stops the watcher but does not close the port.
             m_msgRS232.Stop();
             m_msgRS232 = null;
         }
@@ -87,78 +93,6 @@ namespace PortLibrary
 
         #region Public functions for SerialPort class
 
-        #region Declarations
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        private static extern IntPtr CreateFile(
-            string lpFileName,
-            uint dwDesiredAccess,
-            uint dwShareMode,
-            IntPtr lpSecurityAttributes,
-            uint dwCreationDisposition,
-            uint dwFlagsAndAttributes,
-            IntPtr hTemplateFile);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool CloseHandle(IntPtr hObject);
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        private static extern bool ReadFile(
-            IntPtr hFile,
-            [Out] byte[] lpBuffer,
-            uint nNumberOfBytesToRead,
-            out uint nNumberOfBytesRead,
-            IntPtr lpOverlapped);
-
-        [DllImport("kernel32.dll", SetLastError = true)]
-        private static extern bool WriteFile(
-            IntPtr fFile,
-            byte[] lpBuffer,
-            uint nNumberOfBytesToWrite,
-            out uint lpNumberOfBytesWritten,
-            IntPtr lpOverlapped);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool CancelIo(IntPtr hFile);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool PurgeComm(
-            IntPtr hFile,
-            uint flags);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool GetCommState(
-            IntPtr hFile,
-            [In, Out] ref DCB lpDCB);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool SetCommState(
-            IntPtr hFile,
-            [In] ref DCB lpDCB);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool BuildCommDCB(
-            string lpDef,
-            ref DCB lpDCB);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool SetCommTimeouts(
-            IntPtr hFile,
-            [In] ref COMMTIMEOUTS lpCommTimeouts);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool GetCommTimeouts(
-            IntPtr hFile,
-            [In, Out] ref COMMTIMEOUTS lpCommTimeouts);
-
-        [DllImport("kernel32.dll")]
-        private static extern bool ClearCommError(
-            IntPtr hFile,
-            out uint lpErrors,
-            out COMMSTAT cs);
-
-        #endregion // Declarations
-
         #region Private functions for SerialPort class
 
         /// <summary>
@@ -172,46 +106,65 @@ namespace PortLibrary
         {
             strError = "";
 
-            // One handle per instance, so an existing one is closed before a new open.
+            // One port per instance, so an existing one is closed before a new open.
             if (IsOpen())
             {
                 ClosePort();
             }
 
-            if (overlapped)
+            // System.IO.Ports reads synchronously, so overlapped changes nothing. The port is
+            // opened exclusively: a port held by another process gives UnauthorizedAccessException.
+            try
             {
-                // Share mode 0 opens the port exclusively, and if another process holds it,
-                // CreateFile fails with ERROR_ACCESS_DENIED. OpenPort passes false, so ReadFile
-                // gets a null OVERLAPPED pointer.
-                m_portHandle = CreateFile(portName, READ_WRITE, 0, System.IntPtr.Zero, OPEN_EXISTING, FILE_FLAG_OVERLAPPED, IntPtr.Zero);
+                m_port = new System.IO.Ports.SerialPort(portName);
+                m_port.Open();
             }
-            else
+            catch (UnauthorizedAccessException)
             {
-                m_portHandle = CreateFile(portName, READ_WRITE, 0, System.IntPtr.Zero, OPEN_EXISTING, 0, IntPtr.Zero);
+                m_port = null;
+                strError = "Access Denied. It can be used by another application.";
+                return false;
             }
-
-            if (m_portHandle == (IntPtr)INVALID_HANDLE_VALUE)
+            catch (IOException) when (portName.StartsWith("/") && File.Exists(portName))
             {
-                int lastError = Marshal.GetLastWin32Error();
-                if (lastError == ERROR_ACCESS_DENIED)
-                {
-                    strError = "Access Denied. It can be used by another application.";
-                    return false;
-                }
-                else if (lastError == ERROR_FILE_NOT_FOUND)
-                {
-                    strError = "Port is Unavailable Or Invalid.";
-                    return false;
-                }
-
-                strError = "CreateFile() for COM port failed. " + lastError;
+                m_port = null;
+                OpenPseudoTerminal(portName);
+            }
+            catch (Exception ex)
+            {
+                m_port = null;
+                strError = "Port is Unavailable Or Invalid. " + ex.Message;
                 return false;
             }
 
-            // The name is stored only on success. IsOpen reopens this exact name to probe the
-            // device.
+            // The name is stored only on success. IsOpen checks that this device still exists.
             m_portName = portName;
             return true;
+        }
+
+        private void OpenPseudoTerminal(string portName)
+        {
+            FileStream pty = new FileStream(portName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
+            m_pty = pty;
+            Thread reader = new Thread(() =>
+            {
+                byte[] buf = new byte[256];
+                try
+                {
+                    for (int n; (n = pty.Read(buf, 0, buf.Length)) > 0 && m_pty == pty; )
+                    {
+                        lock (m_ptyReceived)
+                            for (int i = 0; i < n; i++)
+                                m_ptyReceived.Add(buf[i]);
+                    }
+                }
+                catch
+                {
+                    // the port was closed or the device went away
+                }
+            });
+            reader.IsBackground = true;
+            reader.Start();
         }
 
         /// <summary>
@@ -227,12 +180,27 @@ namespace PortLibrary
             // The buffer is sized to the request even if fewer bytes come back, so callers must
             // rely on nRead, not buf.Length.
             buf = new byte[nToRead];
+            nRead = 0;
 
-            bool bOK = ReadFile(m_portHandle, buf, nToRead, out nRead, olMem);
-            if (!bOK)
+            try
             {
-                string sWinErr = Marshal.GetLastWin32Error().ToString();
-                m_LastError = "Failed to read data from COM port. Win Error code = " + sWinErr;
+                if (m_port != null && nToRead > 0)
+                {
+                    nRead = (uint)m_port.Read(buf, 0, (int)nToRead);
+                }
+                else if (m_pty != null)
+                {
+                    lock (m_ptyReceived)
+                    {
+                        m_ptyReceived.CopyTo(0, buf, 0, (int)nToRead);
+                        m_ptyReceived.RemoveRange(0, (int)nToRead);
+                    }
+                    nRead = nToRead;
+                }
+            }
+            catch (Exception ex)
+            {
+                m_LastError = "Failed to read data from COM port. " + ex.Message;
                 return E_FAIL;
             }
 
@@ -246,22 +214,28 @@ namespace PortLibrary
         /// <returns>Success or not</returns>
         private int GetNumOfBytesToRead(out uint numToRead)
         {
-            COMMSTAT cs;
-            uint errorMask = 0;
             numToRead = 0;
 
-            // ClearCommError also resets the port's error flags. errorMask is not inspected, so
-            // line errors are dropped here.
-            bool ok = ClearCommError(m_portHandle, out errorMask, out cs);
-            if (!ok)
+            try
+            {
+                if (m_port != null)
+                {
+                    numToRead = (uint)m_port.BytesToRead;
+                }
+                else
+                {
+                    lock (m_ptyReceived)
+                        numToRead = (uint)m_ptyReceived.Count;
+                }
+            }
+            catch
             {
                 m_LastError = "Cannot get number of bytes to read for COM port.";
                 return E_FAIL;
             }
 
-            // cbInQue counts bytes the driver has received but not yet handed out. 0 is a valid
+            // BytesToRead counts bytes the driver has received but not yet handed out. 0 is a valid
             // result.
-            numToRead = cs.cbInQue;
             return S_OK;
         }
 
@@ -327,29 +301,10 @@ namespace PortLibrary
             bool opened = false;
 
             // Port is opened but there can be situation when port was removed and then inserted again,
-            // so current port state should be checked.
-            if (m_portHandle != System.IntPtr.Zero)
+            // so current port state should be checked: a device path that is gone counts as closed.
+            if ((m_port != null && m_port.IsOpen) || m_pty != null)
             {
-                // Share mode 0 asks for exclusive access. While this instance still holds a live
-                // handle, the probe fails with ERROR_ACCESS_DENIED and the port counts as open.
-                // ERROR_FILE_NOT_FOUND means the device is gone. A successful probe, or any other
-                // error, leaves opened false.
-                IntPtr portHandle = CreateFile(m_portName, READ_WRITE, 0, System.IntPtr.Zero, OPEN_EXISTING, 0, System.IntPtr.Zero);
-                if (portHandle == (IntPtr)INVALID_HANDLE_VALUE)
-                {
-                    int lastError = Marshal.GetLastWin32Error();
-                    if (lastError == ERROR_FILE_NOT_FOUND)
-                    {
-                        opened = false;
-                    }
-                    else if (lastError == ERROR_ACCESS_DENIED)
-                    {
-                        opened = true;
-                    }
-                }
-
-                // Releases the probe handle so the check does not itself keep the port busy.
-                CloseHandle(portHandle);
+                opened = !m_portName.StartsWith("/") || File.Exists(m_portName);
             }
 
             return opened;
@@ -368,19 +323,14 @@ namespace PortLibrary
                 return E_FAIL;
             }
 
-            COMMTIMEOUTS timeouts = new COMMTIMEOUTS();
-            // Only the interval timeout is set, which is the longest gap in milliseconds allowed
-            // between two received bytes. With both total timeouts 0 there is no overall limit, so
-            // with timeout 50 a read returns once more than 50 ms pass after a byte without
-            // another arriving. With timeout 0 every field is 0 and a read waits until all
-            // requested bytes arrive.
-            timeouts.readIntervalTimeout = timeout;
-            timeouts.readTotalTimeoutMultiplier = timeouts.readTotalTimeoutConstant = 0;
-            // Zero write timeouts mean writes are not timed out. Every field is written, so
-            // earlier timeout settings are replaced, not merged.
-            timeouts.writeTotalTimeoutMultiplier = timeouts.writeTotalTimeoutConstant = 0;
-
-            if (!SetCommTimeouts(m_portHandle, ref timeouts))
+            // The timeout in milliseconds bounds a read that waits for data. Read asks only for the
+            // bytes already queued, so it does not wait; a pseudo-terminal has no timeout to set.
+            try
+            {
+                if (m_port != null)
+                    m_port.ReadTimeout = (int)timeout;
+            }
+            catch
             {
                 m_LastError = "Failed to set timeout.";
                 return E_FAIL;
@@ -402,30 +352,23 @@ namespace PortLibrary
                 return E_FAIL;
             }
 
-            DCB dcb = new DCB();
-            // Win32 requires DCBLength to equal the structure size before the DCB is used.
-            dcb.DCBLength = (uint)(Marshal.SizeOf(dcb));
-
-            // BuildCommDCB fills the line and flow-control fields from this string. Only baud,
-            // byte size, stop bits and parity are overridden below, so the 1200 baud never reaches
-            // the port.
-            string parameters = "baud=1200 parity=N data=8 stop=1"; // some default values
-            bool ok = BuildCommDCB(parameters, ref dcb);
-            if (!ok)
+            // A pseudo-terminal has no line, so there is nothing to apply.
+            if (m_port == null)
             {
-                m_LastError = "Can not build DCB settings for current port. Please, check COM port settings.";
-                return E_FAIL;
+                return S_OK;
             }
 
-            // A value the driver rejects shows up as a SetCommState failure below, not here.
-            dcb.BaudRate = (uint)serSettings.baud;
-            dcb.ByteSize = (byte)serSettings.dataBits;
+            // A value the driver rejects throws here. The Parity values equal System.IO.Ports'.
+            try
+            {
+                m_port.BaudRate = (int)serSettings.baud;
+                m_port.DataBits = (int)serSettings.dataBits;
 
-            dcb.StopBits = serSettings.stopBit;
-            dcb.Parity = serSettings.parity;
-
-            ok = SetCommState(m_portHandle, ref dcb);
-            if (!ok)
+                m_port.StopBits = serSettings.stopBit == StopBits.Two ? System.IO.Ports.StopBits.Two :
+                    serSettings.stopBit == StopBits.OneAndHalf ? System.IO.Ports.StopBits.OnePointFive : System.IO.Ports.StopBits.One;
+                m_port.Parity = (System.IO.Ports.Parity)serSettings.parity;
+            }
+            catch
             {
                 m_LastError = "Can not apply settings for current port. Please, check COM port settings.";
                 return E_FAIL;
@@ -442,11 +385,8 @@ namespace PortLibrary
         /// <returns>Success or failed</returns>
         public int OpenPort(string portName)
         {
-            // The \\.\ device-namespace prefix lets CreateFile open ports such as COM10 and above,
-            // which the plain name does not reach.
-            string prefix = @"\\.\";
             // m_LastError is the out argument, so a successful open clears it to an empty string.
-            if (!Open(prefix + portName, false, out m_LastError))
+            if (!Open(portName, false, out m_LastError))
             {
                 return E_FAIL;
             }
@@ -462,7 +402,7 @@ namespace PortLibrary
         /// <returns> Array of port names </returns>
         public static String[] GetPorts()
         {
-            return ComPortChangeEvents.GetPortNames();
+            return System.IO.Ports.SerialPort.GetPortNames();
         }
 
         /// <summary>
@@ -471,28 +411,29 @@ namespace PortLibrary
         /// <returns> Success or fail </returns>
         public int ClosePort()
         {
-            uint errorMask = 0;
-            COMMSTAT cs;
-            // Clears any pending comm error before cancelling. The result is ignored so the close
-            // goes on regardless.
-            ClearCommError(m_portHandle, out errorMask, out cs);
-
-            // Pending I/O is cancelled before the handle is closed. If either call fails,
-            // m_portName and m_portHandle keep their values.
-            if (!CancelIo(m_portHandle))
+            // Closing with no port open fails. If the close throws, m_portName and the port keep
+            // their values.
+            if (m_port == null && m_pty == null)
             {
                 m_LastError = "Failed to close port.";
                 return E_FAIL;
             }
-
-            if (!CloseHandle(m_portHandle))
+            try
+            {
+                if (m_port != null)
+                    m_port.Close();
+                if (m_pty != null)
+                    m_pty.Dispose();
+            }
+            catch
             {
                 m_LastError = "Failed to close port.";
                 return E_FAIL;
             }
 
             m_portName = "";
-            m_portHandle = IntPtr.Zero;
+            m_port = null;
+            m_pty = null;
 
             return S_OK;
         }
@@ -511,7 +452,17 @@ namespace PortLibrary
 
             // The abort flags end pending reads and writes, and the clear flags discard both
             // driver queues.
-            if (!PurgeComm(m_portHandle, (PURGE_TXABORT | PURGE_TXCLEAR | PURGE_RXCLEAR | PURGE_RXABORT)))
+            try
+            {
+                if (m_port != null)
+                {
+                    m_port.DiscardInBuffer();
+                    m_port.DiscardOutBuffer();
+                }
+                lock (m_ptyReceived)
+                    m_ptyReceived.Clear();
+            }
+            catch
             {
                 m_LastError = "Can not discard COM port I/O buffers.";
                 return E_FAIL;
