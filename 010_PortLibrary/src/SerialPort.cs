@@ -478,7 +478,7 @@ namespace PortLibrary
         /// <returns> Success or fail </returns>
         public int Read(out byte[] buffer)
         {
-            // Asks for exactly the number of bytes already queued, so the synchronous ReadFile
+            // Asks for exactly the number of bytes already queued, so the synchronous read
             // does not have to wait for more. With nothing queued, buffer becomes a zero-length
             // array and the result is S_OK.
             uint numToRead = 0, numRead = 0;
