@@ -573,35 +573,19 @@ namespace PP_COM_Wrapper
 
         // ---- Members no caller uses yet: one line each. To implement one, delete its line here and
         // write it in your own partial file. ----
-        public int Acquire(out string strError) { strError = "not supported"; return E_FAIL; }
         public int AcquireChip(out string strError) { strError = "not supported"; return E_FAIL; }
         public int AcquireChipWithDelay(int delay, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int ReleaseChip(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int GetSiliconId(out object siliconID, out string strError) { siliconID = default(object); strError = "not supported"; return E_FAIL; }
         public int _StartSelfTerminator(int clientProcessID) { return E_FAIL; }
-        public int ReadHexFile(string filename, out int imageSize, out string strError) { imageSize = default(int); strError = "not supported"; return E_FAIL; }
-        public int ReadHexData(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int ReadHexProtection(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int ReadHexChecksum(out ushort checksum, out string strError) { checksum = default(ushort); strError = "not supported"; return E_FAIL; }
         public int Calibrate(int calibrateIndex, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int EraseAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int ProtectAll(out string strError) { strError = "not supported"; return E_FAIL; }
         public int Protect(int bankID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int VerifyProtect(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int GetFlashCharacteristics(out int blockSize, out int banks, out int blocksPerBank, out string strError) { blockSize = default(int); banks = default(int); blocksPerBank = default(int); strError = "not supported"; return E_FAIL; }
-        public int checksum(int blockID, out ushort checksum, out string strError) { checksum = default(ushort); strError = "not supported"; return E_FAIL; }
         public int CheckSum1(int blockID, int bank, out ushort checksum, out string strError) { checksum = default(ushort); strError = "not supported"; return E_FAIL; }
-        public int SetBank(int bank, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int EraseBlock(int blockID, out int sscResult, out string strError) { sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int EraseBlock1(int blockID, int bank, out int sscResult, out string strError) { sscResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int ReadBlock(int blockID, out object data, out int sscResult, out string strError) { data = default(object); sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int ReadBlock1(int bank, int blockID, out object data, out int sscResult, out string strError) { data = default(object); sscResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int WriteBlock(int blockID, object block, out int sscResult, out string strError) { sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int WriteBlock1(int bank, int blockID, object block, out int sscResult, out string strError) { sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int WriteBlockFromHex(int hexBlockID, int flashBlockID, out int sscResult, out string strError) { sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int WriteBlockFromHex1(int hexBlockID, int bank, int flashBlockID, out int sscResult, out string strError) { sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int TableRead(int tableID, out int XA, out object table, out int sscResult, out string strError) { XA = default(int); table = default(object); sscResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int VerifyBlock(int blockID, object block, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public int VerifyBlock1(int bank, int blockID, object block, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public int VerifyBlockFromHex(int hexBlockID, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public string Version() { return "not supported"; }
@@ -611,18 +595,11 @@ namespace PP_COM_Wrapper
         public int WriteRAM(int addr, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int TestClock(int number, out string strError) { strError = "not supported"; return E_FAIL; }
         public int UpdateProgrammer(string arguments, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int UpdateProgrammer1(int cmd, string arguments, out int blockNo, out string strError) { blockNo = default(int); strError = "not supported"; return E_FAIL; }
-        public int GetFamilyList(out object familyList, out string strError) { familyList = default(object); strError = "not supported"; return E_FAIL; }
-        public int GetDeviceList(string family, out object deviceList, out string strError) { deviceList = default(object); strError = "not supported"; return E_FAIL; }
-        public int ReadProtection(int bank, out object block, out int sscResult, out string strError) { block = default(object); sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int RunFile(string scriptFile, string reportFile, out string strError) { strError = "not supported"; return E_FAIL; }
         public int RunConsole(string cmd, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int GetDeviceMatchedList(object siliconID, out object deviceList, out string strError) { deviceList = default(object); strError = "not supported"; return E_FAIL; }
-        public int GetDeviceInfo(string devNameDisp, out string family, out int familyCode, out int pins, out int flashSize, out int acquireModes, out object siliconIDs, out string strError) { family = default(string); familyCode = default(int); pins = default(int); flashSize = default(int); acquireModes = default(int); siliconIDs = default(object); strError = "not supported"; return E_FAIL; }
         public int WriteHexFile(string filename, out string strError) { strError = "not supported"; return E_FAIL; }
         public int WriteHexData(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
         public int WriteHexProtection(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int SetChipType(int familyID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int GetFamilyInfo(string familyName, out CFamilyInfo familyInfo, out string strError) { familyInfo = default(CFamilyInfo); strError = "not supported"; return E_FAIL; }
         public int GetDeviceInfo1(string devNameDisp, out CDeviceInfo deviceInfo, out string strError) { deviceInfo = default(CDeviceInfo); strError = "not supported"; return E_FAIL; }
         public int JTAG_EnumerateDevices(out object devices, out string strError) { devices = default(object); strError = "not supported"; return E_FAIL; }
@@ -633,8 +610,6 @@ namespace PP_COM_Wrapper
         public int JTAG_SetIR(int Ir, out string strError) { strError = "not supported"; return E_FAIL; }
         public int JTAG_ShiftDR(int drSize, object drIn, out object drOut, out string strError) { drOut = default(object); strError = "not supported"; return E_FAIL; }
         public int JTAG_ShiftIR(int irSize, object irIn, out object irOut, out string strError) { irOut = default(object); strError = "not supported"; return E_FAIL; }
-        public int GetDeviceListBySiliconID(object siliconID, byte ignoreRevisionID, out object deviceList, out string strError) { deviceList = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_CompatibleWithSupersetPart(enumChipIDType idType, object hexID, object chipID, out bool compatible, out string strError) { compatible = default(bool); strError = "not supported"; return E_FAIL; }
         public int PSoC3_SetJtagChainConfig(byte selectedDevice, object IrDr, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_SetProtocolClock(enumFrequencies clock, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_GetSonosArrays(enumSonosArrays arrayGroup, out object arrays, out string strError) { arrays = default(object); strError = "not supported"; return E_FAIL; }
@@ -675,23 +650,9 @@ namespace PP_COM_Wrapper
         public int PSoC3_CheckSum_(int arrayID, int startRowID, int noOfRows, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_GetEepromArrayInfo(int arrayID, out int rowSize, out int rowsPerArray, out string strError) { rowSize = default(int); rowsPerArray = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_EraseSector(int arrayID, int sectorID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadChipProtection(out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC4_WriteRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_EraseAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_CheckSum(int rowID, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC4_WriteProtection(object flashProtect, object chipProtect, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_ReadRow(int rowID, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC4_ReadProtection(out object flashProtect, out object chipProtect, out string strError) { flashProtect = default(object); chipProtect = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC4_ProtectAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_VerifyProtect(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_GetFlashInfo(out int rowsPerFlash, out int rowSize, out string strError) { rowsPerFlash = default(int); rowSize = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC4_ProgramRowFromHex(int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_VerifyRowFromHex(int rowID, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC4_WriteNvl(object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_ReadNvl(out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC4_GetSiliconID(out object siliconID, out string strError) { siliconID = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_WriteChipProtection(object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int I2C_GetSpeed(out enumI2Cspeed speed, out string strError) { speed = default(enumI2Cspeed); strError = "not supported"; return E_FAIL; }
         public int I2C_SetTimeout(int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
         public int I2C_GetTimeout(out int timeOut, out string strError) { timeOut = default(int); strError = "not supported"; return E_FAIL; }
@@ -710,33 +671,14 @@ namespace PP_COM_Wrapper
         public int SetMp3OwnerPID(int mp3OwnerPID) { return E_FAIL; }
         public int SWD_SendPacket(object dataIN, out object dataOUT, out string strError) { dataOUT = default(object); strError = "not supported"; return E_FAIL; }
         public int SWD_LineReset(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadConfig(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadExtra(out object extra, out string strError) { extra = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadEEPROM(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadImageSizes(out int flashSize, out int configSize, out int eepromSize, out int nvlUserSize, out int nvlWoSize, out string strError) { flashSize = default(int); configSize = default(int); eepromSize = default(int); nvlUserSize = default(int); nvlWoSize = default(int); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadJtagID(out object jtagID, out string strError) { jtagID = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadNvlCustom(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadNvlWo(int address, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadFile(string filename, out int imageSize, out string strError) { imageSize = default(int); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadData(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadChecksum(out short checksum, out string strError) { checksum = default(short); strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadProtection(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int HEX_WriteData(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_WriteProtection(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_WriteFile(string filename, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_FileVersion(out enumHexFileType hexFileType, out uint hexFileVersion, out string strError) { hexFileType = default(enumHexFileType); hexFileVersion = default(uint); strError = "not supported"; return E_FAIL; }
         public int HEX_WriteBlock(uint addr, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_ReadBlock(uint addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int HEX_WriteEEPROM(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_Acquire(out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_AcquireChip(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_InitChip(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_WriteIO(int baseAddr, int data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_ReadIO(int baseAddr, out int data, out string strError) { data = default(int); strError = "not supported"; return E_FAIL; }
         public int DAP_PollIO(int baseAddr, int expectedData, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_PollIO1(int baseAddr, int expectedMask, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_ReleaseChip(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_GetJtagID(out object jtagID, out string strError) { jtagID = default(object); strError = "not supported"; return E_FAIL; }
         public int DAP_AcquireChip1(object mode, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_WriteRaw(byte address, int data, out byte status, out string strError) { status = default(byte); strError = "not supported"; return E_FAIL; }
         public int DAP_ReadRaw(byte address, out int data, out byte status, out string strError) { data = default(int); status = default(byte); strError = "not supported"; return E_FAIL; }
@@ -779,8 +721,6 @@ namespace PP_COM_Wrapper
         public int PSoC6_WriteRowFromHex(int hexRowID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_EraseRow(int rowAddr, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ReadLifeCycle(out byte chipLifeCycle, out string strError) { chipLifeCycle = default(byte); strError = "not supported"; return E_FAIL; }
-        public int HEX_GetRowAddress(int hexRowID, out int rowAddr, out string strError) { rowAddr = default(int); strError = "not supported"; return E_FAIL; }
-        public int HEX_GetRowsCount(out int rowsPerHex, out string strError) { rowsPerHex = default(int); strError = "not supported"; return E_FAIL; }
         public int FL_LoadElf(string path, out string strError) { strError = "not supported"; return E_FAIL; }
         public int FL_SetRamForAlgorithms(int baseAddr, int maxSize, out string strError) { strError = "not supported"; return E_FAIL; }
         public int FL_PrepareTarget(bool cacheRAM, out string strError) { strError = "not supported"; return E_FAIL; }
@@ -794,25 +734,16 @@ namespace PP_COM_Wrapper
         public int FL_ExecCmsisApiProgramPage(int adr, int sz, int timeOut, object dataBuffer, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
         public int FL_ExecCmsisApiVerify(int adr, int sz, int timeOut, object dataBuffer, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
         public int FL_ExecCmsisApiUnInit(int fnc, int timeOut, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int HEX_GetDataInRange(uint startAddr, uint endAddr, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_GetDataSizeInRange(uint startAddr, uint endAddr, out int size, out string strError) { size = default(int); strError = "not supported"; return E_FAIL; }
         public int DAP_WriteIOBytes(int address, int endian, object dataArray, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_WriteIOWords(int address, object dataArray, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_ReadIOBytes(int address, int size, int endian, out object dataArray, out string strError) { dataArray = default(object); strError = "not supported"; return E_FAIL; }
         public int DAP_ReadIOWords(int address, int size, out object dataArray, out string strError) { dataArray = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC6_CheckEfuseIntegrity(out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_WriteCustomData(object customerData, bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_WriteCustomDataFromHex(bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ReadEfuseData(uint address, uint size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC6_VerifyProtect(uint offset, uint size, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_WriteNewFile(string filename, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_AppendData(uint address, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_RemoveData(uint address, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_RemoveAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int HEX_GenerateMetadata(out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int HEX_GenerateChecksum(out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int HEX_GetDataBlocksInRange(uint startAddr, uint endAddr, out object blockAddr, out object blockData, out string strError) { blockAddr = default(object); blockData = default(object); strError = "not supported"; return E_FAIL; }
-        public int SetProgrammerStatus(int status, out string strError) { strError = "not supported"; return E_FAIL; }
         public int CMSIS_ConfigureProtocol(byte idleCycles, uint retryCount, uint matchRetry, byte turnaround, bool dataPhase, out string strError) { strError = "not supported"; return E_FAIL; }
     }
 }
