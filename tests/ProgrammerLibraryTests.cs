@@ -110,5 +110,180 @@ namespace Tests
             Assert.Equal(0, ops.Read());
             Assert.Equal(flash, ops.m_baFlashImage);
         }
+
+        /// <summary>The mode 012 uses: Creator mode, no acquire, the ID read through the debug port.</summary>
+        [Fact]
+        public void PSoC4_ProgramDebuggerProgramsAndVerifies()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            string hex = PSoC4Hex(Pattern(0x8000, 2));
+            ops.SetHexFile(hex);
+            ops.SetAutoChipDetection(true);
+            ops.SetPartialProgram(true);
+            ops.SetChipLock(false);
+            ops.SetCreatorMode(true);
+            try
+            {
+                Assert.Equal(0, ops.PSoC3_Program_Debugger());
+            }
+            finally
+            {
+                ops.SetCreatorMode(false);
+            }
+            Assert.Equal(0, ops.Verify());
+        }
+
+        [Fact]
+        public void PSoC4_VerifyFailsOnAnotherImage()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 3)));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.Verify());
+            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 4)));
+            Assert.NotEqual(0, ops.Verify());
+        }
+
+        [Fact]
+        public void PSoC4_CheckSumAndCustomChecksumMatchTheHex()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            byte[] flash = Pattern(0x8000, 5);
+            ops.SetHexFile(PSoC4Hex(flash));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.CheckSum());
+            Assert.Equal(flash.Sum(b => b) & 0xFFFF, ops.m_usChecksum);
+
+            ops.SetCustomChecksumAddressRanges(new List<uint[]> { new uint[] { 0x100, 0x2FF } });
+            Assert.Equal(0, ops.CustomChecksum());
+            List<uint[]> ranges;
+            uint[] total;
+            Assert.Equal(0, ops.GetCustomChecksumResults(out ranges, out total));
+            Assert.Equal((uint)flash.Skip(0x100).Take(0x200).Sum(b => b), ranges[0][0]);
+            Assert.Equal(ranges[0][0], ranges[0][1]);
+        }
+
+        [Fact]
+        public void PSoC4_ReadToHexWritesAFileThatVerifies()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 6)));
+            Assert.Equal(0, ops.Program());
+            string readBack = Path.GetTempFileName();
+            ops.SetReadHexFile(readBack);
+            ops.SetReadHexFileType(HexReadType.GaldeniaCompatible);
+            Assert.Equal(0, ops.ReadToHex());
+            ops.SetHexFile(readBack);
+            Assert.Equal(0, ops.Verify());
+            Assert.Equal(0, ops.CheckSum());
+        }
+
+        [Fact]
+        public void PSoC4_EraseAllAndEraseBlockClearFlash()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            byte[] flash = Pattern(0x8000, 7);
+            ops.SetHexFile(PSoC4Hex(flash));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.EraseBlock(3, 0));
+            Assert.Equal(0, ops.Read());
+            Assert.Equal(new byte[128], ops.m_baFlashImage.Skip(3 * 128).Take(128));
+            Assert.Equal(flash.Skip(4 * 128), ops.m_baFlashImage.Skip(4 * 128));
+            Assert.NotEqual(0, ops.EraseBlock(256, 0));
+            Assert.Equal(0, ops.EraseAll());
+            Assert.Equal(0, ops.Read());
+            Assert.All(ops.m_baFlashImage, b => Assert.Equal(0, b));
+        }
+
+        [Fact]
+        public void PSoC4_PatchRewritesTheDifferingRows()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            byte[] flash = Pattern(0x8000, 8);
+            ops.SetHexFile(PSoC4Hex(flash));
+            Assert.Equal(0, ops.Program());
+            flash[0x1234] ^= 0xFF;
+            ops.SetHexFile(PSoC4Hex(flash));
+            Assert.NotEqual(0, ops.Verify());
+            Assert.Equal(0, ops.Patch());
+            Assert.Contains(m_Log, line => line.Contains("Distinct  Blocks:    1"));
+            Assert.Equal(0, ops.Verify());
+        }
+
+        [Fact]
+        public void PSoC4_SocketChipSiliconIdAndMemoryLists()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            string family, device;
+            int flashSize, revision;
+            byte[] id;
+            Assert.Equal(0, ops.GetSocketChip(out family, out device, out flashSize));
+            Assert.Equal(PSOC4, device);
+            Assert.Equal(0x8000, flashSize);
+            Assert.Equal(0, ops.GetSiliconId(out id, out revision));
+            Assert.Equal(PSOC4_ID, id);
+
+            List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
+            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 9)));
+            Assert.Equal(0, ops.ScanMemListFromHex(out list));
+            Assert.Equal(0x8000, list.Single().Size);
+            Assert.Equal(0, ops.ScanMemListFromDevice(out list));
+            Assert.Equal(0x8000, list.Single().Size);
+        }
+
+        /// <summary>A hex built for another chip stops programming before the erase.</summary>
+        [Fact]
+        public void PSoC4_HexForAnotherChipIsRefused()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            byte[] flash = Pattern(0x8000, 10);
+            ops.SetHexFile(PSoC4Hex(flash));
+            Assert.Equal(0, ops.Program());
+            ops.SetHexFile(DeviceHex(Pattern(0x8000, 11), new byte[] { 0x11, 0xA5, 0x11, 0x9A }, 32));
+            Assert.NotEqual(0, ops.Program());
+            Assert.Contains(100, m_Codes);
+            Assert.Contains(m_Log, line => line.Contains("does not match"));
+            Assert.Equal(0, ops.Read());
+            Assert.Equal(flash, ops.m_baFlashImage);
+        }
+
+        [Fact]
+        public void UpgradeFirmwareRunsEveryStepAndTheProbeRunsTheNewFirmware()
+        {
+            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
+            Assert.Equal(0, ops.UpgradeFirmware());
+            string version, err;
+            m_pp.GetProgrammerVersion(out version, out err);
+            Assert.Equal("MiniProg3 Firmware 2.9", version);
+        }
+
+        // ---- Detection of the other families ----
+
+        [Theory]
+        [InlineData("CY8C4014B2B-TEST", enumInterfaces.SWD)]
+        [InlineData("S6E1C12D0AGV2", enumInterfaces.SWD)]
+        [InlineData("CY8C29466-24PXI", enumInterfaces.ISSP)]
+        public void GetSocketChipDetectsTheFamily(string device, enumInterfaces protocol)
+        {
+            ProgrammerOperations ops = Open(device, protocol);
+            string family, detected;
+            int flashSize;
+            Assert.Equal(0, ops.GetSocketChip(out family, out detected, out flashSize));
+            Assert.Equal(device, detected);
+        }
+
+        // ---- PSoC 1 (ISSP) ----
+
+        [Fact]
+        public void PSoC1_ProgramThenReadAndVerify()
+        {
+            ProgrammerOperations ops = Open("CY8C27443-24PXI", enumInterfaces.ISSP);
+            byte[] flash = Pattern(0x4000, 12);
+            ops.SetHexFile(DeviceHex(flash, new byte[] { 0x00, 0x11, 0x10, 0x52 }, 0x4000 / 64 / 4));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.Read());
+            Assert.Equal(flash, ops.m_baFlashImage);
+            Assert.Equal(0, ops.Verify());
+        }
     }
 }
