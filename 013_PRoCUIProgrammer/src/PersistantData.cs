@@ -7,6 +7,9 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
+using IniParser;
+using IniParser.Model;
 
 
 namespace PRoC_UI_Programmer
@@ -25,20 +28,94 @@ namespace PRoC_UI_Programmer
 
         #region Library imports
 
-        [DllImport("kernel32", EntryPoint = "WritePrivateProfileString")]
-        private static extern long WritePrivateProfileString(string Section, string Key, string Value, string FilePath);
+        // The kernel32 profile functions, in managed code under the same names; ini-parser reads and
+        // writes the file.
+        private static IniData ReadIniFile(string FilePath)
+        {
+            if (!File.Exists(FilePath))
+                return new IniData();
+            return new FileIniDataParser().ReadFile(FilePath, Encoding.UTF8);
+        }
 
-        [DllImport("kernel32", EntryPoint = "GetPrivateProfileInt")]
-        private static extern int GetPrivateProfileInt(string Section, string Key, int Default, string FilePath);
+        /// <summary>
+        /// Returns null when the section or the key is absent.
+        /// </summary>
+        private static string ReadIniValue(string Section, string Key, string FilePath)
+        {
+            IniData data = ReadIniFile(FilePath);
+            if (!data.Sections.ContainsSection(Section) || !data[Section].ContainsKey(Key))
+                return null;
+            return data[Section][Key];
+        }
 
-        [DllImport("kernel32", EntryPoint = "GetPrivateProfileString")]
-        private static extern int GetPrivateProfileString(string Section, string Key, string Default, StringBuilder retVal, int Size, string FilePath);
+        /// <summary>
+        /// Copies the null-separated block, one byte a character, with its closing null, and returns
+        /// its length without that null; a block that does not fit returns the buffer size minus 2.
+        /// </summary>
+        private static uint CopyBlock(string block, IntPtr buffer, uint nSize)
+        {
+            byte[] bytes = Encoding.Default.GetBytes(block + "\0");
+            if (bytes.Length > nSize)
+                return nSize - 2;
+            Marshal.Copy(bytes, 0, buffer, bytes.Length);
+            return (uint)bytes.Length - 1;
+        }
 
-        [DllImport("kernel32.dll")]
-        private static extern uint GetPrivateProfileSection(string lpAppName, IntPtr lpReturnedString, uint nSize, string lpFileName);
+        /// <summary>
+        /// Creates the file and the section if they are absent. The value replaces any earlier
+        /// value for the key.
+        /// </summary>
+        private static long WritePrivateProfileString(string Section, string Key, string Value, string FilePath)
+        {
+            IniData data = ReadIniFile(FilePath);
+            data.Sections.AddSection(Section);
+            data[Section][Key] = Value;
+            new FileIniDataParser().WriteFile(FilePath, data, Encoding.UTF8);
+            return 1;
+        }
 
-        [DllImport("kernel32.dll")]
-        private static extern uint GetPrivateProfileSectionNames(IntPtr lpszReturnBuffer, uint nSize, string lpFileName);
+        /// <summary>
+        /// Keeps the leading integer digits of the value, so "12.5" gives 12; text without them
+        /// gives 0.
+        /// </summary>
+        private static int GetPrivateProfileInt(string Section, string Key, int Default, string FilePath)
+        {
+            string value = ReadIniValue(Section, Key, FilePath);
+            if (value == null)
+                return Default;
+            Match number = Regex.Match(value.Trim(), @"^[-+]?\d+");
+            return number.Success ? int.Parse(number.Value) : 0;
+        }
+
+        private static int GetPrivateProfileString(string Section, string Key, string Default, StringBuilder retVal, int Size, string FilePath)
+        {
+            string value = ReadIniValue(Section, Key, FilePath) ?? Default;
+            if (value.Length > Size - 1)
+                value = value.Substring(0, Size - 1);
+            retVal.Length = 0;
+            retVal.Append(value);
+            return value.Length;
+        }
+
+        private static uint GetPrivateProfileSection(string lpAppName, IntPtr lpReturnedString, uint nSize, string lpFileName)
+        {
+            IniData data = ReadIniFile(lpFileName);
+            StringBuilder block = new StringBuilder();
+            if (data.Sections.ContainsSection(lpAppName))
+            {
+                foreach (KeyData key in data[lpAppName])
+                    block.Append(key.KeyName + "=" + key.Value + "\0");
+            }
+            return CopyBlock(block.ToString(), lpReturnedString, nSize);
+        }
+
+        private static uint GetPrivateProfileSectionNames(IntPtr lpszReturnBuffer, uint nSize, string lpFileName)
+        {
+            StringBuilder block = new StringBuilder();
+            foreach (SectionData section in ReadIniFile(lpFileName).Sections)
+                block.Append(section.SectionName + "\0");
+            return CopyBlock(block.ToString(), lpszReturnBuffer, nSize);
+        }
 
         #endregion
 
@@ -177,7 +254,7 @@ namespace PRoC_UI_Programmer
             for (int i = 0; i < (bytesReturned - 1); i++)
             {
 
-                local.Append((char)Marshal.ReadByte((IntPtr)((int)pReturnedString + i)));
+                local.Append((char)Marshal.ReadByte(pReturnedString, i));
 
             }
 
