@@ -5,22 +5,72 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;		// for registery
 using ScriptEngine;
 using PortLibrary;
+using IniParser;
+using IniParser.Model;
 
 namespace USBtoI2C
 {
 	[ComVisible(false)]
 	public static class PersistantData
 	{
-		[DllImport("kernel32")]
-		private static extern long WritePrivateProfileString(string section, string key, string value, string filePath);
-		[DllImport("kernel32")]
-		private static extern int GetPrivateProfileInt(string section, string key, int def, string filePath);
-		[DllImport("kernel32")]
-		private static extern int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
-		[DllImport("kernel32.dll")]
-		private static extern UInt32 GetPrivateProfileSection(string lpAppName, IntPtr lpReturnedString, UInt32 nSize, string lpFileName);
-		[DllImport("kernel32.dll")]
-		private static extern UInt32 GetPrivateProfileSectionNames(IntPtr lpszReturnBuffer, UInt32 nSize, string lpFileName);
+		// The INI file is read and written in managed code (IniParser) behind the kernel32 names.
+		private static IniData ReadIniFile(string filePath)
+		{
+			if (!System.IO.File.Exists(filePath)) return new IniData();
+			return new FileIniDataParser().ReadFile(filePath);
+		}
+
+		private static long WritePrivateProfileString(string section, string key, string value, string filePath)
+		{
+			IniData data = ReadIniFile(filePath);
+			if (!data.Sections.ContainsSection(section)) data.Sections.AddSection(section);
+			data[section][key] = value;
+			new FileIniDataParser().WriteFile(filePath, data);
+			return 1;
+		}
+
+		private static int GetPrivateProfileInt(string section, string key, int def, string filePath)
+		{
+			string value = ReadIniFile(filePath)[section][key];
+			int result;
+			if (value == null) return def;
+			return int.TryParse(value, out result) ? result : 0;
+		}
+
+		private static int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath)
+		{
+			string value = ReadIniFile(filePath)[section][key] ?? def;
+			if (value.Length > size - 1) value = value.Substring(0, size - 1);
+			retVal.Length = 0;
+			retVal.Append(value);
+			return value.Length;
+		}
+
+		// Both fill the buffer with zero-terminated strings followed by one more zero and
+		// return the count of bytes copied, without that last zero.
+		private static UInt32 GetPrivateProfileSection(string lpAppName, IntPtr lpReturnedString, UInt32 nSize, string lpFileName)
+		{
+			KeyDataCollection keys = ReadIniFile(lpFileName).Sections[lpAppName];
+			StringBuilder list = new StringBuilder();
+			if (keys != null)
+				foreach (KeyData key in keys) list.Append(key.KeyName + "=" + key.Value + "\0");
+			return CopyStringList(list.ToString(), lpReturnedString, nSize);
+		}
+
+		private static UInt32 GetPrivateProfileSectionNames(IntPtr lpszReturnBuffer, UInt32 nSize, string lpFileName)
+		{
+			StringBuilder list = new StringBuilder();
+			foreach (SectionData section in ReadIniFile(lpFileName).Sections) list.Append(section.SectionName + "\0");
+			return CopyStringList(list.ToString(), lpszReturnBuffer, nSize);
+		}
+
+		private static UInt32 CopyStringList(string list, IntPtr buffer, UInt32 nSize)
+		{
+			byte[] bytes = Encoding.Default.GetBytes(list + "\0");
+			if (bytes.Length > nSize - 1) return nSize - 2;
+			Marshal.Copy(bytes, 0, buffer, bytes.Length);
+			return (UInt32)bytes.Length - 1;
+		}
 
 		/// <summary>
 		/// get ini file path - filename include userID
@@ -161,7 +211,7 @@ namespace USBtoI2C
 			}
 			StringBuilder accountNumbers = new StringBuilder((int)bufferSize);
 			for (int i = 0; i < bufferSize - 1; i++)
-				accountNumbers.Append((char)(Marshal.ReadByte(new IntPtr((uint)sectionPointer + (uint)i))));
+				accountNumbers.Append((char)(Marshal.ReadByte(IntPtr.Add(sectionPointer, i))));
 			Marshal.FreeCoTaskMem(sectionPointer);
 			string[] tempSection = accountNumbers.ToString().Split(new Char());
 			section = tempSection;
@@ -670,12 +720,12 @@ namespace USBtoI2C
 			int result = -1;
 
 			// SPI
-			if (GetSPIBitOrder(out result)) varStruct.bitOrder = (enum_SpiBitOrder)result; else varStruct.bitOrder = enum_SpiBitOrder.CLPORT_SPI_MSB_FIRST;
-			if (GetSPIMode(out result)) varStruct.mode = (enum_SpiMode)result; else varStruct.mode = enum_SpiMode.CLPORT_SPI_MODE_0;
+			if (GetSPIBitOrder(out result)) varStruct.bitOrder = (enum_SpiBitOrder)result; else varStruct.bitOrder = enum_SpiBitOrder.MSB;
+			if (GetSPIMode(out result)) varStruct.mode = (enum_SpiMode)result; else varStruct.mode = enum_SpiMode.Mode_00;
 			if (GetSPIFreq(out result)) varStruct.freq = result; else varStruct.freq = 1000000;
 
 			// I2C
-			if (GetI2CSpeed(out result)) varStruct.speed = (enum_I2CSpeed)result; else varStruct.speed = enum_I2CSpeed.CLPORT_I2C_STD;
+			if (GetI2CSpeed(out result)) varStruct.speed = (enum_I2CSpeed)result; else varStruct.speed = enum_I2CSpeed.CLK_100K;
 			if (GetInterfaceVersion(out result)) varStruct.interfaceVersion = (byte)result; else varStruct.interfaceVersion = 0;
 			if (GetSlaveSelect(out result)) varStruct.slaveSelect = (byte)result; else varStruct.slaveSelect = 0;
 			if (GetTTBridgeI2CPins(out result)) varStruct.ttBridgeI2CPins = (byte)result; else varStruct.ttBridgeI2CPins = 0;
