@@ -79,14 +79,14 @@ namespace USBtoI2C
             this.comboBoxPorts.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxPorts.Location = new System.Drawing.Point(88, 12);
             this.comboBoxPorts.Name = "comboBoxPorts";
-            this.comboBoxPorts.Size = new System.Drawing.Size(260, 21);
+            this.comboBoxPorts.Size = new System.Drawing.Size(210, 21);
             this.comboBoxPorts.TabIndex = 1;
             // 
             // buttonOpenPort
             // 
-            this.buttonOpenPort.Location = new System.Drawing.Point(354, 11);
+            this.buttonOpenPort.Location = new System.Drawing.Point(304, 11);
             this.buttonOpenPort.Name = "buttonOpenPort";
-            this.buttonOpenPort.Size = new System.Drawing.Size(90, 23);
+            this.buttonOpenPort.Size = new System.Drawing.Size(80, 23);
             this.buttonOpenPort.Text = "Open";
             this.buttonOpenPort.TabIndex = 2;
             this.buttonOpenPort.Click += new System.EventHandler(this.buttonOpenPort_Click);
@@ -114,9 +114,9 @@ namespace USBtoI2C
             // 
             // buttonPower
             // 
-            this.buttonPower.Location = new System.Drawing.Point(354, 40);
+            this.buttonPower.Location = new System.Drawing.Point(304, 40);
             this.buttonPower.Name = "buttonPower";
-            this.buttonPower.Size = new System.Drawing.Size(90, 23);
+            this.buttonPower.Size = new System.Drawing.Size(80, 23);
             this.buttonPower.Text = "Power On";
             this.buttonPower.TabIndex = 5;
             this.buttonPower.Click += new System.EventHandler(this.buttonPower_Click);
@@ -142,9 +142,9 @@ namespace USBtoI2C
             // 
             // buttonApplyProtocol
             // 
-            this.buttonApplyProtocol.Location = new System.Drawing.Point(354, 69);
+            this.buttonApplyProtocol.Location = new System.Drawing.Point(304, 69);
             this.buttonApplyProtocol.Name = "buttonApplyProtocol";
-            this.buttonApplyProtocol.Size = new System.Drawing.Size(90, 23);
+            this.buttonApplyProtocol.Size = new System.Drawing.Size(80, 23);
             this.buttonApplyProtocol.Text = "Apply";
             this.buttonApplyProtocol.TabIndex = 8;
             this.buttonApplyProtocol.Click += new System.EventHandler(this.buttonApplyProtocol_Click);
