@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
@@ -11,12 +12,27 @@ using Xunit;
 
 namespace Tests
 {
-    // One class: the jobs share the programmer stand-in, PortLibrary's open port and the settings file.
-    [Collection("PortLibrary")]
-    public class USBtoI2CTests
+    // The jobs share the programmer stand-in, PortLibrary's static port and the settings file, so they
+    // run one after another and apart from the other collections.
+    [CollectionDefinition("USBtoI2C", DisableParallelization = true)]
+    public class USBtoI2CCollection { }
+
+    // Each window saves its settings on close; the user's own settings file is put back afterwards.
+    [Collection("USBtoI2C")]
+    public class USBtoI2CTests : IDisposable
     {
         const string Bridge = "Bridge/0001";
-        static readonly string ExePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "USBtoI2C.exe");
+        static readonly string IniPath = PersistantData.GetCurrentUserPath() + "pd_" + Environment.UserName + ".ini";
+        readonly byte[] m_savedIni = File.Exists(IniPath) ? File.ReadAllBytes(IniPath) : null;
+
+        public void Dispose()
+        {
+            if (m_savedIni != null)
+                File.WriteAllBytes(IniPath, m_savedIni);
+            else
+                File.Delete(IniPath);
+        }
+        static readonly string ExePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "USBtoI2C.exe");
         static readonly string ToolKey = (IntPtr.Size == 8 ? @"Software\Wow6432Node" : @"Software") + @"\Galdenia\InstalledTools\{2FF8B5C5-7DFA-45EF-9600-2CCE73A29EE5}";
 
         static int RunProgram(string arg)
