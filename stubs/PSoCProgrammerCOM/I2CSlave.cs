@@ -5,8 +5,8 @@ namespace PP_COM_Wrapper
 {
     public abstract class I2CSlave
     {
-        /// <summary>7-bit bus address the slave acknowledges.</summary>
-        public readonly int m_Address;
+        /// <summary>7-bit bus address the slave acknowledges (a device may be told to move).</summary>
+        public int m_Address;
 
         protected I2CSlave(int address)
         {

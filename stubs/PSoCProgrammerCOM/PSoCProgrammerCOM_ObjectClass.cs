@@ -399,19 +399,37 @@ namespace PP_COM_Wrapper
         public int I2C_SendData(int deviceAddress, object data, out string strError)
         {
             object dataOUT;
-            return I2C_DataTransfer(deviceAddress, 0, 0, data, out dataOUT, out strError);
+            return Transfer(deviceAddress, 0, 0, data, out dataOUT, out strError);
         }
 
         public int I2C_ReadData(int deviceAddress, int readSize, out object data, out string strError)
         {
-            return I2C_DataTransfer(deviceAddress, 1, readSize, null, out data, out strError);
+            return Transfer(deviceAddress, 1, readSize, null, out data, out strError);
+        }
+
+        /// <summary>
+        /// As Transfer, but a read hands back the probe's transfer status first (bit 0 set: the
+        /// slave acknowledged), then the readLen bytes.
+        /// </summary>
+        public int I2C_DataTransfer(int deviceAddr, int mode, int readLen, object dataIN, out object dataOUT, out string strError)
+        {
+            int result = Transfer(deviceAddr, mode, readLen, dataIN, out dataOUT, out strError);
+            if (result == S_OK && (mode & 1) != 0)
+            {
+                byte[] read = (byte[])dataOUT;
+                byte[] withStatus = new byte[read.Length + 1];
+                withStatus[0] = 0x01;
+                read.CopyTo(withStatus, 1);
+                dataOUT = withStatus;
+            }
+            return result;
         }
 
         /// <summary>
         /// One transaction with a slave: bit 0 of mode set reads readLen bytes into dataOUT (dataIN
         /// is not sent), clear writes dataIN. The other mode bits (start/stop) change nothing here.
         /// </summary>
-        public int I2C_DataTransfer(int deviceAddr, int mode, int readLen, object dataIN, out object dataOUT, out string strError)
+        private int Transfer(int deviceAddr, int mode, int readLen, object dataIN, out object dataOUT, out string strError)
         {
             SimulatedProbe probe;
             dataOUT = new byte[0];
@@ -469,7 +487,7 @@ namespace PP_COM_Wrapper
                 byte[] segment = new byte[end - start - 1];
                 Array.Copy(packet, start + 1, segment, 0, segment.Length);
                 object segmentOut;
-                int result = I2C_DataTransfer(packet[start] >> 1, packet[start] & 1, segment.Length, segment, out segmentOut, out strError);
+                int result = Transfer(packet[start] >> 1, packet[start] & 1, segment.Length, segment, out segmentOut, out strError);
                 if (result != S_OK)
                 {
                     dataOUT = read.ToArray();

@@ -11,6 +11,11 @@ namespace PP_COM_Wrapper
         {
             new RegisterSlave(0x50, 256),
             new CY8CMBR2110(0x37),
+            new ClockKitSlave(0x00),
+            new AtlasSlave(0x69, 0x10),
+            new AtlasSlave(0x6A, 0x20),
+            new AtlasSlave(0x6B, 0x10),
+            new HerculesSlave(0x6E, 0xA1),
         };
 
         public static readonly SpiShiftRegister m_SpiDevice = new SpiShiftRegister(4);
