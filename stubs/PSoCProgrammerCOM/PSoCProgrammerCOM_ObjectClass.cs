@@ -408,13 +408,14 @@ namespace PP_COM_Wrapper
         }
 
         /// <summary>
-        /// As Transfer, but a read hands back the probe's transfer status first (bit 0 set: the
-        /// slave acknowledged), then the readLen bytes.
+        /// As Transfer, but a read whose mode has more bits than the read bit (11, as 001 and 014
+        /// send) hands back the probe's transfer status first (bit 0 set: the slave acknowledged),
+        /// then the readLen bytes.
         /// </summary>
         public int I2C_DataTransfer(int deviceAddr, int mode, int readLen, object dataIN, out object dataOUT, out string strError)
         {
             int result = Transfer(deviceAddr, mode, readLen, dataIN, out dataOUT, out strError);
-            if (result == S_OK && (mode & 1) != 0)
+            if (result == S_OK && (mode & 1) != 0 && mode != 1)
             {
                 byte[] read = (byte[])dataOUT;
                 byte[] withStatus = new byte[read.Length + 1];
