@@ -272,6 +272,23 @@ namespace Tests
             Assert.Equal(device, detected);
         }
 
+        // ---- PSoC 6 ----
+
+        [Fact]
+        public void PSoC6_ProgramThenReadVerifyAndCheckSum()
+        {
+            ProgrammerOperations ops = Open("CY8C6136BZI-F14", enumInterfaces.SWD);
+            byte[] flash = Pattern(0x2000, 13);
+            ops.SetHexFile(DeviceHex(flash, new byte[] { 0xE2, 0x06, 0x21, 0x00 }, 0, 0x10000000));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.Read());
+            Assert.Equal(flash, ops.m_baFlashImage.Take(0x2000));
+            Assert.Equal(0, ops.Verify());
+            Assert.Equal(0, ops.CheckSum());
+            Assert.Equal(0, ops.EraseAll());
+            Assert.NotEqual(0, ops.Verify());
+        }
+
         // ---- PSoC 1 (ISSP) ----
 
         [Fact]

@@ -19,7 +19,19 @@ namespace PP_COM_Wrapper
             CHECKSUM = 0x90300000, PROTECTION = 0x90400000, METADATA = 0x90500000, CHIP_PROTECTION = 0x90600000;
         public const uint REGION_SIZE = 0x100000;
 
-        readonly SortedDictionary<uint, byte> m_Data = new SortedDictionary<uint, byte>();
+        readonly Dictionary<uint, byte> m_Data = new Dictionary<uint, byte>();
+        /// <summary>The addresses held, in order; rebuilt after a change.</summary>
+        List<uint> m_Sorted;
+
+        List<uint> Sorted()
+        {
+            if (m_Sorted == null)
+            {
+                m_Sorted = new List<uint>(m_Data.Keys);
+                m_Sorted.Sort();
+            }
+            return m_Sorted;
+        }
 
         public int Count { get { return m_Data.Count; } }
 
@@ -51,8 +63,9 @@ namespace PP_COM_Wrapper
                     switch (rec[3])
                     {
                         case 0x00:
-                            for (int i = 0; i < rec[0]; i++)
-                                image.m_Data[upper + (uint)offset + (uint)i] = rec[4 + i];
+                            byte[] data = new byte[rec[0]];
+                            Array.Copy(rec, 4, data, 0, data.Length);
+                            image.Write(upper + (uint)offset, data);
                             break;
                         case 0x01:
                             return image;
@@ -79,8 +92,9 @@ namespace PP_COM_Wrapper
             uint upper = 0xFFFFFFFF;
             List<byte> record = new List<byte>();
             uint recordAddr = 0;
-            foreach (KeyValuePair<uint, byte> b in m_Data)
+            foreach (uint addr in Sorted())
             {
+                KeyValuePair<uint, byte> b = new KeyValuePair<uint, byte>(addr, m_Data[addr]);
                 if (record.Count > 0 && (record.Count == 16 || b.Key != recordAddr + record.Count || (b.Key & 0xFFFF) == 0))
                 {
                     AppendRecord(text, (int)(recordAddr & 0xFFFF), 0x00, record.ToArray());
@@ -131,21 +145,23 @@ namespace PP_COM_Wrapper
         {
             for (int i = 0; i < data.Length; i++)
                 m_Data[addr + (uint)i] = data[i];
+            m_Sorted = null;
         }
 
         public void Remove(uint start, uint end)
         {
             foreach (uint key in InRange(start, end))
                 m_Data.Remove(key);
+            m_Sorted = null;
         }
 
         public List<uint> InRange(uint start, uint end)
         {
-            List<uint> keys = new List<uint>();
-            foreach (uint key in m_Data.Keys)
-                if (key >= start && key <= end)
-                    keys.Add(key);
-            return keys;
+            List<uint> sorted = Sorted();
+            int first = sorted.BinarySearch(start), last = sorted.BinarySearch(end);
+            first = first < 0 ? ~first : first;
+            last = last < 0 ? ~last - 1 : last;
+            return last < first ? new List<uint>() : sorted.GetRange(first, last - first + 1);
         }
 
         /// <summary>The bytes of a region the image holds, from its start to its last byte.</summary>
@@ -165,13 +181,12 @@ namespace PP_COM_Wrapper
             return low.Count > 0 ? (int)low[low.Count - 1] + 1 : InRange(0x10000000, CONFIG - 1).Count;
         }
 
-        /// <summary>Sum of the flash bytes (below the config region).</summary>
+        /// <summary>Sum of the (main) flash bytes: below 0x14000000, where PSoC 6 work flash starts.</summary>
         public int FlashChecksum()
         {
             int sum = 0;
-            foreach (KeyValuePair<uint, byte> b in m_Data)
-                if (b.Key < CONFIG)
-                    sum += b.Value;
+            foreach (uint addr in InRange(0, 0x13FFFFFF))
+                sum += m_Data[addr];
             return sum;
         }
 

@@ -724,21 +724,8 @@ namespace PP_COM_Wrapper
         public int FM0_VerifyRowFromHex(int rowID, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public int FM0_GetSiliconID(out object siliconID, out string strError) { siliconID = default(object); strError = "not supported"; return E_FAIL; }
         public int FM0_EraseSector(int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_WriteRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_EraseAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_CheckSum(int rowID, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_CheckSumSpecific(byte flashRegion, byte scope, int rowID, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC6_WriteProtection(byte lifeCycle, object secureRestrict, object deadRestrict, bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_ReadRow(int rowID, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_ReadProtection(out byte chipProtect, out string strError) { chipProtect = default(byte); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_ProtectAll(bool voltageVerification, out bool treatErrorAsWarning, out string strError) { treatErrorAsWarning = default(bool); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_GetFlashInfo(out int rowsPerFlash, out int rowSize, out string strError) { rowsPerFlash = default(int); rowSize = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_ProgramRowFromHex(int hexRowID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_VerifyRowFromHex(int hexRowID, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_GetSiliconID(out object siliconID, out int familyIdHi, out int familyIdLo, out int revisionIdMaj, out int revisionIdMin, out int siliconIdHi, out int siliconIdLo, out int sromFmVersionMaj, out int sromFmVersionMin, out int protectState, out int lifeCycleStage, out string strError) { siliconID = default(object); familyIdHi = default(int); familyIdLo = default(int); revisionIdMaj = default(int); revisionIdMin = default(int); siliconIdHi = default(int); siliconIdLo = default(int); sromFmVersionMaj = default(int); sromFmVersionMin = default(int); protectState = default(int); lifeCycleStage = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_WriteRowFromHex(int hexRowID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_EraseRow(int rowAddr, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ReadLifeCycle(out byte chipLifeCycle, out string strError) { chipLifeCycle = default(byte); strError = "not supported"; return E_FAIL; }
         public int FL_LoadElf(string path, out string strError) { strError = "not supported"; return E_FAIL; }
         public int FL_SetRamForAlgorithms(int baseAddr, int maxSize, out string strError) { strError = "not supported"; return E_FAIL; }
@@ -756,11 +743,7 @@ namespace PP_COM_Wrapper
         public int DAP_WriteIOBytes(int address, int endian, object dataArray, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_WriteIOWords(int address, object dataArray, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_ReadIOWords(int address, int size, out object dataArray, out string strError) { dataArray = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_CheckEfuseIntegrity(out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_WriteCustomData(object customerData, bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_WriteCustomDataFromHex(bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC6_ReadEfuseData(uint address, uint size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC6_VerifyProtect(uint offset, uint size, out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_RemoveData(uint address, out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_GetDataBlocksInRange(uint startAddr, uint endAddr, out object blockAddr, out object blockData, out string strError) { blockAddr = default(object); blockData = default(object); strError = "not supported"; return E_FAIL; }
         public int CMSIS_ConfigureProtocol(byte idleCycles, uint retryCount, uint matchRetry, byte turnaround, bool dataPhase, out string strError) { strError = "not supported"; return E_FAIL; }
