@@ -220,10 +220,7 @@ namespace PRoC_UI_Programmer
             }
             m_sLastError = strError;
             AppendLog("Toggle power", hr, strError);
-            if (SUCCEEDED(pp.GetPower(out power, out strError)))
-            {
-                ProgOps_UpdatePowerStatus(power);
-            }
+            ShowPower();
             return hr;
 
         } //-- actTogglePower
@@ -257,6 +254,7 @@ namespace PRoC_UI_Programmer
                 // PRoC-UI chips are programmed over SWD.
                 m_ProgOps.SetProtocol(PP_COM_Wrapper.enumInterfaces.SWD);
                 ApplyVoltage();
+                ShowPower();
             }
             PersistantData.SetActivePort(m_sActivePort);
             UpdateControls();
@@ -519,6 +517,19 @@ namespace PRoC_UI_Programmer
             }
 
         } //-- ApplyVoltage
+
+        //*************************************************************************************
+
+        private void ShowPower()
+        {
+            int power;
+            string strError;
+            if (SUCCEEDED(pp.GetPower(out power, out strError)))
+            {
+                ProgOps_UpdatePowerStatus(power);
+            }
+
+        } //-- ShowPower
 
         //*************************************************************************************
 
