@@ -1,11 +1,5 @@
 using System;
 using System.IO;
-using PP;
-using PP.Controls;
-using PP.InterfaceModules.Microchip;
-using PP.InterfaceModules.CP_Interface;
-using Virtuoso_COM_Wrapper;
-using PP.SuplimentaryClasses;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Drawing;

@@ -23,8 +23,8 @@ namespace Clock_Programmer
 
     # region IView
     /// <summary>
-    /// Must be called before any status paint handler, IsViewActive or the log grid handlers run,
-    /// since they use doc without a null check.
+    /// Must be called before IsViewActive runs or the log's popup menu is used, since they use doc
+    /// without a null check; the status paint and log selection handlers wait for it.
     /// </summary>
     public void SetDoc(IDocument doc)
     {
@@ -188,7 +188,7 @@ namespace Clock_Programmer
            TRows[j].CreateCells(x_logGrid,rows[j][0],rows[j][1]);
         }
       }
-      x_logGrid.Rows.InsertRange(i, TRows);
+      x_logGrid.Rows.InsertRange(i, Array.FindAll(TRows, row => row != null));
     
     }
 
@@ -196,6 +196,8 @@ namespace Clock_Programmer
     {
       // Keeps only the text after the last backslash. A name longer than 34 characters is cut to
       // 31 plus "...", so a 40-character name shows as 34 characters.
+      if (x_label1 == null)
+        return;
       string[] sBuff = data.Split('\\');
       data = sBuff[sBuff.Length - 1];
       if (data.Length > 34)
@@ -205,23 +207,33 @@ namespace Clock_Programmer
     }
     public virtual void actSetlabel2(string data)
     {
+      if (x_label2 == null)
+        return;
       x_label2.Text = "DB Type : " + data;
     }
     public virtual void actSetlabel4(string data)
     {
+      if (x_label4 == null)
+        return;
       x_label4.Text = "Chekcusm : " + data;
     }
     public virtual void actSetlabel6(string data)
     {
+      if (x_label6 == null)
+        return;
       x_label6.Text = "Device : " + data;
     }
     public virtual void actSetlabel7(string data)
     {
+      if (x_label7 == null)
+        return;
       x_label7.Text = "Package : " + data;
     }
 
     public virtual void actSetlabel8(string data)
     {
+      if (x_label8 == null)
+        return;
       x_label8.Text = "Supported Device : " + data;
     }
     public virtual void actDisconnect()
@@ -568,6 +580,8 @@ namespace Clock_Programmer
     {
       Color _color;
       string txt;
+      if (doc == null)
+        return;
       if (doc.GetStatus(enumStatusBar.CONNECTED))
       {
         _color = Color.Lime;
@@ -592,6 +606,8 @@ namespace Clock_Programmer
       string txt;
       // POWERED takes precedence over POWER_DISABLED, and either takes precedence over the red
       // state.
+      if (doc == null)
+        return;
       if (doc.GetStatus(enumStatusBar.POWERED))
       {
         _color = Color.Lime;
@@ -620,6 +636,8 @@ namespace Clock_Programmer
       string txt;
       // Precedence is PASS, then BUSY, then FAIL. If none of them is set, the field shows blank
       // white.
+      if (doc == null)
+        return;
       if (doc.GetStatus(enumStatusBar.PASS))
       {
         _color = Color.Lime;
@@ -688,6 +706,8 @@ namespace Clock_Programmer
 
     protected void logGrid_SelectionChanged(object sender, EventArgs e)
     {
+      if (doc == null)
+        return;
       if (doc.IsDocActive())
         return;
 

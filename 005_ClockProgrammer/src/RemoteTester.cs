@@ -1,12 +1,6 @@
-using PP.IPCommon;
-using PP.SuplimentaryClasses;
 using RemoteTester_CP_GUI;
-using PP.InterfaceModules.Microchip;
-using PP;
-using PP.InterfaceModules.CP_Interface;
 using System;
 using System.Windows.Forms;
-using PP.Controls;
 using System.Reflection;
 
 
@@ -93,8 +87,7 @@ namespace Clock_Programmer
         }
         
         private int Synced_DisconnectPort() {
-            doc.actDisconnectPort();
-            return 0;
+            return doc.actDisconnectPort();
         }
         
         /// <summary>
@@ -178,7 +171,7 @@ namespace Clock_Programmer
         
         private int Synced_SetActiveDevice(string device) {
             doc.actSetActiveDevice(device);
-            return 0;
+            return doc.GetLastOpResult();
         }
         
         public int SetI2cAddress(byte address) {
