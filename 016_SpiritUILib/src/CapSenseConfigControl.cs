@@ -11,7 +11,8 @@ namespace SpiritUILib
 {
     /// <summary>
     /// The "Device config" tab: the number of buttons, the slave address, debounce, scan rate,
-    /// the buzzer and one row per button (CSx, sensitivity, finger threshold, FSS, toggle), laid
+    /// the buzzer and one row per button (CSx, sensitivity, finger threshold, FSS, toggle, first and
+    /// next response), laid
     /// out in the columns of Model/Constants.
     /// </summary>
     public class CapSenseConfigControl : UserControl, ISpiritControl
@@ -60,7 +61,7 @@ namespace SpiritUILib
                 new Label() { Text = "Scan rate", AutoSize = true }, trackBarScanrate, labelScanRate,
                 checkBuzzer, comboFrequency, new Label() { Text = "Output duration (ms)", AutoSize = true }, numericUpDownOutputDuration });
 
-            string[] titles = { "Button", "CSx", "Sensitivity", "Finger threshold", "FSS", "Toggle" };
+            string[] titles = { "Button", "CSx", "Sensitivity", "Finger threshold", "FSS", "Toggle", "First response", "Next response" };
             tableButtons.Dock = DockStyle.Fill;
             tableButtons.ColumnCount = titles.Length;
             tableButtons.RowCount = Constants.MAX_SPIRIT_BUTTONS + 1;
@@ -80,6 +81,8 @@ namespace SpiritUILib
                 tableButtons.Controls.Add(finger, Constants.FingerColumnIndex, row);
                 tableButtons.Controls.Add(new CheckBox(), Constants.FSSColumnIndex, row);
                 tableButtons.Controls.Add(new CheckBox(), Constants.ToggleColumnIndex, row);
+                tableButtons.Controls.Add(new CheckBox(), Constants.FirstResponseColumnIndex, row);
+                tableButtons.Controls.Add(new CheckBox(), Constants.NextResponseColumnIndex, row);
                 toolTip.SetToolTip(csx, ResourceManager.GetString("tooltip_CSx"));
                 toolTip.SetToolTip(sensitivity, ResourceManager.GetString("tooltip_Sensitivity"));
                 toolTip.SetToolTip(finger, ResourceManager.GetString("tooltip_FingerThreshold"));
@@ -103,7 +106,7 @@ namespace SpiritUILib
         private void comboNoButtons_SelectedIndexChanged(object sender, EventArgs e)
         {
             for (int button = 0; button < Constants.MAX_SPIRIT_BUTTONS; button++)
-                for (int col = Constants.CSxColumnIndex; col <= Constants.ToggleColumnIndex; col++)
+                for (int col = Constants.CSxColumnIndex; col <= Constants.NextResponseColumnIndex; col++)
                     pvt_Cell(col, button).Enabled = button < comboNoButtons.SelectedIndex;
             if (CapsenseButtonsEnteredEvent != null) CapsenseButtonsEnteredEvent(comboNoButtons.SelectedIndex);
         }
@@ -150,6 +153,8 @@ namespace SpiritUILib
                     ((ComboBox)pvt_Cell(Constants.FingerColumnIndex, button)).SelectedIndex = item.FingerThreshold;
                     ((CheckBox)pvt_Cell(Constants.FSSColumnIndex, button)).Checked = item.FSS == enuEnableDisable.ENABLE;
                     ((CheckBox)pvt_Cell(Constants.ToggleColumnIndex, button)).Checked = item.Toggle == enuEnableDisable.ENABLE;
+                    ((CheckBox)pvt_Cell(Constants.FirstResponseColumnIndex, button)).Checked = item.FirstResponse == enuEnableDisable.ENABLE;
+                    ((CheckBox)pvt_Cell(Constants.NextResponseColumnIndex, button)).Checked = item.NextResponse == enuEnableDisable.ENABLE;
                 }
             }
             finally
@@ -203,6 +208,8 @@ namespace SpiritUILib
                 item.FingerThreshold = (byte)Math.Max(((ComboBox)pvt_Cell(Constants.FingerColumnIndex, button)).SelectedIndex, 0);
                 item.FSS = ((CheckBox)pvt_Cell(Constants.FSSColumnIndex, button)).Checked ? enuEnableDisable.ENABLE : enuEnableDisable.DISABLE;
                 item.Toggle = ((CheckBox)pvt_Cell(Constants.ToggleColumnIndex, button)).Checked ? enuEnableDisable.ENABLE : enuEnableDisable.DISABLE;
+                item.FirstResponse = ((CheckBox)pvt_Cell(Constants.FirstResponseColumnIndex, button)).Checked ? enuEnableDisable.ENABLE : enuEnableDisable.DISABLE;
+                item.NextResponse = ((CheckBox)pvt_Cell(Constants.NextResponseColumnIndex, button)).Checked ? enuEnableDisable.ENABLE : enuEnableDisable.DISABLE;
             }
             return response;
         }

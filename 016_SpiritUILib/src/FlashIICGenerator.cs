@@ -81,7 +81,8 @@ namespace SpiritUILib
         /// Device bank: 0 buttons, 1 slave address, 2 debounce, 3 scan rate index, 4 buzzer
         /// (bit 7 enable, bits 0-2 frequency index), 5 buzzer duration / OUTPUT_DUR_MULTIPLIER,
         /// 6-15 per button CSx (high nibble) and finger threshold index (low nibble), 16-25 per
-        /// button sensitivity (bits 0-1), FSS (bit 2) and toggle (bit 3).
+        /// button sensitivity (bits 0-1), FSS (bit 2), toggle (bit 3), first response (bit 4) and next
+        /// response (bit 5).
         /// LED bank: 0 flags (bit 0 power-on, 1 button control, 2 delay-off, 3 analog output,
         /// 4 last-pressed effect, 5 sequential, 6-7 button-off brightness), 1-4 global periods
         /// and 5 the LED on-time, each / PERIOD_MULTIPLIER, then 3 bytes per LED group for the
@@ -101,7 +102,8 @@ namespace SpiritUILib
             {
                 SpiritCapSenseConfigItems item = config.SpiritCapSenseConfigItems[i];
                 image[6 + i] = (byte)((item.CapSenseButton << 4) | (item.FingerThreshold & 0x0F));
-                image[16 + i] = (byte)((item.Sensitivity & 0x03) | (item.FSS == enuEnableDisable.ENABLE ? 0x04 : 0) | (item.Toggle == enuEnableDisable.ENABLE ? 0x08 : 0));
+                image[16 + i] = (byte)((item.Sensitivity & 0x03) | (item.FSS == enuEnableDisable.ENABLE ? 0x04 : 0) | (item.Toggle == enuEnableDisable.ENABLE ? 0x08 : 0)
+                    | (item.FirstResponse == enuEnableDisable.ENABLE ? 0x10 : 0) | (item.NextResponse == enuEnableDisable.ENABLE ? 0x20 : 0));
             }
 
             SpiritVisualFeedback visual = device.VisualFeedback;

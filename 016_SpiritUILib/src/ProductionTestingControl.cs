@@ -39,9 +39,11 @@ namespace SpiritUILib
             btnEnter.Name = "btnEnter";
             btnEnter.Image = SpiritResource.play;
             btnEnter.Text = "Start";
+            btnEnter.TextImageRelation = TextImageRelation.ImageBeforeText;
             btnExit.Name = "btnExit";
             btnExit.Image = SpiritResource.stop;
             btnExit.Text = "Stop";
+            btnExit.TextImageRelation = TextImageRelation.ImageBeforeText;
             ToolTip toolTip = new ToolTip();
             toolTip.SetToolTip(btnEnter, ResourceManager.GetString("tooltip_btnEnter"));
             toolTip.SetToolTip(btnExit, ResourceManager.GetString("tooltip_btnExit"));

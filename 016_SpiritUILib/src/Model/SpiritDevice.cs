@@ -23,6 +23,8 @@ namespace SpiritUILib.Model
         public byte FingerThreshold { get; set; }
         public enuEnableDisable FSS { get; set; }
         public enuEnableDisable Toggle { get; set; }
+        public enuEnableDisable FirstResponse { get; set; }
+        public enuEnableDisable NextResponse { get; set; }
     }
 
     public class SpiritCapSenseConfig
@@ -38,7 +40,7 @@ namespace SpiritUILib.Model
             BuzzerOutputDuration = Constants.DefaultBuzzerOutPutDuration;
             SpiritCapSenseConfigItems = new List<SpiritCapSenseConfigItems>();
             for (int i = 0; i < Constants.MAX_SPIRIT_BUTTONS; i++)
-                SpiritCapSenseConfigItems.Add(new SpiritCapSenseConfigItems() { CapSenseButton = i, FSS = enuEnableDisable.DISABLE, Toggle = enuEnableDisable.DISABLE });
+                SpiritCapSenseConfigItems.Add(new SpiritCapSenseConfigItems() { CapSenseButton = i, FSS = enuEnableDisable.DISABLE, Toggle = enuEnableDisable.DISABLE, FirstResponse = enuEnableDisable.DISABLE, NextResponse = enuEnableDisable.DISABLE });
         }
 
         public int NumberOfButtons { get; set; }
