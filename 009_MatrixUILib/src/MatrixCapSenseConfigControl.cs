@@ -184,6 +184,7 @@ namespace MatrixUILib
 
         #endregion Private Variables
 
+        private static readonly ILogger m_logger = MyLogFactory.GetInstance(LoggerType.MyLogger).GetLogger(Assembly.GetExecutingAssembly(), typeof(MatrixCapSenseConfigControl));
         MatrixUILib.Model.MatrixDevice m_device = null;
         bool m_TableTooltipSet = false;
         RadioButton[] m_hostControlsHigh = null;
@@ -438,7 +439,7 @@ namespace MatrixUILib
             checkBoxToggle3.Checked = true;
 
             comboOutputInterfaceSelection.SelectedIndex = 3;
-            comboEMCImmunity.SelectedItem = enuEMCImmunityLevel.Normal;
+            comboEMCImmunity.SelectedItem = enuEMCImmunityLevel.Normal.ToString();
 
             radioHigh7.Checked = true;
             radioHigh6.Checked = true;
