@@ -111,6 +111,11 @@ namespace PP_COM_Wrapper
         eJTAG = JTAG,
         eI2C = I2C,
         ePROPRIETARY_I2C = 0x00000040, // TrueTouch Bridge
+        // The names the MiniProg3 port uses for the same interfaces.
+        MINIPROG3_JTAG = JTAG,
+        MINIPROG3_I2C = I2C,
+        MINIPROG3_SWD = SWD,
+        MINIPROG3_SWV = SWD_SWV,
     }
 
     public enum enumSWVMode

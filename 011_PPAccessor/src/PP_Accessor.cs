@@ -20,7 +20,8 @@ public enum CyTransferProtocol
 	SWD = 0x04, /// <summary> SWD (Serial Wire Debug) protocol </summary>
 	SWV = 0x08, /// <summary> SWV (Serial Wire Viewer, i.e trace) </summary>
 	ISSP = 0x10, ///< ISSP (In-System Serial Programming) used in PSoC1
-	SPI = 0x20
+	SPI = 0x20,
+	ACQUIRE_ONLY = 0x40 ///< Acquire the target only, no transfer protocol
 }
 
 /// <summary>

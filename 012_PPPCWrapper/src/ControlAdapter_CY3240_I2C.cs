@@ -13,7 +13,7 @@ namespace PP_PC_Wrapper
         private Settings_CY3240 FORM;
 
         private string m_PortType = "Bridge";
-        private CyTransferProtocol m_Protocol = CyTransferProtocol.CY_TRANSFER_PROTOCOL_I2C;
+        private CyTransferProtocol m_Protocol = CyTransferProtocol.I2C;
         
         //-----------------------------------------------------------
         #region Constructor

@@ -16,7 +16,7 @@ namespace PP_PC_Wrapper
         private Settings_DVKProg1 FORM = null;
             
         private string           m_PortType = "DVKProg1";
-        private CyTransferProtocol  m_Protocol = CyTransferProtocol.SPI32;
+        private CyTransferProtocol  m_Protocol = CyTransferProtocol.SPI;
 
         // XML structure
         // <PORT_TYPE="" PROTOCOL="">

@@ -26,7 +26,7 @@ namespace PP_PC_Wrapper
 
 		// Used to initiate the event
 		private string m_PortType = @"KitProg2"; 
-		private CyTransferProtocol m_Protocol = CyTransferProtocol.CY_PHY_I2C;
+		private CyTransferProtocol m_Protocol = CyTransferProtocol.I2C;
 		#endregion
 
 		#region ControlAdapter_KitProg2_I2C

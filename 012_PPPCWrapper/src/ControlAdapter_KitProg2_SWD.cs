@@ -27,7 +27,7 @@ namespace PP_PC_Wrapper
 
 		// Used to initiate the event
 		private string m_PortType = @"KitProg2";
-		private CyTransferProtocol m_Protocol = CyTransferProtocol.CY_PHY_SWD;
+		private CyTransferProtocol m_Protocol = CyTransferProtocol.SWD;
 
 		#endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml;
-using PP_Programmer;
 using PP_Accessor;
 
 

@@ -28,7 +28,7 @@ namespace PP_PC_Wrapper
         /// by GetID. The PROTOCOL attribute in GetData is written from m_Protocol.ToString().
         /// </summary>
         private string m_PortType = "MiniProg3";                                    // put the port type.
-        private CyTransferProtocol m_Protocol = CyTransferProtocol.SINGLE_WIRE_VIEWER; // put the port protocol type.
+        private CyTransferProtocol m_Protocol = CyTransferProtocol.SWV; // put the port protocol type.
         private DelegateControlChanged fnControlChanged;          // delegate field for sending notifications.
         #endregion
 

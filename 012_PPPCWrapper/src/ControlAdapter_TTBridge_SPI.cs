@@ -425,6 +425,6 @@ namespace PP_PC_Wrapper
         /// for this adapter.
         /// </summary>
         private string m_PortType = "TrueTouchBridge";
-        private CyTransferProtocol m_Protocol = CyTransferProtocol.TT_BRIDGE_SPI;
+        private CyTransferProtocol m_Protocol = CyTransferProtocol.SPI;
     }
 }

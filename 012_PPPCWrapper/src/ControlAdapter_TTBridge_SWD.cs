@@ -15,7 +15,7 @@ namespace PP_PC_Wrapper
 
 		private string m_PortType = "TrueTouchBridge";
 		private CyTransferProtocol m_Protocol =
-			CyTransferProtocol.SWD_SCAN;
+			CyTransferProtocol.SWD;
 
 		public ControlAdapter_TTBridge_SWD(Settings_TTBridge FORM)
 		{

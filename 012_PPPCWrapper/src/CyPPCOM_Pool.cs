@@ -48,6 +48,11 @@ namespace PP_PC_Wrapper
         static List<CyComStatus> m_ComList;
 
         /// <summary>
+        /// Number of managers that initialized the pool and have not finalized it yet
+        /// </summary>
+        static int m_Users = 0;
+
+        /// <summary>
         /// Initialize COM objects pool
         /// </summary>
         /// <param name="number">
@@ -60,8 +65,12 @@ namespace PP_PC_Wrapper
         {
             try
             {
-                // Every call replaces the list, so objects from an earlier pool are dropped
-                // without being released.
+                // A pool that a live manager still holds is kept as it is.
+                if (m_ComList != null)
+                {
+                    m_Users++;
+                    return true;
+                }
                 m_ComList = new List<CyComStatus>();
                 for (int i = 0; i < number; i++)
                 {
@@ -70,6 +79,7 @@ namespace PP_PC_Wrapper
                     comControl.pp = new PSoCProgrammerCOM_ObjectClass();
                     m_ComList.Add(comControl);
                 }
+                m_Users = 1;
             }
             catch
             {
@@ -149,11 +159,19 @@ namespace PP_PC_Wrapper
         /// </returns>
         public static bool Finalize()
         {
+            // The objects stay while another manager still uses the pool.
+            if (--m_Users > 0)
+            {
+                return true;
+            }
             for (int i = 0; i < m_ComList.Count; i++)
             {
                 // Busy objects are released too, so callers still holding one must not use it
                 // after Finalize.
-                Marshal.ReleaseComObject(m_ComList[i].pp);
+                if (Marshal.IsComObject(m_ComList[i].pp))
+                {
+                    Marshal.ReleaseComObject(m_ComList[i].pp);
+                }
                 m_ComList[i].pp = null;
             }
             m_ComList = null;

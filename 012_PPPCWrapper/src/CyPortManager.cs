@@ -81,6 +81,8 @@ namespace PP_PC_Wrapper
 
                 activePortManager.StopPPCOM();
 
+                activePortManager.DisconnectAllEvents();
+
                 CyPPCOM_Pool.Finalize();
             }
             catch  
@@ -99,6 +101,8 @@ namespace PP_PC_Wrapper
 
         private void StopPPCOM()
         {
+            m_Com.Connected -= Fire_Connected;
+            m_Com.Disconnected -= Fire_Disconnected;
             CyPPCOM_Pool.ReleaseCOM(m_Com);
         }
 
@@ -224,7 +228,7 @@ namespace PP_PC_Wrapper
                 // requested protocols.
                 CyTransferProtocol protocol = protocols & pt.PROTOCOLS;
 
-                if (protocol != CyTransferProtocol.NULL)
+                if (protocol != CyTransferProtocol.NOT_SET)
                 {
                     pts.Add(pt.TYPE);
                 } 
@@ -250,7 +254,7 @@ namespace PP_PC_Wrapper
                 }
             }
 
-            protocols = CyTransferProtocol.NULL;
+            protocols = CyTransferProtocol.NOT_SET;
             err = new CyErrorCode("Given port '" + portType + "' type is not supported");
             return err;
         }
@@ -288,9 +292,9 @@ namespace PP_PC_Wrapper
                             CyPort.GetPortTypeByName(port, out portType);
                             // CMSIS-DAP ports match only when the "CMSIS-DAP" type was requested.
                             // Any other port is accepted if its name starts with a requested type
-                            // or resolves to FX2LP-SWD.
+                            // or resolves to it, as the FX2LP names resolve to FX2LP-SWD.
                             if (port.Contains("CMSIS-DAP") && (type != "CMSIS-DAP")) continue;
-                            if ((port.StartsWith(type) || port.Contains("CMSIS-DAP")) || portType == "FX2LP-SWD") //Corrected for "CMSIS-DAP-(CY8CKIT-042)" port naming
+                            if ((port.StartsWith(type) || port.Contains("CMSIS-DAP")) || portType == type) //Corrected for "CMSIS-DAP-(CY8CKIT-042)" port naming
                             {
                                 filteredPorts.Add(port);
                                 // Stop at the first matching type so a port is listed once.

@@ -149,9 +149,9 @@ namespace PP_PC_Wrapper
  
             //Step 2: Launch algorithm
             int r = ppLibrary.PSoC3_Program_Debugger();
-            // The result is passed to SUCCEEDED but the return value is ignored, and this method
-            // returns nothing, so a failed program is not reported here.
-            SUCCEEDED(r);
+            // A failure the library has not reported itself is reported here.
+            if (!SUCCEEDED(r) && m_LastStatus < PP_Accessor.CyProgrammingStatus.FAILED_ID_CHECK_OLD)
+                Fire_OnProgrammingStatusChanged(PP_Accessor.CyProgrammingStatus.ERROR_UNKNOWN, ppLibrary.GetLastError());
         }
 
         //SWD, SWV

@@ -116,10 +116,10 @@ namespace PP_PC_Wrapper
             }
             else
             {
-                // Only PowerOn's result is checked, because it overwrites the result of
-                // SetPowerVoltage.
+                // Power is switched on only once the voltage is accepted.
                 rc = ppCom.SetPowerVoltage(item, out strErr);
-                rc = ppCom.PowerOn(out strErr);
+                if (SUCCEEDED(rc))
+                    rc = ppCom.PowerOn(out strErr);
             }
             if (!SUCCEEDED(rc))
             {
@@ -187,7 +187,8 @@ namespace PP_PC_Wrapper
             else
             {
                 rc = ppCom.SetPowerVoltage(item, out strErr);
-                rc = ppCom.PowerOn(out strErr);
+                if (SUCCEEDED(rc))
+                    rc = ppCom.PowerOn(out strErr);
             }
             if (!SUCCEEDED(rc))
             {
@@ -261,7 +262,8 @@ namespace PP_PC_Wrapper
             else
             {
                 rc = ppCom.SetPowerVoltage(item, out strErr);
-                rc = ppCom.PowerOn(out strErr);
+                if (SUCCEEDED(rc))
+                    rc = ppCom.PowerOn(out strErr);
             }
             if (!SUCCEEDED(rc))
             {
@@ -315,7 +317,8 @@ namespace PP_PC_Wrapper
             else
             {
                 rc = ppCom.SetPowerVoltage(item, out strErr);
-                rc = ppCom.PowerOn(out strErr);
+                if (SUCCEEDED(rc))
+                    rc = ppCom.PowerOn(out strErr);
 
                 // this is required to aviod I2C acknowledge misses during POR process.
                 Thread.Sleep(100);
@@ -344,12 +347,12 @@ namespace PP_PC_Wrapper
             CyErrorCode err = new CyErrorCode("Incorrect version format for '" + this.m_sPortName + "' port");
             int nFilteredVersion = 0;
 
-            status = CyVersionStatus.EQUAL;
+            status = CyVersionStatus.OBSOLETE;
             msg = "";
             int rc = ppCom.GetProgrammerVersion(out strVersion, out strErr);
             if (!SUCCEEDED(rc))
 			{
-                status = CyVersionStatus.LOWER;
+                status = CyVersionStatus.BROKEN;
                 msg = "Can not read programmer version.";
                 return new CyErrorCode(rc, strErr);
 			}
@@ -387,7 +390,7 @@ namespace PP_PC_Wrapper
                     msg = "This Beta MiniProg3 unit is no longer supported by Northwind Devices.";
                     msg = msg + " Please switch to the CY8CKIT-002 available at the Northwind online store.";
                     msg = msg + " http://www.northwind.example/go/cy8ckit-002";
-                    status = CyVersionStatus.SWIT_ON; // MiniProg3 HW Rev.5
+                    status = CyVersionStatus.OBSOLETE; // MiniProg3 HW Rev.5
                 }
                 else
                 {
@@ -399,7 +402,7 @@ namespace PP_PC_Wrapper
                     {
                         strVersion += " HW Rev.7 - Special build supporting PowerCycle Acquire in SWD mode. No support for JTAG or ISSP.";
                     }
-                    status = CyVersionStatus.VALID;
+                    status = CyVersionStatus.CAN_USE;
                     msg = strVersion;
                 }
                 return CyErrorCode.OK;
@@ -410,7 +413,7 @@ namespace PP_PC_Wrapper
             if (nFilteredVersion < 515)   // Rev < 5
             {
                 msg = "This MiniProg3 is obsolete and not supported, can not be used.";
-                status = CyVersionStatus.EQUAL;
+                status = CyVersionStatus.OBSOLETE;
             }
             else if (nFilteredVersion == 516)  // Rev 6.
             {
@@ -419,12 +422,12 @@ namespace PP_PC_Wrapper
                 msg = msg + " The latest release of the CY8CKIT-002 kit is available on the Northwind online store.";
                 msg = msg + " http://www.northwind.example/go/cy8ckit-002";
                 msg = msg + " If the revision is *A then you may update the firmware with full functionality.";
-                status = CyVersionStatus.SWIT_OFF;
+                status = CyVersionStatus.CAN_USE | CyVersionStatus.UPDATE_AVAILABLE;
             }
             else
             {
                 msg = m_FWstatus.m_sFWupdateMsg;
-                status = CyVersionStatus.UPDATE_REQUIRED;
+                status = CyVersionStatus.UPDATE_AVAILABLE;
             }
             return CyErrorCode.OK;
         }
@@ -577,8 +580,12 @@ namespace PP_PC_Wrapper
                         rc = ppCom.DAP_AcquireChip1(data, out strErr);
                         if (!SUCCEEDED(rc))
                         {
-                            // If the acquire fails, the return happens before the switch back, so
-                            // a JTAG port is left in SWD mode.
+                            // A JTAG port is switched back to JTAG before the failure is returned.
+                            if (protocolToCheck == CyTransferProtocol.JTAG)
+                            {
+                                string strErrJtag;
+                                ppCom.SetProtocol(enumInterfaces.MINIPROG3_JTAG, out strErrJtag);
+                            }
                             return new CyErrorCode(strErr);
                         }
 

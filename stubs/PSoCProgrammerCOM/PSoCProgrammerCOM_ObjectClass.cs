@@ -625,7 +625,6 @@ namespace PP_COM_Wrapper
         public int CheckSum_(int blockID, out short checksum, out string strError) { checksum = default(short); strError = "not supported"; return E_FAIL; }
         public int CheckSum1_(int blockID, int bank, out short checksum, out string strError) { checksum = default(short); strError = "not supported"; return E_FAIL; }
         public int ReadHexChecksum_(out short checksum, out string strError) { checksum = default(short); strError = "not supported"; return E_FAIL; }
-        public int JTAG_SetChainConfig(byte selectedDevice, object Ir, out string strError) { strError = "not supported"; return E_FAIL; }
         public int JTAG_SetIR(int Ir, out string strError) { strError = "not supported"; return E_FAIL; }
         public int JTAG_ShiftDR(int drSize, object drIn, out object drOut, out string strError) { drOut = default(object); strError = "not supported"; return E_FAIL; }
         public int JTAG_ShiftIR(int irSize, object irIn, out object irOut, out string strError) { irOut = default(object); strError = "not supported"; return E_FAIL; }
@@ -679,7 +678,6 @@ namespace PP_COM_Wrapper
         public int USB2IIC_SendData(object dataIN, out string strError) { strError = "not supported"; return E_FAIL; }
         public int USB2IIC_AsyncMode(int fMode, out string strError) { strError = "not supported"; return E_FAIL; }
         public int USB2IIC_AsyncMode1(int fMode, object extra, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int jtagio(byte read, object tdi_tms, out object tdo) { tdo = default(object); return E_FAIL; }
         public int jtagior(int address, out int data) { data = default(int); return E_FAIL; }
         public int jtagiow(int address, int data) { return E_FAIL; }
         public int swdior(int address, out int data) { data = default(int); return E_FAIL; }
@@ -688,7 +686,6 @@ namespace PP_COM_Wrapper
         public int swdiow_raw(object input, out object output) { output = default(object); return E_FAIL; }
         public int SetMp3Handle(int mp3Handle) { return E_FAIL; }
         public int SetMp3OwnerPID(int mp3OwnerPID) { return E_FAIL; }
-        public int SWD_SendPacket(object dataIN, out object dataOUT, out string strError) { dataOUT = default(object); strError = "not supported"; return E_FAIL; }
         public int SWD_LineReset(out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_WriteData(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
         public int HEX_WriteProtection(int address, object block, out string strError) { strError = "not supported"; return E_FAIL; }
@@ -698,10 +695,8 @@ namespace PP_COM_Wrapper
         public int DAP_AcquireChip(out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_PollIO(int baseAddr, int expectedData, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_PollIO1(int baseAddr, int expectedMask, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int DAP_AcquireChip1(object mode, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_WriteRaw(byte address, int data, out byte status, out string strError) { status = default(byte); strError = "not supported"; return E_FAIL; }
         public int DAP_ReadRaw(byte address, out int data, out byte status, out string strError) { data = default(int); status = default(byte); strError = "not supported"; return E_FAIL; }
-        public int DAP_AcquireChip2(object mode, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_JTAGtoSWD(out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_SWDtoJTAG(out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_JTAGtoDS(out string strError) { strError = "not supported"; return E_FAIL; }
