@@ -134,6 +134,19 @@ namespace Tests
         }
 
         [Fact]
+        public void Kit_CY3675ReprogramsItsMtpPart()
+        {
+            ClockKitSlave kit = (ClockKitSlave)SimulatedBus.FindSlave(0);
+            kit.Insert("CY3675", 4);
+            ClockProgrammerOperations ops = Open("CY25400ZXC", 0);
+            Assert.Equal(S_OK, ops.Connect());
+            Assert.True(Logged("The CY3675 kit is detected."));
+            ProgramAndReadBack(ops, "CY25400ZXC.jed");
+            Assert.Equal(S_OK, ops.Disconnect());
+            kit.Insert("CY3672A", 2);
+        }
+
+        [Fact]
         public void Kit_ConnectFailsOnTheWrongKitOrBoard()
         {
             ClockKitSlave kit = (ClockKitSlave)SimulatedBus.FindSlave(0);
