@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using PP_Accessor;
 using PP_COM_Wrapper;
 using Xunit;
@@ -94,6 +95,21 @@ namespace Tests
         static T Find<T>(Control panel, string name) where T : Control
         {
             return (T)panel.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>The folder an installer registered (Mono's file-backed registry) is the one connected.</summary>
+        [Fact]
+        public void ConnectToLatestRegisteredFolder()
+        {
+            string folder = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/');
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Classes\TypeLib\{97FF1B53-6477-4BD1-8A29-ADDB58E862E5}\1.0\0\Win32"))
+                key.SetValue("", Path.Combine(folder, "PP_COM_Wrapper.dll"));
+            IPortManager_v1 manager;
+            Assert.True(PP_Accessor.PP_Accessor.ConnectToLatest(out manager).IsOk);
+            string[] ports;
+            Assert.True(manager.GetPorts(CyTransferProtocol.SWD, out ports).IsOk);
+            Assert.Contains(MP3, ports);
+            Assert.True(PP_Accessor.PP_Accessor.Disconnect(manager).IsOk);
         }
 
         // ---- IPortManager_v1 ----

@@ -1,10 +1,12 @@
-// Example of the port manager (011 PP_Accessor loading 012 PP_PC_Wrapper): lists the probe types
+// Example of the port manager (011 PP_Accessor loading 012 PP_PC_Wrapper): registers its folder and
+// connects to it, lists the probe types
 // and the probes, programs a hex file through a MiniProg3 over SWD and reads its start back with SWD
 // packets, reads the port status, and sends I2C packets through a KitProg2.
 // Usage: PortManagerExample.exe <hex file>
 using System;
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Win32;
 using PP_Accessor;
 
 namespace PortManagerExample
@@ -21,8 +23,12 @@ namespace PortManagerExample
         static int Main(string[] args)
         {
             IPortManager_v1 manager;
+            // Register this build folder as the programmer software's, the way its installer does,
+            // and connect to the latest one registered.
             string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
-            Check(PP_Accessor.PP_Accessor.ConnectToSpecified(folder, out manager), "ConnectToSpecified " + folder);
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Classes\TypeLib\{97FF1B53-6477-4BD1-8A29-ADDB58E862E5}\1.0\0\Win32"))
+                key.SetValue("", Path.Combine(folder, "PP_COM_Wrapper.dll"));
+            Check(PP_Accessor.PP_Accessor.ConnectToLatest(out manager), "ConnectToLatest (" + folder + ")");
 
             string[] types, ports;
             Check(manager.GetPortTypes((CyTransferProtocol)0xFF, out types), "GetPortTypes");
