@@ -10,6 +10,7 @@ namespace PP_COM_Wrapper
         public static readonly List<I2CSlave> m_I2CSlaves = new List<I2CSlave>
         {
             new RegisterSlave(0x50, 256),
+            new BootloaderSlave(0x08),
             new CY8CMBR2110(0x37),
             new ClockKitSlave(0x00),
             new AtlasSlave(0x69, 0x10),
