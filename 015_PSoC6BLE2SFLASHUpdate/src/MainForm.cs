@@ -81,6 +81,10 @@ namespace PSoC6_BLE2_SFLASH_Update
             string strError;
             pp.ClosePort(out strError);
             int hr = pp.OpenPort(cbPorts.Text, out strError);
+            if (hr >= 0)
+            {
+                hr = pp.SetProtocol(enumInterfaces.enumSWD, out strError);
+            }
             Log("Open " + cbPorts.Text, hr, strError);
         }
 

@@ -13,6 +13,7 @@ namespace PP_ComLib_Wrapper
     public enum enumInterfaces
     {
         enumI2C = 0x00000004,
+        enumSWD = 0x00000008,
     }
 
     /// <summary>Same values as PP_COM_Wrapper.enumI2Cspeed.</summary>

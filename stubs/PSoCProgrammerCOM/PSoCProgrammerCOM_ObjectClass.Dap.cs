@@ -87,6 +87,7 @@ namespace PP_COM_Wrapper
             byte[] bytes = BitConverter.GetBytes(data);
             for (int i = 0; i < 4; i++)
                 target.m_OtherMemory[(uint)baseAddr + (uint)i] = bytes[i];
+            AfterIpcWrite(target, (uint)baseAddr, data);
             return S_OK;
         }
 
@@ -101,6 +102,7 @@ namespace PP_COM_Wrapper
                 strError = "The chip is PROTECTED: the debug port cannot read memory.";
                 return E_FAIL;
             }
+            BeforeIpcRead(target, (uint)address);
             byte[] data = new byte[size];
             for (int i = 0; i < size; i++)
                 data[i] = ReadMemory(target, (uint)address + (uint)i);

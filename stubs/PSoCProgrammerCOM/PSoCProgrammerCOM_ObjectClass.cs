@@ -607,7 +607,6 @@ namespace PP_COM_Wrapper
         public int TableRead(int tableID, out int XA, out object table, out int sscResult, out string strError) { XA = default(int); table = default(object); sscResult = default(int); strError = "not supported"; return E_FAIL; }
         public int VerifyBlock1(int bank, int blockID, object block, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public int VerifyBlockFromHex(int hexBlockID, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
-        public string Version() { return "not supported"; }
         public int ReadIO(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int WriteIO(int addr, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int ReadRAM(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
