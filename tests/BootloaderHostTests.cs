@@ -18,8 +18,32 @@ namespace Tests
     /// clicks call them, the simulated bootloader target at 0x08.
     /// </summary>
     [Collection("BootloaderHost")]
-    public class BootloaderHostTests
+    public class BootloaderHostTests : IDisposable
     {
+        readonly List<Form1> m_Forms = new List<Form1>();
+
+        /// <summary>
+        /// The probes are shared by every test: a closed window stops following plugging and
+        /// pulling, as it does when its program ends.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (Form1 form in m_Forms)
+            {
+                object pp = Field<object>(form, "pp");
+                pp.GetType().GetField("OnConnect", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pp, null);
+                pp.GetType().GetField("OnDisconnect", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pp, null);
+                form.Dispose();
+            }
+        }
+
+        Form1 NewForm()
+        {
+            Form1 form = new Form1();
+            m_Forms.Add(form);
+            return form;
+        }
+
         internal static T Field<T>(object form, string name)
         {
             return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
@@ -48,9 +72,9 @@ namespace Tests
         }
 
         /// <summary>Opens the probe, scans the bus, loads the file, then chooses the target's address.</summary>
-        static Form1 OpenAndChoose(string probe, string dldPath)
+        Form1 OpenAndChoose(string probe, string dldPath)
         {
-            Form1 form = new Form1();
+            Form1 form = NewForm();
             Field<ListBox>(form, "listBoxBridges").SelectedItem = probe;
             Click(form, "listBoxBridges_Click");
             Click(form, "button1_Click");
@@ -69,13 +93,11 @@ namespace Tests
             List<byte[]> records = WriteDld(dld, 5);
             try
             {
-                using (Form1 form = OpenAndChoose(probe, dld))
-                {
-                    Click(form, "DnLoadBtn_Click");
-                    Assert.Equal(records, ((BootloaderSlave)SimulatedBus.FindSlave(0x08)).m_Records);
-                    Assert.Contains("Exiting Bootloader Mode - Passed", Field<TextBox>(form, "DataBox").Text);
-                    Assert.Equal("Ready", Field<ToolStripStatusLabel>(form, "StatusLabel").Text);
-                }
+                Form1 form = OpenAndChoose(probe, dld);
+                Click(form, "DnLoadBtn_Click");
+                Assert.Equal(records, ((BootloaderSlave)SimulatedBus.FindSlave(0x08)).m_Records);
+                Assert.Contains("Exiting Bootloader Mode - Passed", Field<TextBox>(form, "DataBox").Text);
+                Assert.Equal("Ready", Field<ToolStripStatusLabel>(form, "StatusLabel").Text);
             }
             finally
             {
@@ -89,12 +111,10 @@ namespace Tests
             string probe = SimulatedProbe.Plug("MiniProg3/MISSING-TEST").m_Name;
             try
             {
-                using (Form1 form = OpenAndChoose(probe, Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dld")))
-                {
-                    Click(form, "DnLoadBtn_Click");
-                    Assert.Contains("Parsing DLD - Failed", Field<TextBox>(form, "DataBox").Text);
-                    Assert.Equal("Failed", Field<ToolStripStatusLabel>(form, "StatusLabel").Text);
-                }
+                Form1 form = OpenAndChoose(probe, Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dld"));
+                Click(form, "DnLoadBtn_Click");
+                Assert.Contains("Parsing DLD - Failed", Field<TextBox>(form, "DataBox").Text);
+                Assert.Equal("Failed", Field<ToolStripStatusLabel>(form, "StatusLabel").Text);
             }
             finally
             {
@@ -110,15 +130,13 @@ namespace Tests
             WriteDld(dld, 2);
             try
             {
-                using (Form1 form = OpenAndChoose(probe, dld))
-                {
-                    Field<ToolStripMenuItem>(form, "debugWindowToolStripMenuItem").Checked = true;
-                    Click(form, "DnLoadBtn_Click");
-                    string packets = Field<TextBox>(Field<Debug_Window>(form, "debugWindow"), "textBoxDebug").Text;
-                    Assert.Contains("W: 08 00 FF 38 ", packets);
-                    Assert.Contains("R: 20 20 20", packets);
-                    Assert.Contains("W: 08 0A FF 3B ", packets);
-                }
+                Form1 form = OpenAndChoose(probe, dld);
+                Field<ToolStripMenuItem>(form, "debugWindowToolStripMenuItem").Checked = true;
+                Click(form, "DnLoadBtn_Click");
+                string packets = Field<TextBox>(Field<Debug_Window>(form, "debugWindow"), "textBoxDebug").Text;
+                Assert.Contains("W: 08 00 FF 38 ", packets);
+                Assert.Contains("R: 20 20 20", packets);
+                Assert.Contains("W: 08 0A FF 3B ", packets);
             }
             finally
             {
@@ -134,15 +152,13 @@ namespace Tests
             List<byte[]> records = WriteDld(dld, 3);
             try
             {
-                using (Form1 form = OpenAndChoose(probe, dld))
-                {
-                    Field<CheckBox>(form, "softwareOnlyCheckBox").Checked = true;
-                    Click(form, "DnLoadBtn_Click");
-                    Assert.Equal(records, ((BootloaderSlave)SimulatedBus.FindSlave(0x08)).m_Records);
-                    string packets = Field<TextBox>(Field<Debug_Window>(form, "debugWindow"), "textBoxDebug").Text;
-                    Assert.Contains("W: 00 00 FF 38 ", packets);
-                    Assert.Contains("W: 00 40 ", packets);
-                }
+                Form1 form = OpenAndChoose(probe, dld);
+                Field<CheckBox>(form, "softwareOnlyCheckBox").Checked = true;
+                Click(form, "DnLoadBtn_Click");
+                Assert.Equal(records, ((BootloaderSlave)SimulatedBus.FindSlave(0x08)).m_Records);
+                string packets = Field<TextBox>(Field<Debug_Window>(form, "debugWindow"), "textBoxDebug").Text;
+                Assert.Contains("W: 00 00 FF 38 ", packets);
+                Assert.Contains("W: 00 40 ", packets);
             }
             finally
             {
@@ -153,17 +169,15 @@ namespace Tests
         [Fact]
         public void PlugAndPull_ListsOnlyI2CProbes()
         {
-            using (Form1 form = new Form1())
-            {
-                ListBox bridges = Field<ListBox>(form, "listBoxBridges");
-                SimulatedProbe.Plug("KitProg2/PLUG-TEST");
-                SimulatedProbe.Plug("CMSIS-DAP-(PLUG-TEST)");
-                Assert.Contains("KitProg2/PLUG-TEST", bridges.Items.Cast<string>());
-                Assert.DoesNotContain("CMSIS-DAP-(PLUG-TEST)", bridges.Items.Cast<string>());
-                SimulatedProbe.Pull("KitProg2/PLUG-TEST");
-                SimulatedProbe.Pull("CMSIS-DAP-(PLUG-TEST)");
-                Assert.DoesNotContain("KitProg2/PLUG-TEST", bridges.Items.Cast<string>());
-            }
+            Form1 form = NewForm();
+            ListBox bridges = Field<ListBox>(form, "listBoxBridges");
+            SimulatedProbe.Plug("KitProg2/PLUG-TEST");
+            SimulatedProbe.Plug("CMSIS-DAP-(PLUG-TEST)");
+            Assert.Contains("KitProg2/PLUG-TEST", bridges.Items.Cast<string>());
+            Assert.DoesNotContain("CMSIS-DAP-(PLUG-TEST)", bridges.Items.Cast<string>());
+            SimulatedProbe.Pull("KitProg2/PLUG-TEST");
+            SimulatedProbe.Pull("CMSIS-DAP-(PLUG-TEST)");
+            Assert.DoesNotContain("KitProg2/PLUG-TEST", bridges.Items.Cast<string>());
         }
     }
 }
