@@ -78,12 +78,13 @@ namespace Tests
             return Enumerable.Range(0, size).Select(i => (byte)(i * 7 + seed)).ToArray();
         }
 
-        /// <summary>A programmer hex: flash, checksum, protection, metadata with the ID, chip protection.</summary>
-        static string DeviceHex(byte[] flash, byte[] id, int protectionSize, uint flashAddr = 0)
+        /// <summary>A programmer hex: flash, user NVL, checksum, protection, metadata with the ID, chip protection.</summary>
+        static string DeviceHex(byte[] flash, byte[] id, int protectionSize, uint flashAddr = 0, byte[] userNvl = null)
         {
             int sum = flash.Sum(b => b);
             return WriteHex(new Dictionary<uint, byte[]>
             {
+                { 0x90000000, userNvl ?? new byte[0] },
                 { flashAddr, flash },
                 { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
                 { 0x90400000, new byte[protectionSize] },
@@ -270,6 +271,22 @@ namespace Tests
             int flashSize;
             Assert.Equal(0, ops.GetSocketChip(out family, out detected, out flashSize));
             Assert.Equal(device, detected);
+        }
+
+        // ---- PSoC 5LP (PSoC3Ops/PSoC5ops) ----
+
+        [Fact]
+        public void PSoC5LP_ProgramThenReadVerifyAndCheckSum()
+        {
+            ProgrammerOperations ops = Open("CY8C5888LTI-LP097", enumInterfaces.SWD);
+            byte[] flash = Pattern(0x2000, 14);
+            ops.SetHexFile(DeviceHex(flash, new byte[] { 0x0E, 0x12, 0x60, 0x69 }, 0x40000 / 256 / 4, 0, new byte[] { 1, 2, 3, 4 }));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.Read());
+            Assert.Equal(flash, ops.m_arraysFlash[0].userFlash.Take(0x2000));
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, ops.m_arraysNVL[0].data);
+            Assert.Equal(0, ops.Verify());
+            Assert.Equal(0, ops.CheckSum());
         }
 
         // ---- PSoC 6 ----

@@ -397,15 +397,29 @@ namespace PP_COM_Wrapper
             return S_OK;
         }
 
-        /// <summary>Sets every block's protection code from the loaded hex's protection data.</summary>
+        /// <summary>Sets every block's 2-bit protection code from the loaded hex's protection data.</summary>
+        private void ProtectFromHex(SimulatedTarget target)
+        {
+            byte[] codes = m_Hex.Read(HexImage.PROTECTION, (target.Rows + 3) / 4);
+            for (int row = 0; row < target.Rows; row++)
+                target.m_RowProtection[row] = (byte)((codes[row / 4] >> (2 * (row % 4))) & 3);
+        }
+
+        private bool ProtectionMatchesHex(SimulatedTarget target, out string strError)
+        {
+            strError = "";
+            if (SameBytes(target.ProtectionCodes(0, target.Rows), m_Hex.Read(HexImage.PROTECTION, (target.Rows + 3) / 4)))
+                return true;
+            strError = "Protection data does not match the hex file.";
+            return false;
+        }
+
         public int ProtectAll(out string strError)
         {
             SimulatedTarget target;
             if (!GetTarget(true, out target, out strError))
                 return E_FAIL;
-            byte[] codes = m_Hex.Read(HexImage.PROTECTION, (target.Rows + 3) / 4);
-            for (int row = 0; row < target.Rows; row++)
-                target.m_RowProtection[row] = (byte)((codes[row / 4] >> (2 * (row % 4))) & 3);
+            ProtectFromHex(target);
             return S_OK;
         }
 
@@ -414,15 +428,7 @@ namespace PP_COM_Wrapper
             SimulatedTarget target;
             if (!GetTarget(true, out target, out strError))
                 return E_FAIL;
-            byte[] expected = m_Hex.Read(HexImage.PROTECTION, (target.Rows + 3) / 4);
-            byte[] actual = target.ProtectionCodes(0, target.Rows);
-            for (int i = 0; i < actual.Length; i++)
-                if (actual[i] != expected[i])
-                {
-                    strError = "Protection data does not match the hex file.";
-                    return E_FAIL;
-                }
-            return S_OK;
+            return ProtectionMatchesHex(target, out strError) ? S_OK : E_FAIL;
         }
     }
 }

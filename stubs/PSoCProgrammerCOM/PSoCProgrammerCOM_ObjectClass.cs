@@ -629,14 +629,8 @@ namespace PP_COM_Wrapper
         public int JTAG_ShiftIR(int irSize, object irIn, out object irOut, out string strError) { irOut = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_SetJtagChainConfig(byte selectedDevice, object IrDr, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_SetProtocolClock(enumFrequencies clock, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_GetSonosArrays(enumSonosArrays arrayGroup, out object arrays, out string strError) { arrays = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_GetFlashArrayInfo(int arrayID, out int rowSize, out int rowsPerArray, out int eccPresence, out string strError) { rowSize = default(int); rowsPerArray = default(int); eccPresence = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_WriteIO(int baseAddr, int data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_ReadIO(int baseAddr, out int data, out string strError) { data = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_PollIO(int baseAddr, int expectedData, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_PollIO1(int baseAddr, int expectedMask, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_EraseAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_WriteNvlArray(int arrayID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_GetJtagID(out object jtagID, out string strError) { jtagID = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReadHexImageSizes(out int flashSize, out int configSize, out int eepromSize, out int nvlUserSize, out int nvlWoSize, out string strError) { flashSize = default(int); configSize = default(int); eepromSize = default(int); nvlUserSize = default(int); nvlWoSize = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReadHexJtagID(out object jtagID, out string strError) { jtagID = default(object); strError = "not supported"; return E_FAIL; }
@@ -644,28 +638,16 @@ namespace PP_COM_Wrapper
         public int PSoC3_ReadHexNvlWo(int address, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReadHexEEPROM(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReadHexConfig(int addr, int size, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_ReadNvlArray(int arrayID, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_GetEccStatus(out int status, out string strError) { status = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ProgramRow(int arrayID, int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_ReadRow(int arrayID, int rowID, int eccSpace, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ProtectArray(int arrayID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_ProtectAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_ReadProtection(int arrayID, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_VerifyProtect(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_CheckSum(int arrayID, int startRowID, int noOfRows, out uint checksum, out string strError) { checksum = default(uint); strError = "not supported"; return E_FAIL; }
         public int PSoC3_ProgramRowFromHex(int arrayID, int rowID, int eccOption, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_VerifyRowFromHex(int arrayID, int rowID, int eccOption, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_WriteRow(int arrayID, int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_AcquireChip(out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReleaseChip(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_DebugPortConfig(int transferMode, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_ProgramRowFast(int arrayID, int rowID, int eccOption, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_Acquire(out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReadHexExtra(out object extra, out string strError) { extra = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_InitChip(out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_EraseRow(int arrayID, int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_CheckSum_(int arrayID, int startRowID, int noOfRows, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_GetEepromArrayInfo(int arrayID, out int rowSize, out int rowsPerArray, out string strError) { rowSize = default(int); rowsPerArray = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_EraseSector(int arrayID, int sectorID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_WriteNvl(object data, out string strError) { strError = "not supported"; return E_FAIL; }
