@@ -9,10 +9,15 @@ using Xunit;
 
 namespace Tests
 {
+    /// <summary>PP_SIMULATED_TARGET is the process's, so these tests run alone.</summary>
+    [CollectionDefinition("ProgrammerLibrary", DisableParallelization = true)]
+    public class ProgrammerLibraryCollection { }
+
     /// <summary>
     /// The jobs of ProgrammerOperations as its callers run them (new, SetPPCOM, setters, one job),
     /// on the COM stand-in's simulated chips (PP_SIMULATED_TARGET) and on hex files made here.
     /// </summary>
+    [Collection("ProgrammerLibrary")]
     public class ProgrammerLibraryTests : IDisposable
     {
         const string PORT = "MiniProg3/PL0004";
