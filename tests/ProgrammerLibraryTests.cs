@@ -51,6 +51,7 @@ namespace Tests
             ops.SetProtocol(protocol);
             ops.SetDevice(device);
             ops.SetVerification(true);
+            ops.SetCreatorMode(false); // static: another caller may have left it on
             return ops;
         }
 
