@@ -189,6 +189,33 @@ namespace Tests
             Assert.True(m_Manager.RestoreSettings(file).IsNotOk);
         }
 
+        /// <summary>On a shown panel, 5.0 V asks first; Cancel brings the previous voltage back.</summary>
+        [Fact]
+        public void FiveVoltsNeedConfirming()
+        {
+            Control panel;
+            m_Manager.GetSettings("MiniProg3", CyTransferProtocol.SWD, out panel);
+            Form window = new Form();
+            window.Controls.Add(panel);
+            window.Show();
+            bool asked = false;
+            System.Windows.Forms.Timer cancel = new System.Windows.Forms.Timer();
+            cancel.Interval = 300;
+            cancel.Tick += (sender, e) =>
+            {
+                cancel.Stop();
+                Form warning = Application.OpenForms.Cast<Form>().First(f => f.Text == "Warning");
+                asked = true;
+                warning.DialogResult = DialogResult.Cancel;
+            };
+            cancel.Start();
+            Find<RadioButton>(panel, "rb50V_SWD").Checked = true;
+            bool restored = Find<RadioButton>(panel, "rb33V_SWD").Checked;
+            window.Close();
+            Assert.True(asked);
+            Assert.True(restored);
+        }
+
         [Fact]
         public void PluggedAndPulledProbesAreReported()
         {
