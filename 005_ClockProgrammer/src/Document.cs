@@ -241,7 +241,7 @@ namespace Clock_Programmer
         #region Device jobs
         /// <summary>
         /// Keeps the result of a job and its error: the library's last error, or, where the library
-        /// has cleared its list after logging, the last line it logged.
+        /// has cleared its list after logging, the last line it logged (its result, else its action).
         /// </summary>
         private int EndOperation(int result)
         {
@@ -521,8 +521,9 @@ namespace Clock_Programmer
         #region Log
         public void actSetLogData(string Actions, string Results, bool ShowTime)
         {
-            if (Results != string.Empty)
-                m_LastLogResult = Results;
+            string line = (Results != string.Empty) ? Results : Actions;
+            if (line != string.Empty)
+                m_LastLogResult = line;
             UpdateViews(v => v.actSetLogData(Actions, Results, ShowTime));
         }
 

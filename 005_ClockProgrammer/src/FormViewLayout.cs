@@ -61,7 +61,7 @@ namespace Clock_Programmer
       {
         FlowLayoutPanel labels = new FlowLayoutPanel();
         labels.Dock = DockStyle.Top;
-        labels.Height = 48;
+        labels.Height = 72;
         x_label1 = AddLabel(labels);
         x_label2 = AddLabel(labels);
         x_label4 = AddLabel(labels);
