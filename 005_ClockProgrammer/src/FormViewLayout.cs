@@ -61,7 +61,7 @@ namespace Clock_Programmer
       {
         FlowLayoutPanel labels = new FlowLayoutPanel();
         labels.Dock = DockStyle.Top;
-        labels.Height = 72;
+        labels.Height = 40;
         x_label1 = AddLabel(labels);
         x_label2 = AddLabel(labels);
         x_label4 = AddLabel(labels);
@@ -122,6 +122,8 @@ namespace Clock_Programmer
 
       // status bar
       x_StatusStrip = new StatusStrip();
+      x_StatusStrip.AutoSize = false;
+      x_StatusStrip.Height = 24;
       x_tsConnected = AddStatusLabel(tsConnected_Paint);
       x_tsPower = AddStatusLabel(tsPower_Paint);
       x_tsStatus = AddStatusLabel(tsStatus_Paint);
@@ -134,8 +136,7 @@ namespace Clock_Programmer
     private Label AddLabel(Control parent)
     {
       Label label = new Label();
-      label.AutoSize = false;
-      label.Width = 250;
+      label.AutoSize = true;
       parent.Controls.Add(label);
       return label;
     }
@@ -158,7 +159,7 @@ namespace Clock_Programmer
     {
       ToolStripStatusLabel label = new ToolStripStatusLabel();
       label.AutoSize = false;
-      label.Width = 110;
+      label.Size = new Size(110, 20);
       label.Paint += paint;
       x_StatusStrip.Items.Add(label);
       return label;
