@@ -478,9 +478,7 @@ namespace Clock_Programmer
 
         public void actHelp()
         {
-            string appPath;
-            RegistryData.GetAppPath(out appPath);
-            string helpFile = Path.Combine(appPath, "ClockProgrammer.chm");
+            string helpFile = Path.Combine(Application.StartupPath, "ClockProgrammer.chm");
             if (File.Exists(helpFile))
                 Help.ShowHelp(m_FormMain, helpFile);
             else

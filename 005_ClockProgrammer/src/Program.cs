@@ -8,7 +8,7 @@ using System.Collections;
 
 namespace Clock_Programmer
 {
-    static class Program
+    public static class Program
     {
         public static FormMain frmMain;
 

@@ -1,4 +1,3 @@
-using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace PPRegistry
@@ -10,10 +9,14 @@ namespace PPRegistry
     {
         private const string KEY = @"Software\Clock Programmer";
 
+        /// <summary>
+        /// The application's folder as its installation recorded it (the value AppPath); false
+        /// when none is recorded.
+        /// </summary>
         public static bool GetAppPath(out string Result)
         {
-            Result = Application.StartupPath;
-            return true;
+            Result = GetValue("AppPath", null) as string;
+            return Result != null;
         }
 
         public static object GetValue(string name, object defaultValue)
