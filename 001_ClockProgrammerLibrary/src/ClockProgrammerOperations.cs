@@ -1097,7 +1097,7 @@ namespace ClockProgrammerLibrary
                 if (i == (passedBytes.Count - 1))
                 {
 
-                    WaitForIdle(dataByte);
+                    Status = WaitForIdle(dataByte);
 
 
                 }
@@ -2480,7 +2480,7 @@ namespace ClockProgrammerLibrary
 
                 if (i == passedBytes.Count - 1)
                 {
-                    WaitForIdle(readResults);
+                    Status = WaitForIdle(readResults);
                 }
                 else
                 {
