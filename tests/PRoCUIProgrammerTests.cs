@@ -23,8 +23,7 @@ namespace Tests
 
     /// <summary>
     /// Runs MainForm as Program creates it, on the COM stand-in's simulated PSoC 4, each test from a
-    /// fresh settings file (the user's own file is put back afterwards); the remote jobs run the
-    /// program in a second process and call it over IPC.
+    /// fresh settings file; the remote jobs run the program in a second process and call it over IPC.
     /// </summary>
     [Collection("PRoCUIProgrammer")]
     public class PRoCUIProgrammerTests : IDisposable
@@ -32,14 +31,17 @@ namespace Tests
         const string PORT = "MiniProg3/PRoC0013";
         const string PSOC4 = "CY8C4245AXI-483";
         static readonly byte[] PSOC4_ID = { 0x04, 0xC1, 0x11, 0x9A };
-        static readonly string IniPath = PersistantData.GetCurrentUserPath() + "pd_" + Environment.UserName + ".ini";
+        static readonly string IniPath;
 
-        readonly byte[] m_savedIni = File.Exists(IniPath) ? File.ReadAllBytes(IniPath) : null;
         readonly string m_dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
         MainForm m_form;
 
         static PRoCUIProgrammerTests()
         {
+            // The settings file sits under LocalApplicationData, which follows XDG_DATA_HOME: this
+            // run (and the program it starts) gets a folder of its own.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
+            IniPath = PersistantData.GetCurrentUserPath() + "pd_" + Environment.UserName + ".ini";
             SimulatedProbe.Plug(PORT);
             ChannelServices.RegisterChannel(new IpcClientChannel(), false);
         }
@@ -54,9 +56,6 @@ namespace Tests
         public void Dispose()
         {
             Stop();
-            File.Delete(IniPath);
-            if (m_savedIni != null)
-                File.WriteAllBytes(IniPath, m_savedIni);
         }
 
         MainForm Start()
@@ -304,12 +303,35 @@ namespace Tests
 
         // ---- The remote tester, from a second process ----
 
+        /// <summary>
+        /// The program's IPC socket has one name per machine, so test runs sharing a machine take
+        /// turns through a lock file made exclusively; a lock left by a crashed run goes after a minute.
+        /// </summary>
+        static FileStream LockIpcName()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "IPCTester_PRoC_GUI.lock");
+            for (int i = 0; ; i++)
+            {
+                try
+                {
+                    return new FileStream(path, FileMode.CreateNew, FileAccess.Write, FileShare.None, 1, FileOptions.DeleteOnClose);
+                }
+                catch (IOException) when (i < 1200)
+                {
+                    if (File.GetLastWriteTimeUtc(path) < DateTime.UtcNow.AddMinutes(-1))
+                        File.Delete(path);
+                    Thread.Sleep(100);
+                }
+            }
+        }
+
         [Fact]
         public void RemoteTester_EveryCallFromAnotherProcessProgramsTheSimulatedTarget()
         {
             string hex = HexFile("remote.hex", Pattern(9), PSOC4_ID);
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + typeof(MainForm).Assembly.Location + "\"") { UseShellExecute = false };
             info.EnvironmentVariables["PP_SIMULATED_TARGET"] = PSOC4;
+            FileStream ipcLock = LockIpcName();
             Process app = Process.Start(info);
             try
             {
@@ -348,6 +370,7 @@ namespace Tests
             {
                 if (!app.HasExited)
                     app.Kill();
+                ipcLock.Dispose();
             }
         }
     }
