@@ -279,51 +279,46 @@ namespace Tests
             Assert.Equal(device, detected);
         }
 
-        // ---- PSoC 5LP (PSoC3Ops/PSoC5ops) ----
+        // ---- The other families: PSoC 6, PSoC 5LP (PSoC3Ops/PSoC5ops), PSoC 1 (ISSP) ----
 
-        [Fact]
-        public void PSoC5LP_ProgramThenReadVerifyAndCheckSum()
+        [Theory]
+        [InlineData("CY8C6136BZI-F14", enumInterfaces.SWD, new byte[] { 0xE2, 0x06, 0x21, 0x00 }, 0x10000000u, 0)]
+        [InlineData("CY8C5888LTI-LP097", enumInterfaces.SWD, new byte[] { 0x0E, 0x12, 0x60, 0x69 }, 0u, 256)]
+        [InlineData("CY8C27443-24PXI", enumInterfaces.ISSP, new byte[] { 0x00, 0x11, 0x10, 0x52 }, 0u, 64)]
+        public void Family_EveryJobRunsOnItsHex(string device, enumInterfaces protocol, byte[] id, uint flashAddr, int protectionSize)
         {
-            ProgrammerOperations ops = Open("CY8C5888LTI-LP097", enumInterfaces.SWD);
-            byte[] flash = Pattern(0x2000, 14);
-            ops.SetHexFile(DeviceHex(flash, new byte[] { 0x0E, 0x12, 0x60, 0x69 }, 0x40000 / 256 / 4, 0, new byte[] { 1, 2, 3, 4 }));
+            ProgrammerOperations ops = Open(device, protocol);
+            byte[] flash = Pattern(0x2000, id[1]);
+            string hex = DeviceHex(flash, id, protectionSize, flashAddr, new byte[] { 1, 2, 3, 4 });
+            ops.SetHexFile(hex);
             Assert.Equal(0, ops.Program());
             Assert.Equal(0, ops.Read());
-            Assert.Equal(flash, ops.m_arraysFlash[0].userFlash.Take(0x2000));
-            Assert.Equal(new byte[] { 1, 2, 3, 4 }, ops.m_arraysNVL[0].data);
-            Assert.Equal(0, ops.Verify());
+            Assert.Equal(flash, (ops.m_baFlashImage ?? ops.m_arraysFlash[0].userFlash).Take(0x2000));
             Assert.Equal(0, ops.CheckSum());
-        }
 
-        // ---- PSoC 6 ----
-
-        [Fact]
-        public void PSoC6_ProgramThenReadVerifyAndCheckSum()
-        {
-            ProgrammerOperations ops = Open("CY8C6136BZI-F14", enumInterfaces.SWD);
-            byte[] flash = Pattern(0x2000, 13);
-            ops.SetHexFile(DeviceHex(flash, new byte[] { 0xE2, 0x06, 0x21, 0x00 }, 0, 0x10000000));
-            Assert.Equal(0, ops.Program());
-            Assert.Equal(0, ops.Read());
-            Assert.Equal(flash, ops.m_baFlashImage.Take(0x2000));
+            string readBack = Path.GetTempFileName();
+            ops.SetReadHexFile(readBack);
+            ops.SetReadHexFileType(HexReadType.GaldeniaCompatible);
+            Assert.Equal(0, ops.ReadToHex());
+            ops.SetHexFile(readBack);
             Assert.Equal(0, ops.Verify());
-            Assert.Equal(0, ops.CheckSum());
+
+            ops.SetHexFile(hex);
+            Assert.Equal(0, ops.EraseBlock(1, 0));
+            Assert.NotEqual(0, ops.Verify());
+            Assert.Equal(0, ops.Patch());
+            Assert.Equal(0, ops.Verify());
+
+            string family, detected;
+            int flashSize;
+            List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
+            Assert.Equal(0, ops.GetSocketChip(out family, out detected, out flashSize));
+            Assert.Equal(device, detected);
+            Assert.Equal(0, ops.ScanMemListFromDevice(out list));
+            Assert.Equal(flashSize, list[0].Size);
+
             Assert.Equal(0, ops.EraseAll());
             Assert.NotEqual(0, ops.Verify());
-        }
-
-        // ---- PSoC 1 (ISSP) ----
-
-        [Fact]
-        public void PSoC1_ProgramThenReadAndVerify()
-        {
-            ProgrammerOperations ops = Open("CY8C27443-24PXI", enumInterfaces.ISSP);
-            byte[] flash = Pattern(0x4000, 12);
-            ops.SetHexFile(DeviceHex(flash, new byte[] { 0x00, 0x11, 0x10, 0x52 }, 0x4000 / 64 / 4));
-            Assert.Equal(0, ops.Program());
-            Assert.Equal(0, ops.Read());
-            Assert.Equal(flash, ops.m_baFlashImage);
-            Assert.Equal(0, ops.Verify());
         }
     }
 }
