@@ -12,6 +12,7 @@ namespace PP_COM_Wrapper
             new RegisterSlave(0x50, 256),
             new BootloaderSlave(0x08),
             new CY8CMBR2110(0x37),
+            new CY8CMBR2116(0x38),
             new ClockKitSlave(0x00),
             new AtlasSlave(0x69, 0x10),
             new AtlasSlave(0x6A, 0x20),
