@@ -268,7 +268,7 @@ namespace Tests
 
         [Theory]
         [InlineData("CY8C4014B2B-TEST", enumInterfaces.SWD)]
-        [InlineData("S6E1C12D0AGV2", enumInterfaces.SWD)]
+        [InlineData("S6E1A11C0AGV2", enumInterfaces.SWD)]
         [InlineData("CY8C29466-24PXI", enumInterfaces.ISSP)]
         public void GetSocketChipDetectsTheFamily(string device, enumInterfaces protocol)
         {
@@ -279,12 +279,13 @@ namespace Tests
             Assert.Equal(device, detected);
         }
 
-        // ---- The other families: PSoC 6, PSoC 5LP (PSoC3Ops/PSoC5ops), PSoC 1 (ISSP) ----
+        // ---- The other families: PSoC 6, PSoC 5LP (PSoC3Ops/PSoC5ops), PSoC 1 (ISSP), FM0+ ----
 
         [Theory]
         [InlineData("CY8C6136BZI-F14", enumInterfaces.SWD, new byte[] { 0xE2, 0x06, 0x21, 0x00 }, 0x10000000u, 0)]
         [InlineData("CY8C5888LTI-LP097", enumInterfaces.SWD, new byte[] { 0x0E, 0x12, 0x60, 0x69 }, 0u, 256)]
         [InlineData("CY8C27443-24PXI", enumInterfaces.ISSP, new byte[] { 0x00, 0x11, 0x10, 0x52 }, 0u, 64)]
+        [InlineData("S6E1A11C0AGV2", enumInterfaces.SWD, new byte[] { 0xE1, 0x20, 0x00, 0x11 }, 0u, 0)]
         public void Family_EveryJobRunsOnItsHex(string device, enumInterfaces protocol, byte[] id, uint flashAddr, int protectionSize)
         {
             ProgrammerOperations ops = Open(device, protocol);

@@ -19,6 +19,7 @@ namespace PP_COM_Wrapper
         public byte[] m_SlaveSiliconId;
 
         public const int ACQUIRE_MODES = 0x0B; // reset, power cycle, soft reset
+        public const int FM0_FAMILY_CODE = 5;
 
         SimulatedDevice(string name, string family, int familyCode, int pins, int flashSize, int rowSize, string siliconId, string jtagId)
         {
@@ -58,8 +59,8 @@ namespace PP_COM_Wrapper
             new SimulatedDevice("CY8C4247AZI-M485", "PSoC 4200M", 2, 64, 0x20000, 128, "11 A5 11 9A", "0B B1 14 77"),
             new SimulatedDevice("CY8C4014B2B-TEST", "PSoC 4 B2B", 2, 48, 0x4000, 128, "03 4A 11 90", "0B C1 14 77")
                 { m_SlaveSiliconId = Parse("03 4B 11 90") },
-            new SimulatedDevice("S6E1C32D0AGV2", "S6E1Cxx", 5, 100, 0x20000, 512, "E1 60 00 28", "0B B1 14 77"),
-            new SimulatedDevice("S6E1C12D0AGV2", "S6E1Cxx", 5, 100, 0x10000, 512, "E1 60 10 28", "0B B1 14 77"),
+            new SimulatedDevice("S6E1A12C0AGV2", "S6E1Axx", 5, 48, 0x16000, 512, "E1 20 00 11", "0B B1 14 77"),
+            new SimulatedDevice("S6E1A11C0AGV2", "S6E1Axx", 5, 48, 0xE000, 512, "E1 20 00 11", "0B B1 14 77"),
             new SimulatedDevice("CY8C6247BZI-D54", "PSoC 6", 12, 124, 0x100000, 512, "E2 07 21 00", "6B A0 24 77"),
             new SimulatedDevice("CY8C6136BZI-F14", "PSoC 6", 12, 124, 0x80000, 512, "E2 06 21 00", "6B A0 24 77"),
         };

@@ -685,21 +685,11 @@ namespace PP_COM_Wrapper
         public int DAP_DStoSWD(out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_DStoJTAG(out string strError) { strError = "not supported"; return E_FAIL; }
         public int GetRowsPerArrayInFlash(out int rowsPerArray, out string strError) { rowsPerArray = default(int); strError = "not supported"; return E_FAIL; }
-        public int FL_Init(object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int FL_ProgramPage(int pageID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FL_UnInit(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FL_ProgramSector(int address, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FM0_FL_ProgramRowFromHex(int pageID, int size, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FM0_VerifyRowFromHexOneRead(int rowID, int size, object chipData, out byte verResult, out string strError) { verResult = default(byte); strError = "not supported"; return E_FAIL; }
         public int FM0_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FM0_EraseAll(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FM0_CheckSum(int rowID, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
-        public int FM0_ReadRow(int rowID, out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
-        public int FM0_GetFlashInfo(out int rowsPerFlash, out int rowSize, out string strError) { rowsPerFlash = default(int); rowSize = default(int); strError = "not supported"; return E_FAIL; }
         public int FM0_ProgramRowFromHex(int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int FM0_VerifyRowFromHex(int rowID, out int verResult, out string strError) { verResult = default(int); strError = "not supported"; return E_FAIL; }
         public int FM0_GetSiliconID(out object siliconID, out string strError) { siliconID = default(object); strError = "not supported"; return E_FAIL; }
-        public int FM0_EraseSector(int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_WriteProtection(byte lifeCycle, object secureRestrict, object deadRestrict, bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ReadLifeCycle(out byte chipLifeCycle, out string strError) { chipLifeCycle = default(byte); strError = "not supported"; return E_FAIL; }

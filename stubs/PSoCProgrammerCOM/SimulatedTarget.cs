@@ -36,6 +36,9 @@ namespace PP_COM_Wrapper
             m_Flash = new byte[device.m_FlashSize];
             m_RowProtection = new byte[device.m_FlashSize / device.m_RowSize];
             m_Config = new byte[device.m_FlashSize / 8];
+            if (device.m_FamilyCode == SimulatedDevice.FM0_FAMILY_CODE)
+                for (int i = 0; i < m_Flash.Length; i++)
+                    m_Flash[i] = 0xFF; // FM0+ flash erases to 0xFF
             if (device.m_SlaveSiliconId != null && !slave)
                 m_Slave = new SimulatedTarget(device, true);
         }
