@@ -21,29 +21,30 @@ namespace Tests
     public class ProgrammerLibraryTests : IDisposable
     {
         const string PORT = "MiniProg3/PL0004";
+        const string TT_BRIDGE = "TrueTouch Bridge/PL0004";
         const string PSOC4 = "CY8C4245AXI-483";
         static readonly byte[] PSOC4_ID = { 0x04, 0xC1, 0x11, 0x9A };
-
-        static ProgrammerLibraryTests()
-        {
-            SimulatedProbe.Plug(PORT);
-        }
 
         readonly PSoCProgrammerCOM_ObjectClass m_pp = new PSoCProgrammerCOM_ObjectClass();
         readonly List<string> m_Log = new List<string>();
         readonly List<int> m_Codes = new List<int>();
 
+        string m_Port;
+
+        /// <summary>The test's probe is plugged for the test only.</summary>
         public void Dispose()
         {
             string err;
             m_pp.ClosePort(out err);
+            SimulatedProbe.Pull(m_Port);
         }
 
-        ProgrammerOperations Open(string device, enumInterfaces protocol)
+        ProgrammerOperations Open(string device, enumInterfaces protocol, string port = PORT)
         {
             string err;
             Environment.SetEnvironmentVariable("PP_SIMULATED_TARGET", device);
-            Assert.Equal(0, m_pp.OpenPort(PORT, out err));
+            SimulatedProbe.Plug(m_Port = port);
+            Assert.Equal(0, m_pp.OpenPort(port, out err));
             ProgrammerOperations ops = new ProgrammerOperations();
             ops.SetPPCOM(m_pp);
             ops.Event_AppendTextWithStyleToLog += (action, result, time, type) => m_Log.Add(result);
@@ -262,6 +263,42 @@ namespace Tests
             string version, err;
             m_pp.GetProgrammerVersion(out version, out err);
             Assert.Equal("MiniProg3 Firmware 2.9", version);
+        }
+
+        /// <summary>Gen4 back-to-back: both dies, through the TrueTouch Bridge its two-die path needs.</summary>
+        [Fact]
+        public void Gen4B2B_EveryJobCoversBothDies()
+        {
+            ProgrammerOperations ops = Open("CY8C4014B2B-TEST", enumInterfaces.SWD, TT_BRIDGE);
+            byte[] flash = Pattern(0x8000, 15);
+            int sum = flash.Sum(b => b);
+            string hex = WriteHex(new Dictionary<uint, byte[]>
+            {
+                { 0, flash },
+                { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
+                { 0x90400000, new byte[32] },
+                { 0x90500000, new byte[] { 0, 1, 0x03, 0x4A, 0x11, 0x90, 0x03, 0x4B, 0x11, 0x90, 0, 0 } },
+                { 0x90600000, new byte[] { 1, 1 } },
+            });
+            ops.SetHexFile(hex);
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.Read());
+            Assert.Equal(flash, ops.m_baFlashImage);
+            Assert.Equal(0, ops.CheckSum());
+
+            string readBack = Path.GetTempFileName();
+            ops.SetReadHexFile(readBack);
+            ops.SetReadHexFileType(HexReadType.GaldeniaCompatible);
+            Assert.Equal(0, ops.ReadToHex());
+            ops.SetHexFile(readBack);
+            Assert.Equal(0, ops.Verify());
+
+            ops.SetHexFile(hex);
+            Assert.Equal(0, ops.EraseBlock(1, 0));
+            Assert.NotEqual(0, ops.Verify());
+            Assert.Equal(0, ops.Patch());
+            Assert.Equal(0, ops.Verify());
+            Assert.Equal(0, ops.EraseAll());
         }
 
         // ---- Detection of the other families ----

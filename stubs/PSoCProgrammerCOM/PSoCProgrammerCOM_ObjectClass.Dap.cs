@@ -176,6 +176,11 @@ namespace PP_COM_Wrapper
             return S_OK;
         }
 
+        public int PSoC4_ProgramRow(int rowID, object data, out string strError)
+        {
+            return PSoC4_WriteRow(rowID, data, out strError);
+        }
+
         public int PSoC4_ProgramRowFromHex(int rowID, out string strError)
         {
             SimulatedTarget target;

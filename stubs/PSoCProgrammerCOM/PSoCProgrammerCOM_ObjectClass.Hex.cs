@@ -99,9 +99,11 @@ namespace PP_COM_Wrapper
             return ReadHexRegion(HexImage.METADATA, 0, 12, out extra, out strError);
         }
 
+        /// <summary>The chip protection bytes: one per die.</summary>
         public int HEX_ReadChipProtection(out object data, out string strError)
         {
-            return ReadHexRegion(HexImage.CHIP_PROTECTION, 0, 1, out data, out strError);
+            byte[] region = m_Hex.Region(HexImage.CHIP_PROTECTION);
+            return ReadHexRegion(HexImage.CHIP_PROTECTION, 0, region == null ? 1 : region.Length, out data, out strError);
         }
 
         public int HEX_WriteChipProtection(object data, out string strError)

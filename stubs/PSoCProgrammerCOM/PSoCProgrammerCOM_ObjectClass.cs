@@ -649,7 +649,6 @@ namespace PP_COM_Wrapper
         public int PSoC3_EraseRow(int arrayID, int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_CheckSum_(int arrayID, int startRowID, int noOfRows, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_EraseSector(int arrayID, int sectorID, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC4_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_WriteNvl(object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_ReadNvl(out object data, out string strError) { data = default(object); strError = "not supported"; return E_FAIL; }
         public int I2C_GetSpeed(out enumI2Cspeed speed, out string strError) { speed = default(enumI2Cspeed); strError = "not supported"; return E_FAIL; }
