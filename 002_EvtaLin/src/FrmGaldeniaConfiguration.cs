@@ -150,7 +150,7 @@ namespace EvtaLin
                         {
                             I2CBridge.GetInstance().SetDevicePowerStatus(DevicePower.ExtVTGOn);
                             I2CBridge.GetInstance().SetProgrammerPowerVoltage(toolStripComboPower.SelectedItem.ToString().Trim('V'));
-                            m_BaseProjectUILib.DevieVoltageChanged(toolStripComboPower.SelectedItem.ToString());
+                            if (m_BaseProjectUILib != null) m_BaseProjectUILib.DevieVoltageChanged(toolStripComboPower.SelectedItem.ToString());
 
                             pvt_DeviceConnectionChanged(listViewDevices.Items.Count > 0) ;
                             
@@ -163,7 +163,7 @@ namespace EvtaLin
                         // the device as disconnected; with External the device counts as connected
                         // while devices are listed.
                         I2CBridge.GetInstance().SetDevicePowerStatus(DevicePower.ExtVTGOff);
-                        m_BaseProjectUILib.DevieVoltageChanged(toolStripComboPower.SelectedItem.ToString());
+                        if (m_BaseProjectUILib != null) m_BaseProjectUILib.DevieVoltageChanged(toolStripComboPower.SelectedItem.ToString());
                         if (toolStripComboPower.SelectedIndex == 0)
                             pvt_DeviceConnectionChanged(false);
                         else pvt_DeviceConnectionChanged(listViewDevices.Items.Count > 0); ;
@@ -257,14 +257,11 @@ namespace EvtaLin
                     ContrastColor(Controls);
                 }
                 webBrowserStartPage.Url = new Uri(System.Windows.Forms.Application.StartupPath + @"\startpage.htm");
-                // Only a command line ending in cprj" is treated as a project to open. Example:
-                // "C:\app\EvtaLin.exe" "C:\p\pad.cprj" has its outer quotes trimmed, then splits
-                // on '"' into ["C:\app\EvtaLin.exe", " ", "C:\p\pad.cprj"]. The last piece is the
-                // project path, and the length check skips a piece made of a single space.
-                if (Environment.CommandLine != null && Environment.CommandLine.Length > 0 && Environment.CommandLine.ToLower().EndsWith(@"cprj"""))
+                // Only a last argument ending in cprj is treated as a project to open, quoted or
+                // not. Example: EvtaLin.exe "C:\p\pad.cprj" opens C:\p\pad.cprj.
+                string[] filepath = Environment.GetCommandLineArgs();
+                if (filepath.Length > 1 && filepath[filepath.Length - 1].ToLower().EndsWith("cprj"))
                 {
-                    string[] filepath = Environment.CommandLine.Trim('"').Split(new char[] { '"' });
-                    if (filepath[filepath.Length - 1].Length > 1)
                         if (pvt_LoadProject(filepath[filepath.Length - 1]))
                         {
                             tabControlConfiguration.SelectedTab = tabPageMainConsole;
@@ -390,7 +387,7 @@ namespace EvtaLin
             {
                 // Projects default to a folder under the user's Documents folder, shared through
                 // the static field.
-                m_defaultProjectFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Galdenia Projects";
+                m_defaultProjectFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Galdenia Projects");
                 if (!Directory.Exists(m_defaultProjectFolderPath))
                 {
                     Directory.CreateDirectory(m_defaultProjectFolderPath);
@@ -592,7 +589,7 @@ namespace EvtaLin
                 // tempString is the file name with extension. Example: "C:\p\my.board.cprj" gives
                 // tempString "my.board.cprj" and fileName "my.board". Only the last dot-separated
                 // part is dropped, and a name without a dot is kept whole.
-                string tempString = filePath.Remove(0, filePath.LastIndexOf('\\') + 1);
+                string tempString = filePath.Remove(0, filePath.LastIndexOfAny(new char[] { '\\', Path.DirectorySeparatorChar }) + 1);
 
                 string[] arr = tempString.Split('.');
                 string fileName = arr[0];
@@ -635,15 +632,17 @@ namespace EvtaLin
                             // the method is shown only after an exception.
                             if (j.LoadConfiguration (filePath) != BaseProjectUiLib.Model.enuResponseCode.OK)  return false;
                             // Setting SelectedItem runs comboDevices_SelectedIndexChanged, which
-                            // makes the matching UI library active and adds its tabs for the
-                            // selected device.
+                            // adds the library's tabs for the selected device. The library is made
+                            // active first, so the handler does not start a new configuration
+                            // over the one just loaded.
+                            m_BaseProjectUILib = j;
                             comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2110.ToString();
                             break;
                         }
-                    case BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2016:
+                    case BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116:
                         {
                             j = MatrixUIFactory.GetInstance();
-                            comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2016.ToString();
+                            comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116.ToString();
                             if (!m_isMatrixtabLoaded)
                             {
                                 this.SuspendLayout();
@@ -652,7 +651,7 @@ namespace EvtaLin
                                 this.ResumeLayout();
                             }
                             if (j.LoadConfiguration(filePath) != BaseProjectUiLib.Model.enuResponseCode.OK)  return false;
-                            comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2016.ToString();
+                            comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116.ToString();
                             break;
                         }
                 }
@@ -1236,17 +1235,18 @@ namespace EvtaLin
                 }
                 // The folder is location\name, as for a new project.
                 filepath = _frmOptions.ProjectLocation +@"\"+ _frmOptions.ProjectName;
+                filename = _frmOptions.ProjectName;
+                //Save As Project
+                string csxFilename = filepath + @"\" + filename + ".cprj";
                 if (m_fileMutex != null) m_fileMutex.Close();
 
-                m_fileMutex = new Mutex(false ,filepath.Replace('\\','/'));
+                // The lock is keyed on the project file, as for load and new project.
+                m_fileMutex = new Mutex(false ,csxFilename.Replace('\\','/'));
                 if (!m_fileMutex.WaitOne(0,false) )
                 {
                     MessageBox.Show(ResourceManager.GetString("Msg_ErrorFileAlreadyOpen"), ResourceManager.GetString("ApplicationName"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
-                filename = _frmOptions.ProjectName;
-                //Save As Project
-                string csxFilename = filepath + @"\" + filename + ".cprj";
                 // Same path length limits as for a new project.
                 if (csxFilename.Length > 268 || filepath.Length > 248)
                 {
@@ -1426,7 +1426,7 @@ namespace EvtaLin
                  }
                         
 
-                 else if (comboDevices.SelectedItem.ToString() == BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2016.ToString()){
+                 else if (comboDevices.SelectedItem.ToString() == BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116.ToString()){
                      
                         if (Program.BridgeDevices != null && Program.BridgeDevices.Count > 0)
                         {
@@ -1434,7 +1434,7 @@ namespace EvtaLin
                             btnDisconnect_Click(btnDisconnect, null);
 
                         }
-                       lblDeviceName.Text = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2016.ToString() + ":";
+                       lblDeviceName.Text = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116.ToString() + ":";
                        lblToolTip.Text = ResourceManager.GetString("tooltip_Matrix"); 
                        if (m_BaseProjectUILib != null) m_BaseProjectUILib.RemoveTabs(tabControlConfiguration);
                      m_BaseProjectUILib = MatrixUIFactory.GetInstance();
@@ -2349,7 +2349,8 @@ namespace EvtaLin
             this.GaldeniaDeviceConfigHelp.SetHelpKeyword(this.comboDevices, "1017");
             this.GaldeniaDeviceConfigHelp.SetHelpNavigator(this.comboDevices, System.Windows.Forms.HelpNavigator.TopicId);
             this.comboDevices.Items.AddRange(new object[] {
-            "CY8CMBR2110"});
+            "CY8CMBR2110",
+            "CY8CMBR2116"});
             this.comboDevices.Location = new System.Drawing.Point(92, 9);
             this.comboDevices.Name = "comboDevices";
             this.GaldeniaDeviceConfigHelp.SetShowHelp(this.comboDevices, true);
@@ -2730,7 +2731,7 @@ namespace EvtaLin
                             // The voltage goes to the library as a bare number, e.g. "3.3V"
                             // becomes "3.3". ackdata receives the address the device answers on
                             // after the write.
-                            int retcode = m_BaseProjectUILib.WriteConfigurationToDevice(m_IICFileName,m_HexFileName,deviceAddress,toolStripComboPower.SelectedItem.ToString().Trim('V'),sender == toolButtonApplyDefaultConfig, ref ackdata);
+                            int retcode = m_BaseProjectUILib.WriteConfigurationToDevice(m_IICFileName,m_HexFileName,deviceAddress,toolStripComboPower.SelectedItem.ToString().Trim('V'),sender == toolButtonApplyDefaultConfig, out ackdata);
                             if (retcode == (int)CommunicationErrorCodes.Success)
                             {
                                 try
@@ -2965,7 +2966,7 @@ namespace EvtaLin
             {
                 // A tick-based file name in the default project folder keeps captures apart; the
                 // file is deleted once the preview closes.
-                string path = m_defaultProjectFolderPath + @"\" + DateTime.Now.Ticks.ToString() + "PrintScreen.bmp";
+                string path = Path.Combine(m_defaultProjectFolderPath, DateTime.Now.Ticks.ToString() + "PrintScreen.bmp");
                 Rectangle bounds = this.Bounds;
                 using (Bitmap bitMap = new Bitmap(bounds.Width, bounds.Height))
                 {
@@ -2994,7 +2995,7 @@ namespace EvtaLin
         {
             try
             {
-                string path = m_defaultProjectFolderPath + @"\" + DateTime.Now.Ticks.ToString() + "PrintScreen.bmp";
+                string path = Path.Combine(m_defaultProjectFolderPath, DateTime.Now.Ticks.ToString() + "PrintScreen.bmp");
                 Rectangle bounds = this.Bounds;
                 using (Bitmap bitMap = new Bitmap(bounds.Width, bounds.Height))
                 {

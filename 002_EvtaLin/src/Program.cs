@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Collections.Generic;
 
 using CustomLogger;
-using CySetting;
 using EvtaLin.Properties;
 using I2CCommunicator;
 namespace EvtaLin
