@@ -265,6 +265,31 @@ namespace Tests
             Assert.Equal("MiniProg3 Firmware 2.9", version);
         }
 
+        /// <summary>PSoC 6 eFuse is written only where the caller selected it in the memory list.</summary>
+        [Fact]
+        public void PSoC6_SelectedEfuseCustomDataIsProgrammedAndVerified()
+        {
+            ProgrammerOperations ops = Open("CY8C6136BZI-F14", enumInterfaces.SWD);
+            byte[] flash = Pattern(0x1000, 16);
+            int sum = flash.Sum(b => b);
+            byte[] customBits = Enumerable.Range(0, 0x200).Select(i => (byte)(i % 3 == 0 ? 1 : 0)).ToArray();
+            ops.SetHexFile(WriteHex(new Dictionary<uint, byte[]>
+            {
+                { 0x10000000, flash },
+                { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
+                { 0x90500000, new byte[] { 0, 1, 0xE2, 0x06, 0x21, 0x00, 0, 0, 0, 0, 0, 0 } },
+                { 0x90700200, customBits },
+            }));
+            List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
+            Assert.Equal(0, ops.ScanMemListFromHex(out list));
+            var efuse = list.Single(m => m.MemoryType == ProgrammerLibrary.MemDescriptors.CyMemType.eFuseBlock);
+            Assert.False(efuse.Selected);
+            efuse.Selected = efuse.SectorsList[0].Selected = true;
+            ops.SetMemList(list, true);
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.Verify());
+        }
+
         /// <summary>Gen4 back-to-back: both dies, through the TrueTouch Bridge its two-die path needs.</summary>
         [Fact]
         public void Gen4B2B_EveryJobCoversBothDies()

@@ -99,11 +99,11 @@ namespace PP_COM_Wrapper
             return ReadHexRegion(HexImage.METADATA, 0, 12, out extra, out strError);
         }
 
-        /// <summary>The chip protection bytes: one per die.</summary>
+        /// <summary>The chip protection bytes: one per die; none when the hex holds none.</summary>
         public int HEX_ReadChipProtection(out object data, out string strError)
         {
-            byte[] region = m_Hex.Region(HexImage.CHIP_PROTECTION);
-            return ReadHexRegion(HexImage.CHIP_PROTECTION, 0, region == null ? 1 : region.Length, out data, out strError);
+            data = Result(m_Hex.Region(HexImage.CHIP_PROTECTION) ?? new byte[0], out strError);
+            return S_OK;
         }
 
         public int HEX_WriteChipProtection(object data, out string strError)
