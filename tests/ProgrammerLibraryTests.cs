@@ -290,6 +290,51 @@ namespace Tests
             Assert.Equal(0, ops.Verify());
         }
 
+        static byte[] Words(params uint[] words)
+        {
+            return words.SelectMany(w => BitConverter.GetBytes(w)).ToArray();
+        }
+
+        /// <summary>
+        /// PSoC 6 external (SMIF) memory: the hex's TOC2 points at the SMIF configuration in flash
+        /// (block, one memory-mapped slave at 0x18000000, its device); the data goes in through the
+        /// flash loader of FlashLoaders/AlgoList.xml.
+        /// </summary>
+        [Fact]
+        public void PSoC6_SmifDataIsProgrammedThroughTheFlashLoader()
+        {
+            ProgrammerOperations ops = Open("CY8C6136BZI-F14", enumInterfaces.SWD);
+            byte[] flash = Pattern(0x1000, 17);
+            Array.Copy(Words(0x10000900), 0, flash, 0x800, 4);
+            Array.Copy(Words(1, 0x10000A00, 1, 0), 0, flash, 0x900, 16);
+            Array.Copy(Words(0x10000B00), 0, flash, 0xA00, 4);
+            Array.Copy(Words(0, 2 /* memory mapped */, 0, 0x18000000, 0x10000, 0, 0x10000C00), 0, flash, 0xB00, 28);
+            Array.Copy(Words(3, 0x10000, 3, 6, 0, 0, 0x1000, 0, 0, 0x100, 0, 0, 0, 0, 0, 0, 100, 1000, 10), 0, flash, 0xC00, 76);
+            byte[] toc2 = new byte[0x200];
+            Array.Copy(Words(0x10000800), 0, toc2, 0xC, 4);
+            byte[] smif = Pattern(0x2000, 18);
+            int sum = flash.Sum(b => b);
+            ops.SetHexFile(WriteHex(new Dictionary<uint, byte[]>
+            {
+                { 0x10000000, flash },
+                { 0x16007C00, toc2 },
+                { 0x18000000, smif },
+                { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
+                { 0x90500000, new byte[] { 0, 1, 0xE2, 0x06, 0x21, 0x00, 0, 0, 0, 0, 0, 0 } },
+            }));
+            List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
+            Assert.Equal(0, ops.ScanMemListFromHex(out list));
+            Assert.Contains(list, m => m.MemoryType == ProgrammerLibrary.MemDescriptors.CyMemType.SmifBlock && m.Selected);
+            Assert.Equal(0, ops.Program());
+            object data;
+            string err;
+            m_pp.DAP_ReadIOBytes(0x18000000, smif.Length, 0, out data, out err);
+            Assert.Equal(smif, data);
+            Assert.Equal(0, ops.Verify());
+            Assert.Equal(0, ops.CheckSum());
+            Assert.Contains(m_Log, line => line.Contains("Checksum of SMIF devices matches HEX file"));
+        }
+
         /// <summary>Gen4 back-to-back: both dies, through the TrueTouch Bridge its two-die path needs.</summary>
         [Fact]
         public void Gen4B2B_EveryJobCoversBothDies()

@@ -141,6 +141,36 @@ namespace PP_COM_Wrapper
             return S_OK;
         }
 
+        /// <summary>The JTAG chain the probe drives: the selected device and each device's IR/DR lengths.</summary>
+        private byte m_JtagSelectedDevice;
+        private Array m_JtagChain;
+
+        public int PSoC3_SetJtagChainConfig(byte selectedDevice, object IrDr, out string strError)
+        {
+            SimulatedProbe probe;
+            if (!GetOpenedProbe(0, out probe, out strError))
+                return E_FAIL;
+            Array chain = IrDr as Array;
+            if (chain == null || selectedDevice >= chain.GetLength(0))
+            {
+                strError = "Device " + selectedDevice + " is not in the JTAG chain.";
+                return E_FAIL;
+            }
+            m_JtagSelectedDevice = selectedDevice;
+            m_JtagChain = chain;
+            return S_OK;
+        }
+
+        public int PSoC3_EraseRow(int arrayID, int rowID, out string strError)
+        {
+            SimulatedTarget target;
+            int row = ArrayRow(arrayID, rowID, out target, out strError);
+            if (row < 0)
+                return E_FAIL;
+            target.WriteRow(row, new byte[target.RowSize]);
+            return S_OK;
+        }
+
         public int PSoC3_EraseAll(out string strError)
         {
             SimulatedTarget target;

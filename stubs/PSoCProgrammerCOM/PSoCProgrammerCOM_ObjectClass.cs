@@ -627,7 +627,6 @@ namespace PP_COM_Wrapper
         public int JTAG_SetIR(int Ir, out string strError) { strError = "not supported"; return E_FAIL; }
         public int JTAG_ShiftDR(int drSize, object drIn, out object drOut, out string strError) { drOut = default(object); strError = "not supported"; return E_FAIL; }
         public int JTAG_ShiftIR(int irSize, object irIn, out object irOut, out string strError) { irOut = default(object); strError = "not supported"; return E_FAIL; }
-        public int PSoC3_SetJtagChainConfig(byte selectedDevice, object IrDr, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_SetProtocolClock(enumFrequencies clock, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_PollIO(int baseAddr, int expectedData, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_PollIO1(int baseAddr, int expectedMask, int timeOut, out string strError) { strError = "not supported"; return E_FAIL; }
@@ -646,7 +645,6 @@ namespace PP_COM_Wrapper
         public int PSoC3_Acquire(out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_ReadHexExtra(out object extra, out string strError) { extra = default(object); strError = "not supported"; return E_FAIL; }
         public int PSoC3_InitChip(out string strError) { strError = "not supported"; return E_FAIL; }
-        public int PSoC3_EraseRow(int arrayID, int rowID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC3_CheckSum_(int arrayID, int startRowID, int noOfRows, out int checksum, out string strError) { checksum = default(int); strError = "not supported"; return E_FAIL; }
         public int PSoC3_EraseSector(int arrayID, int sectorID, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC4_WriteNvl(object data, out string strError) { strError = "not supported"; return E_FAIL; }
@@ -692,19 +690,8 @@ namespace PP_COM_Wrapper
         public int PSoC6_ProgramRow(int rowID, object data, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_WriteProtection(byte lifeCycle, object secureRestrict, object deadRestrict, bool voltageVerification, out string strError) { strError = "not supported"; return E_FAIL; }
         public int PSoC6_ReadLifeCycle(out byte chipLifeCycle, out string strError) { chipLifeCycle = default(byte); strError = "not supported"; return E_FAIL; }
-        public int FL_LoadElf(string path, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FL_SetRamForAlgorithms(int baseAddr, int maxSize, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FL_PrepareTarget(bool cacheRAM, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FL_ReleaseTarget(bool restoreRAM, out string strError) { strError = "not supported"; return E_FAIL; }
-        public int FL_IsApiExists(string apiName, out bool exists, out string strError) { exists = default(bool); strError = "not supported"; return E_FAIL; }
-        public int FL_ExecAPI(string apiName, int r0, int r1, int r2, int r3, int r4, int r5, int r6, int r7, int dataBufferAddr, int timeOut, object dataBuffer, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int FL_ExecCmsisApiInit(int adr, int clk, int fnc, int timeOut, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
         public int FL_ExecCmsisApiBlankCheck(int adr, int sz, int pat, int timeOut, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
         public int FL_ExecCmsisApiEraseChip(int timeOut, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int FL_ExecCmsisApiEraseSector(int adr, int timeOut, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int FL_ExecCmsisApiProgramPage(int adr, int sz, int timeOut, object dataBuffer, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int FL_ExecCmsisApiVerify(int adr, int sz, int timeOut, object dataBuffer, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
-        public int FL_ExecCmsisApiUnInit(int fnc, int timeOut, out int apiResult, out string strError) { apiResult = default(int); strError = "not supported"; return E_FAIL; }
         public int DAP_WriteIOBytes(int address, int endian, object dataArray, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_WriteIOWords(int address, object dataArray, out string strError) { strError = "not supported"; return E_FAIL; }
         public int DAP_ReadIOWords(int address, int size, out object dataArray, out string strError) { dataArray = default(object); strError = "not supported"; return E_FAIL; }
