@@ -315,7 +315,7 @@ namespace Tests
         }
 
         [Fact]
-        public void MatrixProject_IsCreated_OpenedWithItsTabs_AndSaved()
+        public void MatrixProject_IsCreated_OpenedWithItsTabs_SavedAndSavedAs()
         {
             Start();
             string project = NewProject("matrix", "CY8CMBR2116");
@@ -329,6 +329,8 @@ namespace Tests
             File.Delete(project);
             Click("toolButtonSave");
             Assert.Equal(enuDeviceType.CY8CMBR2116, ProjectTypeChecker.GetProjectType(project));
+            Click("saveAsSettingsToolStripMenuItem", Path.Combine(m_dir, "matrixcopy"));
+            Assert.Equal(enuDeviceType.CY8CMBR2116, ProjectTypeChecker.GetProjectType(Path.Combine(m_dir, "matrixcopy", "matrixcopy.cprj")));
         }
 
         [Fact]
