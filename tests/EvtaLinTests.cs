@@ -24,7 +24,8 @@ namespace Tests
     [Collection("EvtaLin")]
     public class EvtaLinTests : IDisposable
     {
-        const string Bridge = "Bridge/0001";
+        // A bridge of these tests' own, so the other tests' probes keep their state.
+        const string Bridge = "Bridge/EVTALIN";
         readonly string m_dir = Path.Combine(Path.GetTempPath(), "evtalin-" + Guid.NewGuid().ToString("N"));
         readonly List<string> m_messages = new List<string>();
         FrmGaldeniaConfiguration m_form;
@@ -32,16 +33,14 @@ namespace Tests
         public EvtaLinTests()
         {
             Directory.CreateDirectory(m_dir);
+            if (SimulatedProbe.Find(Bridge) == null) SimulatedProbe.Plug(Bridge);
             Settings["RecentProject"] = "";
         }
 
         public void Dispose()
         {
-            if (m_form != null && !m_form.IsDisposed)
-            {
-                if (Get<Button>("btnDisconnect").Enabled) Get<Button>("btnDisconnect").PerformClick();
-                m_form.Dispose();
-            }
+            if (m_form != null && !m_form.IsDisposed) m_form.Dispose();
+            I2CBridge.GetInstance().ClosePort();
             ForgetWindows();
             Directory.Delete(m_dir, true);
         }
