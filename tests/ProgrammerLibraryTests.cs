@@ -350,25 +350,7 @@ namespace Tests
                 { 0x90500000, new byte[] { 0, 1, 0x03, 0x4A, 0x11, 0x90, 0x03, 0x4B, 0x11, 0x90, 0, 0 } },
                 { 0x90600000, new byte[] { 1, 1 } },
             });
-            ops.SetHexFile(hex);
-            Assert.Equal(0, ops.Program());
-            Assert.Equal(0, ops.Read());
-            Assert.Equal(flash, ops.m_baFlashImage);
-            Assert.Equal(0, ops.CheckSum());
-
-            string readBack = Path.GetTempFileName();
-            ops.SetReadHexFile(readBack);
-            ops.SetReadHexFileType(HexReadType.GaldeniaCompatible);
-            Assert.Equal(0, ops.ReadToHex());
-            ops.SetHexFile(readBack);
-            Assert.Equal(0, ops.Verify());
-
-            ops.SetHexFile(hex);
-            Assert.Equal(0, ops.EraseBlock(1, 0));
-            Assert.NotEqual(0, ops.Verify());
-            Assert.Equal(0, ops.Patch());
-            Assert.Equal(0, ops.Verify());
-            Assert.Equal(0, ops.EraseAll());
+            RunEveryFlashJob(ops, hex, flash);
         }
 
         // ---- Detection of the other families ----
@@ -398,11 +380,27 @@ namespace Tests
         {
             ProgrammerOperations ops = Open(device, protocol);
             byte[] flash = Pattern(0x2000, id[1]);
-            string hex = DeviceHex(flash, id, protectionSize, flashAddr, new byte[] { 1, 2, 3, 4 });
+            RunEveryFlashJob(ops, DeviceHex(flash, id, protectionSize, flashAddr, new byte[] { 1, 2, 3, 4 }), flash);
+
+            string family, detected;
+            int flashSize;
+            List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
+            Assert.Equal(0, ops.GetSocketChip(out family, out detected, out flashSize));
+            Assert.Equal(device, detected);
+            Assert.Equal(0, ops.ScanMemListFromDevice(out list));
+            Assert.Equal(flashSize, list[0].Size);
+        }
+
+        /// <summary>
+        /// Program; read back and checksum; read to a hex file that verifies; erase a block, which
+        /// Verify sees and Patch mends; erase all.
+        /// </summary>
+        static void RunEveryFlashJob(ProgrammerOperations ops, string hex, byte[] flash)
+        {
             ops.SetHexFile(hex);
             Assert.Equal(0, ops.Program());
             Assert.Equal(0, ops.Read());
-            Assert.Equal(flash, (ops.m_baFlashImage ?? ops.m_arraysFlash[0].userFlash).Take(0x2000));
+            Assert.Equal(flash, (ops.m_baFlashImage ?? ops.m_arraysFlash[0].userFlash).Take(flash.Length));
             Assert.Equal(0, ops.CheckSum());
 
             string readBack = Path.GetTempFileName();
@@ -417,15 +415,6 @@ namespace Tests
             Assert.NotEqual(0, ops.Verify());
             Assert.Equal(0, ops.Patch());
             Assert.Equal(0, ops.Verify());
-
-            string family, detected;
-            int flashSize;
-            List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
-            Assert.Equal(0, ops.GetSocketChip(out family, out detected, out flashSize));
-            Assert.Equal(device, detected);
-            Assert.Equal(0, ops.ScanMemListFromDevice(out list));
-            Assert.Equal(flashSize, list[0].Size);
-
             Assert.Equal(0, ops.EraseAll());
             Assert.NotEqual(0, ops.Verify());
         }
