@@ -353,6 +353,19 @@ namespace Tests
             RunEveryFlashJob(ops, hex, flash);
         }
 
+        /// <summary>The INI store Creator mode reads the erase setting from (managed in place of kernel32).</summary>
+        [Fact]
+        public void ProgrammerSettings_EraseFlashIsStoredAndReadBack()
+        {
+            int value;
+            ProgrammerSettings.SetEraseFlash(0);
+            Assert.True(ProgrammerSettings.GetEraseFlash(out value));
+            Assert.Equal(0, value);
+            ProgrammerSettings.SetEraseFlash(1);
+            Assert.True(ProgrammerSettings.GetEraseFlash(out value));
+            Assert.Equal(1, value);
+        }
+
         // ---- Detection of the other families ----
 
         [Theory]
