@@ -381,12 +381,14 @@ namespace Tests
             Assert.Equal(device, detected);
         }
 
-        // ---- The other families: PSoC 6, PSoC 5LP (PSoC5ops), PSoC 3 (PSoC3Ops, over JTAG), PSoC 1 (ISSP), FM0+ ----
+        // ---- The other families: PSoC 6, PSoC 5LP (PSoC5ops), PSoC 5 ES2, PSoC 3 (PSoC3Ops) and ES3 over JTAG, PSoC 1 (ISSP), FM0+ ----
 
         [Theory]
         [InlineData("CY8C6136BZI-F14", enumInterfaces.SWD, new byte[] { 0xE2, 0x06, 0x21, 0x00 }, 0x10000000u, 0)]
         [InlineData("CY8C5888LTI-LP097", enumInterfaces.SWD, new byte[] { 0x0E, 0x12, 0x60, 0x69 }, 0u, 256)]
         [InlineData("CY8C3866AXI-040", enumInterfaces.JTAG, new byte[] { 0x0E, 0x00, 0x30, 0x69 }, 0u, 64)]
+        [InlineData("CY8C3246PVI-ES3", enumInterfaces.JTAG, new byte[] { 0x1E, 0x00, 0x50, 0x69 }, 0u, 64)]
+        [InlineData("CY8C5568AXI-ES2", enumInterfaces.SWD, new byte[] { 0x2E, 0x12, 0x50, 0x69 }, 0u, 256)]
         [InlineData("CY8C27443-24PXI", enumInterfaces.ISSP, new byte[] { 0x00, 0x11, 0x10, 0x52 }, 0u, 64)]
         [InlineData("S6E1A11C0AGV2", enumInterfaces.SWD, new byte[] { 0xE1, 0x20, 0x00, 0x11 }, 0u, 0)]
         public void Family_EveryJobRunsOnItsHex(string device, enumInterfaces protocol, byte[] id, uint flashAddr, int protectionSize)

@@ -53,6 +53,8 @@ namespace PP_COM_Wrapper
             new SimulatedDevice("CY8C27443-24PXI", "27xxx", 0, 28, 0x4000, 64, "00 11 10 52", null),
             new SimulatedDevice("CY8C29466-24PXI", "29xxx", 0, 28, 0x8000, 64, "00 2A 10 52", null),
             new SimulatedDevice("CY8C3866AXI-040", "PSoC 3", 1, 100, 0x10000, 256, "0E 00 30 69", "0E 00 30 69"),
+            new SimulatedDevice("CY8C3246PVI-ES3", "PSoC 3", 1, 48, 0x10000, 256, "1E 00 50 69", "1E 00 50 69"),
+            new SimulatedDevice("CY8C5568AXI-ES2", "PSoC 5", 3, 100, 0x40000, 256, "2E 12 50 69", "2E 12 50 69"),
             new SimulatedDevice("CY8C5888LTI-LP097", "PSoC 5LP", 3, 68, 0x40000, 256, "0E 12 60 69", "0E 12 60 69"),
             new SimulatedDevice("CY8C5868AXI-LP035", "PSoC 5LP", 3, 100, 0x40000, 256, "0E 12 70 69", "0E 12 70 69"),
             new SimulatedDevice("CY8C4245AXI-483", "PSoC 4200", 2, 44, 0x8000, 128, "04 C1 11 9A", "0B B1 14 77"),
