@@ -194,21 +194,30 @@ namespace Tests
         public void CheckForUpdate_ComparesTheLocalVersionFileWithTheProgram()
         {
             Start();
-            // The version file in the folder that the installation recorded.
-            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(SETTINGS))
-                key.SetValue("AppPath", m_dir);
-            string versionFile = Path.Combine(m_dir, "cp_version.xml");
+            // The version file in the application's folder (the test host's), put back afterwards.
+            string versionFile = Path.Combine(Application.StartupPath, "cp_version.xml");
+            bool existed = File.Exists(versionFile);
             string shipped = File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "cp_version.xml"));
-            File.WriteAllText(versionFile, shipped);
-            m_doc.actCheckForUpdate();
-            Assert.StartsWith("Check for update", Log()[0]);
-            Assert.EndsWith("|Clock Programmer is up to date.", Log()[0]);
-            File.WriteAllText(versionFile, shipped.Replace("<Minor>0</Minor>", "<Minor>3</Minor>").Replace("<Critical>0</Critical>", "<Critical>1</Critical>"));
-            m_doc.actCheckForUpdate();
-            Assert.EndsWith("|Version 1.3.0.0 is available (critical update).", Log()[0]);
-            File.WriteAllText(versionFile, "<ClockProgrammer/>");
-            m_doc.actCheckForUpdate();
-            Assert.EndsWith("|The version file can't be read (-4).", Log()[0]);
+            try
+            {
+                File.WriteAllText(versionFile, shipped);
+                m_doc.actCheckForUpdate();
+                Assert.StartsWith("Check for update", Log()[0]);
+                Assert.EndsWith("|Clock Programmer is up to date.", Log()[0]);
+                File.WriteAllText(versionFile, shipped.Replace("<Minor>0</Minor>", "<Minor>3</Minor>").Replace("<Critical>0</Critical>", "<Critical>1</Critical>"));
+                m_doc.actCheckForUpdate();
+                Assert.EndsWith("|Version 1.3.0.0 is available (critical update).", Log()[0]);
+                File.WriteAllText(versionFile, "<ClockProgrammer/>");
+                m_doc.actCheckForUpdate();
+                Assert.EndsWith("|The version file can't be read (-4).", Log()[0]);
+            }
+            finally
+            {
+                if (existed)
+                    File.WriteAllText(versionFile, shipped);
+                else
+                    File.Delete(versionFile);
+            }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Windows.Forms;
 using Microsoft.Win32;
 
 namespace PPRegistry
@@ -10,13 +11,12 @@ namespace PPRegistry
         private const string KEY = @"Software\Clock Programmer";
 
         /// <summary>
-        /// The application's folder as its installation recorded it (the value AppPath); false
-        /// when none is recorded.
+        /// The application's folder.
         /// </summary>
         public static bool GetAppPath(out string Result)
         {
-            Result = GetValue("AppPath", null) as string;
-            return Result != null;
+            Result = Application.StartupPath;
+            return true;
         }
 
         public static object GetValue(string name, object defaultValue)
