@@ -16,112 +16,41 @@ namespace ProgrammerLibrary
 
 		// Work with .ini files
 
-        // Managed versions of the Windows profile functions, under the same names: the file holds
-        // "[section]" lines, each followed by its "key=value" lines; names match without case.
-        static List<KeyValuePair<string, List<string>>> ReadIniFile(string filePath)
-        {
-            var sections = new List<KeyValuePair<string, List<string>>>();
-            if (!File.Exists(filePath)) return sections;
-            foreach (string fileLine in File.ReadAllLines(filePath))
-            {
-                string line = fileLine.Trim();
-                if (line.StartsWith("[") && line.EndsWith("]"))
-                    sections.Add(new KeyValuePair<string, List<string>>(line.Substring(1, line.Length - 2), new List<string>()));
-                else if (line.Length > 0 && sections.Count > 0)
-                    sections[sections.Count - 1].Value.Add(line);
-            }
-            return sections;
-        }
-
-        static List<string> FindIniSection(List<KeyValuePair<string, List<string>>> sections, string section)
-        {
-            foreach (var s in sections)
-                if (string.Equals(s.Key, section, System.StringComparison.OrdinalIgnoreCase)) return s.Value;
-            return null;
-        }
-
-        static int FindIniKey(List<string> entries, string key)
-        {
-            for (int i = 0; entries != null && i < entries.Count; i++)
-            {
-                int eq = entries[i].IndexOf('=');
-                if (eq >= 0 && string.Equals(entries[i].Substring(0, eq).Trim(), key, System.StringComparison.OrdinalIgnoreCase)) return i;
-            }
-            return -1;
-        }
-
-        static string GetIniValue(string section, string key, string filePath)
-        {
-            List<string> entries = FindIniSection(ReadIniFile(filePath), section);
-            int i = FindIniKey(entries, key);
-            return i < 0 ? null : entries[i].Substring(entries[i].IndexOf('=') + 1).Trim();
-        }
-
-        // Writes the ANSI strings, each ended by a null and the list by one more, into the buffer;
-        // returns the count without the last null
-        static uint CopyToProfileBuffer(List<string> strings, System.IntPtr buffer, uint nSize)
-        {
-            var bytes = new List<byte>();
-            foreach (string str in strings)
-            {
-                foreach (char c in str) bytes.Add((byte)c);
-                bytes.Add(0);
-            }
-            bytes.Add(0);
-            int count = (int)System.Math.Min((uint)bytes.Count, nSize);
-            Marshal.Copy(bytes.ToArray(), 0, buffer, count);
-            return (uint)count - 1;
-        }
-
+        // The kernel32 profile functions by name, each calling its managed version in the shared
+        // PrivateProfile project.
 		static long WritePrivateProfileStringW(string section, string key, string value, string filePath)
         {
-            var sections = ReadIniFile(filePath);
-            List<string> entries = FindIniSection(sections, section);
-            if (entries == null)
-            {
-                entries = new List<string>();
-                sections.Add(new KeyValuePair<string, List<string>>(section, entries));
-            }
-            int i = FindIniKey(entries, key);
-            if (i < 0) entries.Add(key + "=" + value);
-            else entries[i] = key + "=" + value;
-
-            var text = new StringBuilder();
-            foreach (var s in sections)
-            {
-                text.Append("[" + s.Key + "]\r\n");
-                foreach (string entry in s.Value) text.Append(entry + "\r\n");
-            }
-            File.WriteAllText(filePath, text.ToString(), Encoding.Unicode);
-            return 1;
+            return PrivateProfile.PrivateProfile.WritePrivateProfileString(section, key, value, filePath);
         }
 
+        /// <summary>
+        /// Values are read and written as Unicode (the file is UTF-8), so text outside the ANSI
+        /// code page survives a round trip.
+        /// </summary>
         static int GetPrivateProfileIntW(string section, string key, int Default, string filePath)
         {
-            int result;
-            return int.TryParse(GetIniValue(section, key, filePath), out result) ? result : Default;
+            return PrivateProfile.PrivateProfile.GetPrivateProfileInt(section, key, Default, filePath);
         }
 
         static int GetPrivateProfileStringW(string section, string key, string defaultVal, StringBuilder retVal, int size, string filePath)
         {
-            string value = GetIniValue(section, key, filePath) ?? defaultVal ?? "";
-            if (value.Length > size - 1) value = value.Substring(0, size - 1);
-            retVal.Append(value);
-            return value.Length;
+            return PrivateProfile.PrivateProfile.GetPrivateProfileString(section, key, defaultVal, retVal, size, filePath);
         }
 
+        /// <summary>
+        /// The section readers below return ANSI text, as the ANSI entry points did, and the code
+        /// that reads their buffers byte by byte depends on that.
+        /// </summary>
         private static uint GetPrivateProfileSection(string lpAppName, System.IntPtr lpReturnedString, uint nSize,
            string lpFileName)
         {
-            List<string> entries = FindIniSection(ReadIniFile(lpFileName), lpAppName);
-            return entries == null || entries.Count == 0 ? 0 : CopyToProfileBuffer(entries, lpReturnedString, nSize);
+            return PrivateProfile.PrivateProfile.GetPrivateProfileSection(lpAppName, lpReturnedString, nSize, lpFileName);
         }
 
         private static uint GetPrivateProfileSectionNames(System.IntPtr lpszReturnBuffer, uint nSize,
            string lpFileName)
         {
-            var names = ReadIniFile(lpFileName).ConvertAll(s => s.Key);
-            return names.Count == 0 ? 0 : CopyToProfileBuffer(names, lpszReturnBuffer, nSize);
+            return PrivateProfile.PrivateProfile.GetPrivateProfileSectionNames(lpszReturnBuffer, nSize, lpFileName);
         }
 
         /// <summary>

@@ -7,9 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
-using System.Text.RegularExpressions;
-using IniParser;
-using IniParser.Model;
 
 
 namespace PRoC_UI_Programmer
@@ -28,93 +25,32 @@ namespace PRoC_UI_Programmer
 
         #region Library imports
 
-        // The kernel32 profile functions, in managed code under the same names; ini-parser reads and
-        // writes the file.
-        private static IniData ReadIniFile(string FilePath)
-        {
-            if (!File.Exists(FilePath))
-                return new IniData();
-            return new FileIniDataParser().ReadFile(FilePath, Encoding.UTF8);
-        }
+        // The kernel32 profile functions by name, each calling its managed version in the shared
+        // PrivateProfile project.
 
-        /// <summary>
-        /// Returns null when the section or the key is absent.
-        /// </summary>
-        private static string ReadIniValue(string Section, string Key, string FilePath)
-        {
-            IniData data = ReadIniFile(FilePath);
-            if (!data.Sections.ContainsSection(Section) || !data[Section].ContainsKey(Key))
-                return null;
-            return data[Section][Key];
-        }
-
-        /// <summary>
-        /// Copies the null-separated block, one byte a character, with its closing null, and returns
-        /// its length without that null; a block that does not fit returns the buffer size minus 2.
-        /// </summary>
-        private static uint CopyBlock(string block, IntPtr buffer, uint nSize)
-        {
-            byte[] bytes = Encoding.Default.GetBytes(block + "\0");
-            if (bytes.Length > nSize)
-                return nSize - 2;
-            Marshal.Copy(bytes, 0, buffer, bytes.Length);
-            return (uint)bytes.Length - 1;
-        }
-
-        /// <summary>
-        /// Creates the file and the section if they are absent. The value replaces any earlier
-        /// value for the key.
-        /// </summary>
         private static long WritePrivateProfileString(string Section, string Key, string Value, string FilePath)
         {
-            IniData data = ReadIniFile(FilePath);
-            data.Sections.AddSection(Section);
-            data[Section][Key] = Value;
-            new FileIniDataParser().WriteFile(FilePath, data, Encoding.UTF8);
-            return 1;
+            return PrivateProfile.PrivateProfile.WritePrivateProfileString(Section, Key, Value, FilePath);
         }
 
-        /// <summary>
-        /// Keeps the leading integer digits of the value, so "12.5" gives 12; text without them
-        /// gives 0.
-        /// </summary>
         private static int GetPrivateProfileInt(string Section, string Key, int Default, string FilePath)
         {
-            string value = ReadIniValue(Section, Key, FilePath);
-            if (value == null)
-                return Default;
-            Match number = Regex.Match(value.Trim(), @"^[-+]?\d+");
-            return number.Success ? int.Parse(number.Value) : 0;
+            return PrivateProfile.PrivateProfile.GetPrivateProfileInt(Section, Key, Default, FilePath);
         }
 
         private static int GetPrivateProfileString(string Section, string Key, string Default, StringBuilder retVal, int Size, string FilePath)
         {
-            string value = ReadIniValue(Section, Key, FilePath) ?? Default;
-            if (value.Length > Size - 1)
-                value = value.Substring(0, Size - 1);
-            retVal.Length = 0;
-            retVal.Append(value);
-            return value.Length;
+            return PrivateProfile.PrivateProfile.GetPrivateProfileString(Section, Key, Default, retVal, Size, FilePath);
         }
 
         private static uint GetPrivateProfileSection(string lpAppName, IntPtr lpReturnedString, uint nSize, string lpFileName)
         {
-            IniData data = ReadIniFile(lpFileName);
-            StringBuilder block = new StringBuilder();
-            if (data.Sections.ContainsSection(lpAppName))
-            {
-                foreach (KeyData key in data[lpAppName])
-                    block.Append(key.KeyName + "=" + key.Value + "\0");
-            }
-            return CopyBlock(block.ToString(), lpReturnedString, nSize);
+            return PrivateProfile.PrivateProfile.GetPrivateProfileSection(lpAppName, lpReturnedString, nSize, lpFileName);
         }
 
         private static uint GetPrivateProfileSectionNames(IntPtr lpszReturnBuffer, uint nSize, string lpFileName)
         {
-            StringBuilder block = new StringBuilder();
-            foreach (SectionData section in ReadIniFile(lpFileName).Sections)
-                block.Append(section.SectionName + "\0");
-            return CopyBlock(block.ToString(), lpszReturnBuffer, nSize);
+            return PrivateProfile.PrivateProfile.GetPrivateProfileSectionNames(lpszReturnBuffer, nSize, lpFileName);
         }
 
         #endregion

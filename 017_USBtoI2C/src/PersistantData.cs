@@ -5,71 +5,33 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;		// for registery
 using ScriptEngine;
 using PortLibrary;
-using IniParser;
-using IniParser.Model;
 
 namespace USBtoI2C
 {
 	[ComVisible(false)]
 	public static class PersistantData
 	{
-		// The INI file is read and written in managed code (IniParser) behind the kernel32 names.
-		private static IniData ReadIniFile(string filePath)
-		{
-			if (!System.IO.File.Exists(filePath)) return new IniData();
-			return new FileIniDataParser().ReadFile(filePath);
-		}
-
+		// The kernel32 profile functions by name, each calling its managed version in the shared
+		// PrivateProfile project.
 		private static long WritePrivateProfileString(string section, string key, string value, string filePath)
 		{
-			IniData data = ReadIniFile(filePath);
-			if (!data.Sections.ContainsSection(section)) data.Sections.AddSection(section);
-			data[section][key] = value;
-			new FileIniDataParser().WriteFile(filePath, data);
-			return 1;
+			return PrivateProfile.PrivateProfile.WritePrivateProfileString(section, key, value, filePath);
 		}
-
 		private static int GetPrivateProfileInt(string section, string key, int def, string filePath)
 		{
-			string value = ReadIniFile(filePath)[section][key];
-			int result;
-			if (value == null) return def;
-			return int.TryParse(value, out result) ? result : 0;
+			return PrivateProfile.PrivateProfile.GetPrivateProfileInt(section, key, def, filePath);
 		}
-
 		private static int GetPrivateProfileString(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath)
 		{
-			string value = ReadIniFile(filePath)[section][key] ?? def;
-			if (value.Length > size - 1) value = value.Substring(0, size - 1);
-			retVal.Length = 0;
-			retVal.Append(value);
-			return value.Length;
+			return PrivateProfile.PrivateProfile.GetPrivateProfileString(section, key, def, retVal, size, filePath);
 		}
-
-		// Both fill the buffer with zero-terminated strings followed by one more zero and
-		// return the count of bytes copied, without that last zero.
 		private static UInt32 GetPrivateProfileSection(string lpAppName, IntPtr lpReturnedString, UInt32 nSize, string lpFileName)
 		{
-			KeyDataCollection keys = ReadIniFile(lpFileName).Sections[lpAppName];
-			StringBuilder list = new StringBuilder();
-			if (keys != null)
-				foreach (KeyData key in keys) list.Append(key.KeyName + "=" + key.Value + "\0");
-			return CopyStringList(list.ToString(), lpReturnedString, nSize);
+			return PrivateProfile.PrivateProfile.GetPrivateProfileSection(lpAppName, lpReturnedString, nSize, lpFileName);
 		}
-
 		private static UInt32 GetPrivateProfileSectionNames(IntPtr lpszReturnBuffer, UInt32 nSize, string lpFileName)
 		{
-			StringBuilder list = new StringBuilder();
-			foreach (SectionData section in ReadIniFile(lpFileName).Sections) list.Append(section.SectionName + "\0");
-			return CopyStringList(list.ToString(), lpszReturnBuffer, nSize);
-		}
-
-		private static UInt32 CopyStringList(string list, IntPtr buffer, UInt32 nSize)
-		{
-			byte[] bytes = Encoding.Default.GetBytes(list + "\0");
-			if (bytes.Length > nSize - 1) return nSize - 2;
-			Marshal.Copy(bytes, 0, buffer, bytes.Length);
-			return (UInt32)bytes.Length - 1;
+			return PrivateProfile.PrivateProfile.GetPrivateProfileSectionNames(lpszReturnBuffer, nSize, lpFileName);
 		}
 
 		/// <summary>
