@@ -45,10 +45,12 @@ namespace PortLibraryExample
             Check(port.I2C_GetDeviceList(out data, out err), "I2C_GetDeviceList", err);
             byte[] devices = (byte[])data;
             Console.WriteLine("  devices: " + BitConverter.ToString(devices));
+            // The stand-in's plain register device answers at 0x50.
+            byte slave = 0x50;
             byte[] sent = { 0x10, 0xCA, 0xFE, 0x42 };
-            Check(port.I2C_DataTransfer(devices[0], 0, 0, sent, out data, out err), "I2C write to 0x" + devices[0].ToString("X2") + ": " + BitConverter.ToString(sent), err);
-            Check(port.I2C_DataTransfer(devices[0], 0, 0, new byte[] { 0x10 }, out data, out err), "I2C write register pointer 0x10", err);
-            Check(port.I2C_DataTransfer(devices[0], 1, 3, null, out data, out err), "I2C read 3 bytes", err);
+            Check(port.I2C_DataTransfer(slave, 0, 0, sent, out data, out err), "I2C write to 0x" + slave.ToString("X2") + ": " + BitConverter.ToString(sent), err);
+            Check(port.I2C_DataTransfer(slave, 0, 0, new byte[] { 0x10 }, out data, out err), "I2C write register pointer 0x10", err);
+            Check(port.I2C_DataTransfer(slave, 1, 3, null, out data, out err), "I2C read 3 bytes", err);
             Console.WriteLine("  read back: " + BitConverter.ToString((byte[])data));
 
             Check(port.SetProtocol(enum_Interfaces.SPI, out err), "SetProtocol SPI", err);
