@@ -1,4 +1,3 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -12,7 +11,6 @@ namespace EvtaLin
     {
         private TextBox txtProjectName = new TextBox();
         private TextBox txtProjectLocation = new TextBox();
-        private Button btnBrowse = new Button();
         private Button btnOK = new Button();
         private Button btnCancel = new Button();
 
@@ -34,11 +32,8 @@ namespace EvtaLin
             txtProjectName.Name = "txtProjectName";
             txtProjectName.SetBounds(100, 10, 330, 20);
             txtProjectLocation.Name = "txtProjectLocation";
-            txtProjectLocation.SetBounds(100, 40, 250, 20);
+            txtProjectLocation.SetBounds(100, 40, 330, 20);
             txtProjectLocation.Text = FrmGaldeniaConfiguration.m_defaultProjectFolderPath;
-            btnBrowse.Text = "&Browse...";
-            btnBrowse.SetBounds(355, 38, 75, 23);
-            btnBrowse.Click += new EventHandler(btnBrowse_Click);
             btnOK.Name = "btnOK";
             btnOK.Text = "OK";
             btnOK.SetBounds(274, 75, 75, 23);
@@ -46,12 +41,9 @@ namespace EvtaLin
             btnCancel.Text = "Cancel";
             btnCancel.SetBounds(355, 75, 75, 23);
             btnCancel.DialogResult = DialogResult.Cancel;
-            txtProjectName.TextChanged += new EventHandler(txtProject_TextChanged);
-            txtProjectLocation.TextChanged += new EventHandler(txtProject_TextChanged);
-            Controls.AddRange(new Control[] { labelName, txtProjectName, labelLocation, txtProjectLocation, btnBrowse, btnOK, btnCancel });
+            Controls.AddRange(new Control[] { labelName, txtProjectName, labelLocation, txtProjectLocation, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            txtProject_TextChanged(null, null);
         }
 
         public string ProjectName
@@ -62,23 +54,6 @@ namespace EvtaLin
         public string ProjectLocation
         {
             get { return txtProjectLocation.Text.Trim(); }
-        }
-
-        /// <summary>
-        /// A project needs both a name and a location.
-        /// </summary>
-        private void txtProject_TextChanged(object sender, EventArgs e)
-        {
-            btnOK.Enabled = ProjectName.Length > 0 && ProjectLocation.Length > 0;
-        }
-
-        private void btnBrowse_Click(object sender, EventArgs e)
-        {
-            using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
-            {
-                folderDialog.SelectedPath = ProjectLocation;
-                if (folderDialog.ShowDialog(this) == DialogResult.OK) txtProjectLocation.Text = folderDialog.SelectedPath;
-            }
         }
     }
 }

@@ -13,7 +13,6 @@ namespace USBtoI2C
 	public partial class MainForm : Form
 	{
 		private const int S_OK = 0;
-		private const int E_FAIL = -1;
 
 		// Items of comboBoxVoltage: the setting keeps the enum value, the port takes the text.
 		private static readonly enum_Voltages[] m_voltages = { enum_Voltages.VOLT_50V, enum_Voltages.VOLT_33V, enum_Voltages.VOLT_25V, enum_Voltages.VOLT_18V };
