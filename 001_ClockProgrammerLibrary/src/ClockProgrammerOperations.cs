@@ -1657,9 +1657,9 @@ namespace ClockProgrammerLibrary
                 if (LoadChecksum(i, out HIGHChecksum) != S_OK)
                     return E_FAIL;
 
-                // FS profile i's block starts at 128 + 256*(i - 1); its checksum sits in the last
-                // bytes of the block. Example: i = 1 reads at offset 380.
-                LOWChecksum = GetChecksumFromJedec(jedecBytes, atlasArrayIndex + 256 * (i - 1) + 252);
+                // FS profile i's checksum is read at 128 + 252*i plus 4 per earlier profile.
+                // Example: i = 1 reads at offset 380.
+                LOWChecksum = GetChecksumFromJedec(jedecBytes, atlasArrayIndex + 252 * i);
 
                 if (HIGHChecksum != LOWChecksum)
                 {
@@ -1668,6 +1668,9 @@ namespace ClockProgrammerLibrary
                 profileStr = string.Format(Resource.FS, i - 1);
 
                 AppendTextToLog(string.Empty, string.Format(Resource.VerifyingChecksumProfile, profileStr), false);
+
+
+                atlasArrayIndex += ((i == 0) ? COMMON_SECTION_JEDEC_ADDR : (4));
             }
             return S_OK;
         }
