@@ -22,7 +22,6 @@ namespace BaseProjectUiLib.Model
         SUCCESS,
         WARN_CSX_UNASSIGNED,
         WARN_CSX_DUPLICATE,
-        IO_ERROR = 0,
         AutoCorrect,
         Cancel,
         PathNotFound,
@@ -32,7 +31,8 @@ namespace BaseProjectUiLib.Model
         SAVED = SUCCESS,
         Success = SUCCESS,
         OK = SUCCESS,
-        Failed = ERROR
+        Failed = ERROR,
+        IO_ERROR = 0
     }
     /// <summary>
     /// Values run 0 to 3 in order; unlike enuSaveResponse, IO_ERROR here is distinct from ERROR.
