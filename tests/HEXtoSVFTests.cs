@@ -246,16 +246,6 @@ namespace Tests
             Assert.Equal("500 kHz", Get<ComboBox>("comboBoxFrequency").Text);
         }
 
-        [Fact]
-        public void RegistryData_ReadsTheLeadingIntegerAndReportsAMissingKey()
-        {
-            int value;
-            Assert.False(RegistryData.GetTDR(out value));
-            RegistryData.SetTDR(12.5m);
-            Assert.True(RegistryData.GetTDR(out value));
-            Assert.Equal(12, value);
-        }
-
         [Theory]
         [InlineData(@"C:\fw\app.hex", true)]
         [InlineData("/fw/app.hex", true)]

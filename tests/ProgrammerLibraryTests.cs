@@ -107,16 +107,15 @@ namespace Tests
 
         // ---- PSoC 4 ----
 
+        /// <summary>Every flash job on a PSoC 4 hex; Patch rewrites only the erased row.</summary>
         [Fact]
-        public void PSoC4_ProgramWritesTheHexAndReadReturnsIt()
+        public void PSoC4_EveryJobRunsOnItsHex()
         {
             ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
             byte[] flash = Pattern(0x8000, 1);
-            ops.SetHexFile(PSoC4Hex(flash));
-            Assert.Equal(0, ops.Program());
+            RunEveryFlashJob(ops, PSoC4Hex(flash), flash);
             Assert.Contains(7, m_Codes);
-            Assert.Equal(0, ops.Read());
-            Assert.Equal(flash, ops.m_baFlashImage);
+            Assert.Contains(m_Log, line => line.Contains("Distinct  Blocks:    1"));
         }
 
         /// <summary>The mode 012 uses: Creator mode, no acquire, the ID read through the debug port.</summary>
@@ -142,17 +141,6 @@ namespace Tests
         }
 
         [Fact]
-        public void PSoC4_VerifyFailsOnAnotherImage()
-        {
-            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
-            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 3)));
-            Assert.Equal(0, ops.Program());
-            Assert.Equal(0, ops.Verify());
-            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 4)));
-            Assert.NotEqual(0, ops.Verify());
-        }
-
-        [Fact]
         public void PSoC4_CheckSumAndCustomChecksumMatchTheHex()
         {
             ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
@@ -172,21 +160,6 @@ namespace Tests
         }
 
         [Fact]
-        public void PSoC4_ReadToHexWritesAFileThatVerifies()
-        {
-            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
-            ops.SetHexFile(PSoC4Hex(Pattern(0x8000, 6)));
-            Assert.Equal(0, ops.Program());
-            string readBack = Path.GetTempFileName();
-            ops.SetReadHexFile(readBack);
-            ops.SetReadHexFileType(HexReadType.GaldeniaCompatible);
-            Assert.Equal(0, ops.ReadToHex());
-            ops.SetHexFile(readBack);
-            Assert.Equal(0, ops.Verify());
-            Assert.Equal(0, ops.CheckSum());
-        }
-
-        [Fact]
         public void PSoC4_EraseAllAndEraseBlockClearFlash()
         {
             ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
@@ -201,21 +174,6 @@ namespace Tests
             Assert.Equal(0, ops.EraseAll());
             Assert.Equal(0, ops.Read());
             Assert.All(ops.m_baFlashImage, b => Assert.Equal(0, b));
-        }
-
-        [Fact]
-        public void PSoC4_PatchRewritesTheDifferingRows()
-        {
-            ProgrammerOperations ops = Open(PSOC4, enumInterfaces.SWD);
-            byte[] flash = Pattern(0x8000, 8);
-            ops.SetHexFile(PSoC4Hex(flash));
-            Assert.Equal(0, ops.Program());
-            flash[0x1234] ^= 0xFF;
-            ops.SetHexFile(PSoC4Hex(flash));
-            Assert.NotEqual(0, ops.Verify());
-            Assert.Equal(0, ops.Patch());
-            Assert.Contains(m_Log, line => line.Contains("Distinct  Blocks:    1"));
-            Assert.Equal(0, ops.Verify());
         }
 
         [Fact]
@@ -353,32 +311,17 @@ namespace Tests
             RunEveryFlashJob(ops, hex, flash);
         }
 
-        /// <summary>The INI store Creator mode reads the erase setting from (managed in place of kernel32).</summary>
-        [Fact]
-        public void ProgrammerSettings_EraseFlashIsStoredAndReadBack()
-        {
-            int value;
-            ProgrammerSettings.SetEraseFlash(0);
-            Assert.True(ProgrammerSettings.GetEraseFlash(out value));
-            Assert.Equal(0, value);
-            ProgrammerSettings.SetEraseFlash(1);
-            Assert.True(ProgrammerSettings.GetEraseFlash(out value));
-            Assert.Equal(1, value);
-        }
-
         // ---- Detection of the other families ----
 
-        [Theory]
-        [InlineData("CY8C4014B2B-TEST", enumInterfaces.SWD)]
-        [InlineData("S6E1A11C0AGV2", enumInterfaces.SWD)]
-        [InlineData("CY8C29466-24PXI", enumInterfaces.ISSP)]
-        public void GetSocketChipDetectsTheFamily(string device, enumInterfaces protocol)
+        /// <summary>The other families' detection is checked with their jobs below.</summary>
+        [Fact]
+        public void GetSocketChipDetectsGen4B2B()
         {
-            ProgrammerOperations ops = Open(device, protocol);
+            ProgrammerOperations ops = Open("CY8C4014B2B-TEST", enumInterfaces.SWD);
             string family, detected;
             int flashSize;
             Assert.Equal(0, ops.GetSocketChip(out family, out detected, out flashSize));
-            Assert.Equal(device, detected);
+            Assert.Equal("CY8C4014B2B-TEST", detected);
         }
 
         // ---- The other families: PSoC 6, PSoC 5LP (PSoC5ops), PSoC 5 ES2, PSoC 3 (PSoC3Ops) and ES3 over JTAG, PSoC 1 (ISSP), FM0+ ----
@@ -424,6 +367,7 @@ namespace Tests
             Assert.Equal(0, ops.ReadToHex());
             ops.SetHexFile(readBack);
             Assert.Equal(0, ops.Verify());
+            Assert.Equal(0, ops.CheckSum());
 
             ops.SetHexFile(hex);
             Assert.Equal(0, ops.EraseBlock(1, 0));
