@@ -13,8 +13,8 @@ namespace PP_COM_Wrapper
 {
     public class CY8CMBR2110 : I2CSlave
     {
-        private const int ImageSize = 64;
-        private static readonly byte[] m_Buffer = new byte[ImageSize + 2];
+        private const int IMAGE_SIZE = 64;
+        private static readonly byte[] m_Buffer = new byte[IMAGE_SIZE + 2];
         private static byte[] m_Flash = null;
         private static byte m_HostMode = 0;
         private static bool m_ChecksumCorrect = false;
@@ -43,7 +43,7 @@ namespace PP_COM_Wrapper
             if (data.Length == 1)
             {
                 if (data[0] == 0x01)
-                    m_ChecksumCorrect = Checksum(m_Buffer) == (m_Buffer[ImageSize] << 8 | m_Buffer[ImageSize + 1]);
+                    m_ChecksumCorrect = (SimulatedTarget.Sum(m_Buffer, 0, IMAGE_SIZE) & 0xFFFF) == (m_Buffer[IMAGE_SIZE] << 8 | m_Buffer[IMAGE_SIZE + 1]);
                 return true;
             }
             if (data[0] == 0)
@@ -73,14 +73,6 @@ namespace PP_COM_Wrapper
                     SimulatedBus.m_I2CSlaves[SimulatedBus.m_I2CSlaves.IndexOf(this)] = new CY8CMBR2110(address);
             }
             return true;
-        }
-
-        private static int Checksum(byte[] image)
-        {
-            int sum = 0;
-            for (int i = 0; i < ImageSize; i++)
-                sum += image[i];
-            return sum & 0xFFFF;
         }
 
         public override byte[] Read(int count)

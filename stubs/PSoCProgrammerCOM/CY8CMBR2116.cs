@@ -12,8 +12,8 @@ namespace PP_COM_Wrapper
 {
     public class CY8CMBR2116 : I2CSlave
     {
-        private const int ImageSize = 32;
-        private readonly byte[] m_Buffer = new byte[ImageSize + 2];
+        private const int IMAGE_SIZE = 32;
+        private readonly byte[] m_Buffer = new byte[IMAGE_SIZE + 2];
         private byte[] m_Flash = null;
         private byte m_HostMode = 0;
         private bool m_ChecksumCorrect = false;
@@ -35,12 +35,7 @@ namespace PP_COM_Wrapper
             if (data.Length == 1)
             {
                 if (data[0] == 0x01)
-                {
-                    int sum = 0;
-                    for (int i = 0; i < ImageSize; i++)
-                        sum += m_Buffer[i];
-                    m_ChecksumCorrect = (sum & 0xFFFF) == (m_Buffer[ImageSize] << 8 | m_Buffer[ImageSize + 1]);
-                }
+                    m_ChecksumCorrect = (SimulatedTarget.Sum(m_Buffer, 0, IMAGE_SIZE) & 0xFFFF) == (m_Buffer[IMAGE_SIZE] << 8 | m_Buffer[IMAGE_SIZE + 1]);
                 return true;
             }
             if (data[0] == 0)

@@ -22,7 +22,6 @@ namespace PP_COM_Wrapper
         public int m_Board;
         /// <summary>The memory of the part in the daughter board's socket; blank reads all 0.</summary>
         public byte[] m_Part = new byte[256];
-        public int m_Led;
 
         private readonly byte[] m_Buffer = new byte[DATA_OFFSET + 256];
         private int m_Offset;
@@ -98,7 +97,6 @@ namespace PP_COM_Wrapper
                 case 0x0B:
                 case 0x0C:
                 case 0x0D:
-                    m_Led = command & 0x0F;
                     break;
                 case 0x0E:
                     ok = m_Kit == "CY3672A";

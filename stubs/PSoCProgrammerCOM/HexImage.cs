@@ -148,13 +148,6 @@ namespace PP_COM_Wrapper
             m_Sorted = null;
         }
 
-        public void Remove(uint start, uint end)
-        {
-            foreach (uint key in InRange(start, end))
-                m_Data.Remove(key);
-            m_Sorted = null;
-        }
-
         public List<uint> InRange(uint start, uint end)
         {
             List<uint> sorted = Sorted();

@@ -103,10 +103,7 @@ namespace PP_COM_Wrapper
                 return E_FAIL;
             }
             BeforeIpcRead(target, (uint)address);
-            byte[] data = new byte[size];
-            for (int i = 0; i < size; i++)
-                data[i] = ReadMemory(target, (uint)address + (uint)i);
-            dataArray = data;
+            dataArray = ReadMemory(target, (uint)address, size);
             return S_OK;
         }
 

@@ -10,7 +10,8 @@ namespace PP_COM_Wrapper
     {
         private bool m_FlashLoaderLoaded;
 
-        private bool GetFM0(bool loader, out SimulatedTarget target, out string strError)
+        /// <summary>The FM0+ chip, with the row checked when one is given (-1: none).</summary>
+        private bool GetFM0(int row, bool loader, out SimulatedTarget target, out string strError)
         {
             if (!GetDapTarget(out target, out strError))
                 return false;
@@ -22,6 +23,11 @@ namespace PP_COM_Wrapper
             if (loader && !m_FlashLoaderLoaded)
             {
                 strError = "No flash loader is loaded.";
+                return false;
+            }
+            if (row != -1 && !target.ValidRow(row))
+            {
+                strError = "Row " + row + " is out of range.";
                 return false;
             }
             return true;
@@ -36,7 +42,7 @@ namespace PP_COM_Wrapper
         public int FL_Init(object data, out string strError)
         {
             SimulatedTarget target;
-            if (!GetFM0(false, out target, out strError) || ToBytes(data) == null)
+            if (!GetFM0(-1, false, out target, out strError) || ToBytes(data) == null)
                 return E_FAIL;
             m_FlashLoaderLoaded = true;
             return S_OK;
@@ -52,7 +58,7 @@ namespace PP_COM_Wrapper
         public int FL_ProgramSector(int address, object data, out string strError)
         {
             SimulatedTarget target;
-            if (!GetFM0(true, out target, out strError))
+            if (!GetFM0(-1, true, out target, out strError))
                 return E_FAIL;
             byte[] bytes = ToBytes(data);
             if (bytes == null || address < 0 || address + bytes.Length > target.m_Flash.Length)
@@ -68,7 +74,7 @@ namespace PP_COM_Wrapper
         {
             SimulatedTarget target;
             rowsPerFlash = rowSize = 0;
-            if (!GetFM0(false, out target, out strError))
+            if (!GetFM0(-1, false, out target, out strError))
                 return E_FAIL;
             rowsPerFlash = target.Rows;
             rowSize = target.RowSize;
@@ -78,7 +84,7 @@ namespace PP_COM_Wrapper
         public int FM0_EraseAll(out string strError)
         {
             SimulatedTarget target;
-            if (!GetFM0(false, out target, out strError))
+            if (!GetFM0(-1, false, out target, out strError))
                 return E_FAIL;
             for (int row = 0; row < target.Rows; row++)
                 FillRow(target, row, 0xFF);
@@ -88,13 +94,8 @@ namespace PP_COM_Wrapper
         public int FM0_EraseSector(int rowID, out string strError)
         {
             SimulatedTarget target;
-            if (!GetFM0(false, out target, out strError))
+            if (!GetFM0(rowID, false, out target, out strError))
                 return E_FAIL;
-            if (!target.ValidRow(rowID))
-            {
-                strError = "Row " + rowID + " is out of range.";
-                return E_FAIL;
-            }
             FillRow(target, rowID, 0xFF);
             return S_OK;
         }
@@ -103,13 +104,8 @@ namespace PP_COM_Wrapper
         {
             SimulatedTarget target;
             data = null;
-            if (!GetFM0(false, out target, out strError))
+            if (!GetFM0(rowID, false, out target, out strError))
                 return E_FAIL;
-            if (!target.ValidRow(rowID))
-            {
-                strError = "Row " + rowID + " is out of range.";
-                return E_FAIL;
-            }
             data = target.ReadRow(rowID);
             return S_OK;
         }
@@ -118,7 +114,7 @@ namespace PP_COM_Wrapper
         public int FM0_FL_ProgramRowFromHex(int pageID, int size, out string strError)
         {
             SimulatedTarget target;
-            if (!GetFM0(true, out target, out strError))
+            if (!GetFM0(-1, true, out target, out strError))
                 return E_FAIL;
             if (!target.ValidRow(pageID) || size < 0 || size > target.RowSize)
             {
@@ -134,7 +130,7 @@ namespace PP_COM_Wrapper
         {
             SimulatedTarget target;
             verResult = 0;
-            if (!GetFM0(false, out target, out strError))
+            if (!GetFM0(-1, false, out target, out strError))
                 return E_FAIL;
             byte[] chip = ToBytes(chipData);
             if (chip == null || size > chip.Length)
@@ -152,13 +148,8 @@ namespace PP_COM_Wrapper
         {
             SimulatedTarget target;
             checksum = 0;
-            if (!GetFM0(false, out target, out strError))
+            if (!GetFM0(rowID, false, out target, out strError))
                 return E_FAIL;
-            if (!target.ValidRow(rowID))
-            {
-                strError = "Row " + rowID + " is out of range.";
-                return E_FAIL;
-            }
             checksum = SimulatedTarget.Sum(target.m_Flash, rowID * target.RowSize, target.RowSize);
             return S_OK;
         }

@@ -270,7 +270,7 @@ namespace PP_COM_Wrapper
             return S_OK;
         }
 
-        /// <summary>Metadata for the acquired chip: version 1 and its ID (and a second die's).</summary>
+        /// <summary>Metadata for the chip on the probe: version 1 and its ID (and a second die's).</summary>
         public int HEX_GenerateMetadata(out object data, out string strError)
         {
             data = null;

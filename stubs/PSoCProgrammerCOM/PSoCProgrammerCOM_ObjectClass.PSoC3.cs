@@ -141,10 +141,6 @@ namespace PP_COM_Wrapper
             return S_OK;
         }
 
-        /// <summary>The JTAG chain the probe drives: the selected device and each device's IR/DR lengths.</summary>
-        private byte m_JtagSelectedDevice;
-        private Array m_JtagChain;
-
         public int PSoC3_SetJtagChainConfig(byte selectedDevice, object IrDr, out string strError)
         {
             SimulatedProbe probe;
@@ -156,8 +152,6 @@ namespace PP_COM_Wrapper
                 strError = "Device " + selectedDevice + " is not in the JTAG chain.";
                 return E_FAIL;
             }
-            m_JtagSelectedDevice = selectedDevice;
-            m_JtagChain = chain;
             return S_OK;
         }
 

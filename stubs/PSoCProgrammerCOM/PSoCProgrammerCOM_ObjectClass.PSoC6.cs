@@ -202,7 +202,7 @@ namespace PP_COM_Wrapper
         }
 
         /// <summary>The eFuse bits (one byte each) of the loaded hex that are not 0xFF, blown on the chip.</summary>
-        private int BlowEfuseFromHex(uint first, uint bits, bool writeIfBitsBlown, out string strError)
+        private int BlowEfuseFromHex(uint first, uint bits, out string strError)
         {
             SimulatedTarget target;
             if (!GetPSoC6(out target, out strError))
@@ -224,13 +224,13 @@ namespace PP_COM_Wrapper
 
         public int PSoC6_WriteCustomDataFromHex(bool voltageVerification, out string strError)
         {
-            return BlowEfuseFromHex(EFUSE_CUSTOM, EFUSE_CUSTOM_BITS, voltageVerification, out strError);
+            return BlowEfuseFromHex(EFUSE_CUSTOM, EFUSE_CUSTOM_BITS, out strError);
         }
 
         /// <summary>Blows the protection bits of the hex; a chip already protected so gives treatErrorAsWarning.</summary>
         public int PSoC6_ProtectAll(bool voltageVerification, out bool treatErrorAsWarning, out string strError)
         {
-            int result = BlowEfuseFromHex(EFUSE_PROTECTION, EFUSE_PROTECTION_BITS, voltageVerification, out strError);
+            int result = BlowEfuseFromHex(EFUSE_PROTECTION, EFUSE_PROTECTION_BITS, out strError);
             treatErrorAsWarning = result != S_OK;
             return result;
         }

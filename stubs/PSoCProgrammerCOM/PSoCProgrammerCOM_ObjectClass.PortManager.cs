@@ -55,8 +55,6 @@ namespace PP_COM_Wrapper
                 strError = "Incorrect chain configuration.";
                 return E_FAIL;
             }
-            SimulatedDebugPort.m_ChainPrefixBits = selectedDevice;
-            SimulatedDebugPort.m_ChainData = data;
             return S_OK;
         }
 

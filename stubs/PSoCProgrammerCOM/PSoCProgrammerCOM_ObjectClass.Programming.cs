@@ -10,7 +10,6 @@ namespace PP_COM_Wrapper
     public partial class PSoCProgrammerCOM_ObjectClass
     {
         private int m_Bank;
-        private int m_ChipType = -1;
 
         /// <summary>Firmware upgrades in progress, by probe: the blocks written and verified so far.</summary>
         private static readonly Dictionary<SimulatedProbe, int[]> m_Upgrades = new Dictionary<SimulatedProbe, int[]>();
@@ -96,10 +95,7 @@ namespace PP_COM_Wrapper
         public int SetChipType(int familyID, out string strError)
         {
             SimulatedProbe probe;
-            if (!GetOpenedProbe(0, out probe, out strError))
-                return E_FAIL;
-            m_ChipType = familyID;
-            return S_OK;
+            return GetOpenedProbe(0, out probe, out strError) ? S_OK : E_FAIL;
         }
 
         /// <summary>status: the KitProg3/MiniProg4 status LED (0 off, 1 busy, 2 success, 3 error).</summary>

@@ -306,7 +306,6 @@ namespace PP_COM_Wrapper
                 strError = "Unknown clock " + (int)clock + ".";
                 return E_FAIL;
             }
-            probe.m_Clock = clock;
             return S_OK;
         }
 
@@ -352,10 +351,7 @@ namespace PP_COM_Wrapper
         public int SetAutoReset(int mode, out string strError)
         {
             SimulatedProbe probe;
-            if (!GetOpenedProbe(0, out probe, out strError))
-                return E_FAIL;
-            probe.m_AutoReset = mode;
-            return S_OK;
+            return GetOpenedProbe(0, out probe, out strError) ? S_OK : E_FAIL;
         }
 
         // ---- I2C ----
@@ -559,8 +555,6 @@ namespace PP_COM_Wrapper
                 strError = "Incorrect SWV configuration.";
                 return E_FAIL;
             }
-            probe.m_SwvMode = mode;
-            probe.m_SwvBaud = targetFreq;
             probe.m_SwvSetup = true;
             return S_OK;
         }

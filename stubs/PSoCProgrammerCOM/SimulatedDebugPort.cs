@@ -25,8 +25,6 @@ namespace PP_COM_Wrapper
 
         /// <summary>The mode byte of the last successful acquire (CyAcquireTarget), -1 before one.</summary>
         public static int m_AcquiredMode = -1;
-        public static byte m_ChainPrefixBits;
-        public static byte[] m_ChainData = new byte[0];
 
         /// <summary>
         /// One SWD transfer. request: the request byte as on the wire (bit 0 start, 1 APnDP, 2 RnW,

@@ -46,10 +46,8 @@ namespace PP_COM_Wrapper
         public bool m_PowerOn;
         public string m_Voltage = "3.3";
         public enumInterfaces m_Protocol;
-        public enumFrequencies m_Clock = enumFrequencies.FREQ_01_5;
         public int m_Connector;
         public string m_AcquireMode = "Reset";
-        public int m_AutoReset;
         public int m_ResetCount;
         public readonly Dictionary<int, int> m_Leds = new Dictionary<int, int>();
         public enumI2Cspeed m_I2CSpeed = enumI2Cspeed.CLK_100K;
@@ -57,8 +55,6 @@ namespace PP_COM_Wrapper
         public enumSpiMode m_SpiMode;
         public int m_SpiFreq;
         public bool m_SwvSetup;
-        public enumSWVMode m_SwvMode;
-        public int m_SwvBaud;
         /// <summary>Bytes the target sent on the SWV line and the probe has not handed on yet.</summary>
         public readonly Queue<byte> m_SwvReceived = new Queue<byte>();
 
