@@ -97,6 +97,7 @@ namespace Tests
             Find<ComboBox>("comboBoxI2CGpoMode").SelectedItem = "Host controlled GPO";
             Find<CheckBox>("checkMultiTouch").Checked = true;
             Find<NumericUpDown>("numericDelayOffValue").Value = 240;
+            Find<NumericUpDown>("numericDebounceCS0").Value = 6;
             Find<NumericUpDown>("numericDebounceCS4to15").Value = 9;
             Find<RadioButton>("radioLow5").Checked = true;
             Cell<ComboBox>(1, 16).SelectedItem = "High";
@@ -117,6 +118,9 @@ namespace Tests
             Assert.Equal("High", Cell<ComboBox>(1, 16).SelectedItem);
             Assert.True(Cell<CheckBox>(3, 2).Checked);
             Assert.Equal(9, Find<NumericUpDown>("numericDebounceCS4to15").Value);
+            // What was opened is saved again as it was shown.
+            Assert.Equal(enuSaveResponse.OK, m_ui.SaveAllConfiguration(project));
+            Assert.Contains("<DebounceCS0>_6</DebounceCS0>", File.ReadAllText(project));
         }
 
         [Fact]

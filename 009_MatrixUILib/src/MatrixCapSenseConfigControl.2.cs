@@ -36,7 +36,7 @@ namespace MatrixUILib
                 // back.
                 comboAutoReset.SelectedItem = device.CapSenseConfig.AutoReset.ToString().
                                                             Trim('_').Replace("_", " ");
-                numericDebounceCS0.Text = device.CapSenseConfig.DebounceCS0.ToString().Trim('_');
+                numericDebounceCS0.Value = Convert.ToDecimal(device.CapSenseConfig.DebounceCS0.ToString().Trim('_'));
                 numericDebounceCS1.Value = Convert.ToDecimal(device.CapSenseConfig.DebounceCS1.ToString().Trim('_'));
                 numericDebounceCS2.Value = Convert.ToDecimal(device.CapSenseConfig.DebounceCS2.ToString().Trim('_'));
                 numericDebounceCS3.Value = Convert.ToDecimal(device.CapSenseConfig.DebounceCS3.ToString().Trim('_'));

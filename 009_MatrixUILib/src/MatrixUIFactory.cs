@@ -94,6 +94,8 @@ namespace MatrixUILib
         {
             try
             {
+                // Mono's TabControl fails to remove the selected last page while a control on it has the focus.
+                if (tabControl.SelectedTab == m_pageDeviceConfig) tabControl.SelectedIndex = 0;
                 tabControl.TabPages.Remove(m_pageDeviceConfig);
                 return enuResponseCode.Success;
             }
