@@ -333,6 +333,24 @@ namespace Tests
         }
 
         [Fact]
+        public void OpeningAProject_AfterEditingTheMatrixTab_KeepsTheTab()
+        {
+            Start();
+            string first = NewProject("matA", "CY8CMBR2116");
+            ((ComboBox)DeviceConfig.Controls.Find("comboNoButtons", true)[0]).SelectedItem = "6";
+            Click("saveSettingsToolStripMenuItem");
+            NewProject("matB", "CY8CMBR2116");
+            Tabs.SelectedTab = (TabPage)DeviceConfig.Parent;
+            DeviceConfig.Controls.Find("comboNoButtons", true)[0].Focus();
+            Application.DoEvents();
+
+            Click("loadSettingsToolStripMenuItem", first);
+            Assert.Equal("EZ-Click - matA", m_form.Text);
+            Assert.Equal(new[] { "matA", "matB" }, Get<ListView>("listViewRecentProject").Items.Cast<ListViewItem>().Select(i => i.Text));
+            Assert.Equal("6", ((ComboBox)DeviceConfig.Controls.Find("comboNoButtons", true)[0]).SelectedItem);
+        }
+
+        [Fact]
         public void OpeningASpiritProject_WhileMatrixIsActive_KeepsItsConfiguration()
         {
             Start();
@@ -499,6 +517,7 @@ namespace Tests
                 EventInfo evt = ppcom.GetType().GetEvent(name);
                 evt.AddEventHandler(ppcom, Delegate.CreateDelegate(evt.EventHandlerType, bridge, "m_ppcom_" + name));
             }
+            Assert.Equal(new System.Drawing.Point(40, 30), Start().Location);
         }
     }
 }

@@ -244,6 +244,7 @@ namespace EvtaLin
                 // Screens smaller than 800 x 686 start maximized; the saved location is applied
                 // either way.
                 if (Screen.PrimaryScreen.Bounds.Width < 800 || Screen.PrimaryScreen.Bounds.Height < 686) this.WindowState = FormWindowState.Maximized;
+                this.StartPosition = FormStartPosition.Manual;
                 this.Location = Properties.Settings.Default.WindowLocation;
                 pvt_ReadRecentProject();
                 pvt_LoadRecentProject();
@@ -738,9 +739,9 @@ namespace EvtaLin
             //To remove last updated item
             for (int i = 0; i < m_recentProjects.Count; i++)
             {
-                // Paths are compared with ==, so the same file with different letter case counts
-                // as two entries.
-                if (m_recentProjects[i].ProjectPath == project.ProjectPath)
+                // Paths are compared with == after making both separators alike, so the same file
+                // with different letter case counts as two entries.
+                if (m_recentProjects[i].ProjectPath.Replace('\\', '/') == project.ProjectPath.Replace('\\', '/'))
                 {
                     m_recentProjects.RemoveAt(i);
                     break;
