@@ -172,6 +172,7 @@ namespace Tests
             Assert.Equal("The Verify failed.", m_doc.GetLastError());
             Assert.True(m_doc.GetStatus(enumStatusBar.FAIL));
             Assert.Equal(0, m_doc.actJedecLoad(saved));
+            Assert.Equal("File Name : saved.jed", Get<Label>(m_doc.GetActiveView(), "x_label1").Text);
             Assert.Equal(0, Run(m_doc.actChecksum));
         }
 

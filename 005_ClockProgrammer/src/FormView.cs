@@ -194,11 +194,11 @@ namespace Clock_Programmer
 
     public virtual void actSetlabel1(string data)
     {
-      // Keeps only the text after the last backslash. A name longer than 34 characters is cut to
+      // Keeps only the text after the last backslash or slash. A name longer than 34 characters is cut to
       // 31 plus "...", so a 40-character name shows as 34 characters.
       if (x_label1 == null)
         return;
-      string[] sBuff = data.Split('\\');
+      string[] sBuff = data.Split('\\', '/');
       data = sBuff[sBuff.Length - 1];
       if (data.Length > 34)
         data = data.Substring(0, 31) + "...";
