@@ -167,7 +167,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PlugAndPull_ListsOnlyI2CProbes()
+        public void PlugAndPull_ListsOnlyI2CProbes_AndPullingTheOpenOneDisconnects()
         {
             Form1 form = NewForm();
             ListBox bridges = Field<ListBox>(form, "listBoxBridges");
@@ -175,9 +175,14 @@ namespace Tests
             SimulatedProbe.Plug("CMSIS-DAP-(PLUG-TEST)");
             Assert.Contains("KitProg2/PLUG-TEST", bridges.Items.Cast<string>());
             Assert.DoesNotContain("CMSIS-DAP-(PLUG-TEST)", bridges.Items.Cast<string>());
+            bridges.SelectedItem = "KitProg2/PLUG-TEST";
+            Click(form, "listBoxBridges_Click");
+            Assert.True(Field<Button>(form, "devListbutton").Enabled);
             SimulatedProbe.Pull("KitProg2/PLUG-TEST");
-            SimulatedProbe.Pull("CMSIS-DAP-(PLUG-TEST)");
             Assert.DoesNotContain("KitProg2/PLUG-TEST", bridges.Items.Cast<string>());
+            Assert.Equal("No device connected", Field<ToolStripStatusLabel>(form, "statusLabelOpenPort").Text);
+            Assert.False(Field<Button>(form, "devListbutton").Enabled);
+            SimulatedProbe.Pull("CMSIS-DAP-(PLUG-TEST)");
         }
     }
 }

@@ -393,10 +393,11 @@ namespace Tests
             Assert.Equal(new byte[] { 7 }, result);
         }
 
-        /// <summary>Reset, then 32 clocks in Shift-DR bring the JTAG IDCODE out, LSB first.</summary>
+        /// <summary>Reset, then 32 clocks in Shift-DR bring the chip's JTAG IDCODE out, LSB first.</summary>
         [Fact]
         public void JtagPackets()
         {
+            Environment.SetEnvironmentVariable(SimulatedTarget.SETTING, "CY8C6247BZI-D54");
             IPort_v1 port = Open(MP3, CyTransferProtocol.JTAG);
             List<byte> clocks = new List<byte> { 2, 2, 2, 2, 2, 0, 2, 0, 0 };   // reset, idle, to Shift-DR
             for (int i = 0; i < 32; i++)
@@ -406,7 +407,7 @@ namespace Tests
             uint id = 0;
             for (int i = 0; i < 32; i++)
                 id |= (uint)tdo[9 + i] << i;
-            Assert.Equal(SimulatedDebugPort.JTAG_IDCODE, id);
+            Assert.Equal(0x6BA02477u, id);
             Assert.True(Open(KITPROG2, CyTransferProtocol.SWD).SendJtagPacket(clocks.ToArray(), out tdo).IsNotOk);
         }
 

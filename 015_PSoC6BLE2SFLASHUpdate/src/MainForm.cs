@@ -70,7 +70,7 @@ namespace PSoC6_BLE2_SFLASH_Update
         void Log(string job, int hr, string strError)
         {
             tbLog.AppendText(String.Format("{0}: {1} {2}\r\n", job, hr >= 0 ? "OK" : "Failed", strError));
-            if (!String.IsNullOrEmpty(sflash.LastError))
+            if (hr < 0 && !String.IsNullOrEmpty(sflash.LastError))
             {
                 tbLog.AppendText("    LastError: " + sflash.LastError + "\r\n");
             }

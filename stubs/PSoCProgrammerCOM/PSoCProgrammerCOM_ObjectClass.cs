@@ -132,7 +132,7 @@ namespace PP_COM_Wrapper
         public int IsPortOpen(out int isOpen, out string strError)
         {
             strError = "";
-            isOpen = m_Probe != null ? 1 : 0;
+            isOpen = m_Probe != null && SimulatedProbe.Find(m_Probe.m_Name) == m_Probe ? 1 : 0;
             return S_OK;
         }
 

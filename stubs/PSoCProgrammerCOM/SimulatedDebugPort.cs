@@ -1,7 +1,8 @@
 // Stand-in for the debug port of the target's ARM core as the probe reaches it: the SW-DP and
 // MEM-AP registers that SWD packets read and write (a DRW read returns target memory at TAR, then
 // TAR moves on by 4; reads are not posted), and the JTAG TAP that raw JTAG clocks drive (IR 4 bits,
-// IDCODE after reset, every other instruction BYPASS). One debug port for the whole process.
+// IDCODE after reset, every other instruction BYPASS). Both IDCODEs are the simulated chip's own.
+// One debug port for the whole process.
 using System;
 using System.Collections.Generic;
 
@@ -9,8 +10,6 @@ namespace PP_COM_Wrapper
 {
     public static class SimulatedDebugPort
     {
-        public const uint SWD_IDCODE = 0x0BB11477;
-        public const uint JTAG_IDCODE = 0x4BA00477;
         const int IR_LENGTH = 4, IR_IDCODE = 0x0E, IR_BYPASS = 0x0F;
         const int TLR = 0, CAPTURE_DR = 3, SHIFT_DR = 4, CAPTURE_IR = 10, SHIFT_IR = 11, UPDATE_IR = 15;
 
@@ -57,7 +56,7 @@ namespace PP_COM_Wrapper
                 uint value;
                 m_Registers.TryGetValue(key, out value);
                 if (key == 0x00)
-                    value = SWD_IDCODE;
+                    value = IdCode();
                 else if (key == 0x10C)  // MEM-AP DRW
                 {
                     uint tar;
@@ -69,6 +68,14 @@ namespace PP_COM_Wrapper
                     value |= (value & 0x50000000) << 1;
                 return new byte[] { 1, (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24) };
             }
+        }
+
+        /// <summary>The IDCODE of the simulated chip: its table ID (what DAP_GetJtagID reads), 0 without one.</summary>
+        static uint IdCode()
+        {
+            SimulatedTarget target = SimulatedTarget.Current;
+            byte[] id = target == null ? null : target.m_Device.m_JtagId;
+            return id == null ? 0 : (uint)(id[0] << 24 | id[1] << 16 | id[2] << 8 | id[3]);
         }
 
         /// <summary>One JTAG clock: TMS and TDI in, TDO (the bit shifted out) back.</summary>
@@ -92,7 +99,7 @@ namespace PP_COM_Wrapper
             else if (m_State == CAPTURE_DR)
             {
                 m_DRLength = m_Instruction == IR_IDCODE ? 32 : 1;
-                m_DR = m_Instruction == IR_IDCODE ? JTAG_IDCODE : 0;
+                m_DR = m_Instruction == IR_IDCODE ? IdCode() : 0;
             }
             else if (m_State == CAPTURE_IR)
                 m_IR = 0x01;

@@ -91,8 +91,9 @@ namespace PP_COM_Wrapper
         }
 
         /// <summary>
-        /// Pulls a simulated probe and raises Disconnected on every COM object. The owner still has
-        /// it open while its handlers run (so they can close it); afterwards it is closed.
+        /// Pulls a simulated probe and raises Disconnected on every COM object. While its handlers
+        /// run, IsPortOpen already answers 0 for it and the owner can still close it; afterwards it
+        /// is closed.
         /// </summary>
         public static bool Pull(string name)
         {
