@@ -293,22 +293,33 @@ namespace Tests
             Assert.Contains(m_Log, line => line.Contains("Checksum of SMIF devices matches HEX file"));
         }
 
-        /// <summary>Gen4 back-to-back: both dies, through the TrueTouch Bridge its two-die path needs.</summary>
+        /// <summary>
+        /// Gen4 back-to-back: both dies, through the TrueTouch Bridge its two-die path needs. With
+        /// partial programming, the slave's first row has data where the master's is empty; with
+        /// chip lock, a hex asking for KILL on the slave is refused.
+        /// </summary>
         [Fact]
         public void Gen4B2B_EveryJobCoversBothDies()
         {
             ProgrammerOperations ops = Open("CY8C4014B2B-TEST", enumInterfaces.SWD, TT_BRIDGE);
             byte[] flash = Pattern(0x8000, 15);
+            Array.Clear(flash, 0, 128);
             int sum = flash.Sum(b => b);
-            string hex = WriteHex(new Dictionary<uint, byte[]>
+            string B2BHex(byte slaveChipProtection) => WriteHex(new Dictionary<uint, byte[]>
             {
                 { 0, flash },
                 { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
                 { 0x90400000, new byte[32] },
                 { 0x90500000, new byte[] { 0, 1, 0x03, 0x4A, 0x11, 0x90, 0x03, 0x4B, 0x11, 0x90, 0, 0 } },
-                { 0x90600000, new byte[] { 1, 1 } },
+                { 0x90600000, new byte[] { 1, slaveChipProtection } },
             });
-            RunEveryFlashJob(ops, hex, flash);
+            ops.SetPartialProgram(true);
+            RunEveryFlashJob(ops, B2BHex(1), flash);
+
+            ops.SetHexFile(B2BHex(4));
+            ops.SetChipLock(true);
+            Assert.NotEqual(0, ops.Program());
+            Assert.Contains(m_Log, line => line.Contains("is not allowed"));
         }
 
         // ---- Detection of the other families ----

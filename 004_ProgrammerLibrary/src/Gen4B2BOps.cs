@@ -112,7 +112,7 @@ namespace ProgrammerLibrary
         /// to PROTECTED, or go to VIRGIN (reported separately). PROTECTED can go to OPEN or
         /// PROTECTED. Any other pair, KILL included, is WRONG_TRANSITION.
         /// </summary>
-        private int Get_Transition_Mode(out M0S8_Transition_Mode flow)
+        private int Get_Transition_Mode(M0S8_Silicon_Mode mode, out M0S8_Transition_Mode flow)
         {
             flow = M0S8_Transition_Mode.WRONG_TRANSITION;
 
@@ -125,9 +125,9 @@ namespace ProgrammerLibrary
                 return retVal;
             }
 
-            // The target mode comes from the hex file's first chip-level byte, which belongs to
-            // the master half. The same value is used whichever chip is currently acquired.
-            byte tFlashSecRomStat = (SRS_Data as byte[])[0];
+            // The target mode comes from the hex file's chip-level byte of the half being
+            // programmed: index 0 is the master and index 1 is the slave.
+            byte tFlashSecRomStat = (SRS_Data as byte[])[mode == M0S8_Silicon_Mode.SLAVE ? 1 : 0];
 
             object rowBytes, chipProtBytes;
             retVal = pp.PSoC4_ReadProtection(out rowBytes, out chipProtBytes, out m_lastError);
@@ -158,9 +158,14 @@ namespace ProgrammerLibrary
                     {
                         flow = M0S8_Transition_Mode.OPEN_VIRGIN;
                     }
-                    else
+                    else if ((tFlashSecRomStat == CHIP_PROT_OPEN) ||
+                        (tFlashSecRomStat == CHIP_PROT_PROTECTED))
                     {
                         flow = M0S8_Transition_Mode.STANDARD;
+                    }
+                    else
+                    {
+                        flow = M0S8_Transition_Mode.WRONG_TRANSITION;
                     }
                     break;
                 case CHIP_PROT_PROTECTED:
@@ -1375,9 +1380,9 @@ namespace ProgrammerLibrary
 
         for (int i = 0; i < totalRows; i++)
         {
-            // The byte address passed is the master-half position i * rowSize, also on the slave
-            // pass.
-            if (IsNeededToProgramRow(i * rowSize, rowSize))
+            // The byte address passed is this half's position in the hex image: the slave half
+            // starts at flashSize.
+            if (IsNeededToProgramRow(mode == M0S8_Silicon_Mode.SLAVE ? i * rowSize + flashSize : i * rowSize, rowSize))
             {
                 status = Gen4B2B_ProgramRowFromHex(i, mode, out m_lastError);
                 if (!SUCCEEDED(status))
@@ -1734,7 +1739,7 @@ namespace ProgrammerLibrary
 
             // decides is it possible to do the transition
             M0S8_Transition_Mode transition;
-            status = Get_Transition_Mode(out transition);
+            status = Get_Transition_Mode(mode, out transition);
             if (!SUCCEEDED(status))
             {
                 throw new Exception();
