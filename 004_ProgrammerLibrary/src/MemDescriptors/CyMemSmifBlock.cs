@@ -4,13 +4,13 @@ namespace ProgrammerLibrary.MemDescriptors
     public class CyMemSmifBlock : CyMemBase
     {
         /// <summary>
-        /// Byte layout of the 16-byte SMIF block config. The minor version offset of 10 lies inside
-        /// the 4-byte major version field, so both reads overlap bytes 10 and 11.
+        /// Byte layout of the 16-byte SMIF block config. The four 4-byte fields follow one another
+        /// in order, so the minor version occupies bytes 12 to 15.
         /// </summary>
         public const int MEMCOUNT_OFFSET = 0;
         public const int MEMCONFIG_OFFSET = 4;
         public const int MAJORVERSION_OFFSET = 8;
-        public const int MINORVERSION_OFFSET = 10;
+        public const int MINORVERSION_OFFSET = 12;
 
         public const int MEMCOUNT_SIZE = 4;
         public const int MEMCONFIG_SIZE = 4;
