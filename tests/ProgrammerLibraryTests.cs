@@ -230,13 +230,12 @@ namespace Tests
             ProgrammerOperations ops = Open("CY8C6136BZI-F14", enumInterfaces.SWD);
             byte[] flash = Pattern(0x1000, 16);
             int sum = flash.Sum(b => b);
-            byte[] customBits = Enumerable.Range(0, 0x200).Select(i => (byte)(i % 3 == 0 ? 1 : 0)).ToArray();
             ops.SetHexFile(WriteHex(new Dictionary<uint, byte[]>
             {
                 { 0x10000000, flash },
                 { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
                 { 0x90500000, new byte[] { 0, 1, 0xE2, 0x06, 0x21, 0x00, 0, 0, 0, 0, 0, 0 } },
-                { 0x90700200, customBits },
+                { 0x90700200, EfuseCustomBits },
             }));
             List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
             Assert.Equal(0, ops.ScanMemListFromHex(out list));
@@ -247,6 +246,9 @@ namespace Tests
             Assert.Equal(0, ops.Program());
             Assert.Equal(0, ops.Verify());
         }
+
+        /// <summary>The eFuse customer data both PSoC 6 tests program (eFuse bits only ever set).</summary>
+        static readonly byte[] EfuseCustomBits = Enumerable.Range(0, 0x200).Select(i => (byte)(i % 3 == 0 ? 1 : 0)).ToArray();
 
         static byte[] Words(params uint[] words)
         {
@@ -272,17 +274,21 @@ namespace Tests
             Array.Copy(Words(0x10000800), 0, toc2, 0xC, 4);
             byte[] smif = Pattern(0x2000, 18);
             int sum = flash.Sum(b => b);
-            ops.SetHexFile(WriteHex(new Dictionary<uint, byte[]>
+            string SmifHex(byte[] smifData) => WriteHex(new Dictionary<uint, byte[]>
             {
                 { 0x10000000, flash },
                 { 0x16007C00, toc2 },
-                { 0x18000000, smif },
+                { 0x18000000, smifData },
                 { 0x90300000, new[] { (byte)(sum >> 8), (byte)sum } },
                 { 0x90500000, new byte[] { 0, 1, 0xE2, 0x06, 0x21, 0x00, 0, 0, 0, 0, 0, 0 } },
-            }));
+                { 0x90700200, EfuseCustomBits },
+            });
+            ops.SetHexFile(SmifHex(smif));
             List<ProgrammerLibrary.MemDescriptors.CyMemBase> list;
             Assert.Equal(0, ops.ScanMemListFromHex(out list));
             Assert.Contains(list, m => m.MemoryType == ProgrammerLibrary.MemDescriptors.CyMemType.SmifBlock && m.Selected);
+            var efuse = list.Single(m => m.MemoryType == ProgrammerLibrary.MemDescriptors.CyMemType.eFuseBlock);
+            efuse.Selected = efuse.SectorsList[0].Selected = true;
             Assert.Equal(0, ops.Program());
             object data;
             string err;
@@ -291,6 +297,10 @@ namespace Tests
             Assert.Equal(0, ops.Verify());
             Assert.Equal(0, ops.CheckSum());
             Assert.Contains(m_Log, line => line.Contains("Checksum of SMIF devices matches HEX file"));
+
+            // A SMIF mismatch fails Verify, also when the selected eFuse matches.
+            ops.SetHexFile(SmifHex(Pattern(0x2000, 19)));
+            Assert.NotEqual(0, ops.Verify());
         }
 
         /// <summary>

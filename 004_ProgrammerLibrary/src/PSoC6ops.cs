@@ -830,11 +830,10 @@ namespace ProgrammerLibrary
                         rc = SmifProgramPage(addr, progBulkSize, baDataToProg, (int)FL_DEF_API_TIMEOUT, out m_lastError);
                         if (!SUCCEEDED(rc))
                         {
-                            // A failed page ends only this block's loop. The outer loops keep
-                            // going, and the final rc comes from the last attempt.
+                            // A failed page ends SMIF programming and the failure is returned.
                             AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
                             rc = -1;
-                            break;
+                            return rc;
                         }
 
                         // progress
@@ -1397,7 +1396,7 @@ namespace ProgrammerLibrary
                         {
                             AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
                             rc = -1;
-                            break;
+                            return rc;
                         }
 
                         // progress
@@ -1491,8 +1490,12 @@ namespace ProgrammerLibrary
                 bool isEFuseInHexFileAndSelectedInProjectSettings = CyMemParser.IsCyMemSelected(m_memDescrList, CyMemType.eFuseBlock);
                 if (isEFuseInHexFileAndSelectedInProjectSettings)
                 {
-                    // The eFuse result replaces the SMIF verification result in rc.
-                    rc = this.VerifyEfuseInternal();
+                    // A failed SMIF result is kept; otherwise the eFuse result is used.
+                    int eFuseRc = this.VerifyEfuseInternal();
+                    if (SUCCEEDED(rc))
+                    {
+                        rc = eFuseRc;
+                    }
                 }                
             }
             catch   
@@ -1980,6 +1983,7 @@ namespace ProgrammerLibrary
                         m_lastError = string.Empty;
                         Dictionary<string, uint[]> checksumsByHexAndDevice;
                         rc = ChecksumSmifInternal(smifSlaves, smifData, out checksumsByHexAndDevice, out m_lastError);
+                        SmifReleaseTarget();
                         if (!SUCCEEDED(rc))
                         {
                             if (string.IsNullOrEmpty(m_lastError))
@@ -2513,6 +2517,8 @@ namespace ProgrammerLibrary
                             AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
                         }
                     }
+
+                    SmifReleaseTarget();
                 }
 
                 // eFuse
@@ -3042,10 +3048,9 @@ namespace ProgrammerLibrary
                     UInt32 eFuseSizeInBytes = Convert.ToUInt32(Math.Ceiling(Convert.ToDouble(eFuseSector.Size) / 8));
                     rc = pp.PSoC6_ReadEfuseData(offset, eFuseSizeInBytes, out comData, out m_lastError);
                     eFuseBin = comData as byte[];
-                    // The returned length is checked against size / 8 rounded down. For a size
-                    // that is not a multiple of 8, this differs from the rounded-up count
+                    // The returned length is checked against the rounded-up byte count
                     // requested.
-                    if (!SUCCEEDED(rc) || eFuseBin == null || eFuseBin.Length != (int)(eFuseSector.Size / 8))
+                    if (!SUCCEEDED(rc) || eFuseBin == null || eFuseBin.Length != (int)eFuseSizeInBytes)
                     {
                         return -1;
                     }
