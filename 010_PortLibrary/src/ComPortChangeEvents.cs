@@ -83,7 +83,7 @@ namespace PortLibrary {
                     }
 
                     // Only data starting with "COM" counts as a port.
-                    if (strPortName.StartsWith("COM")) {
+                    if (strPortName != null && strPortName.StartsWith("COM")) {
                         ports.Add(strPortName);
                     }
                 }
@@ -100,7 +100,7 @@ namespace PortLibrary {
 
         public void Start() {
             lock (this) {
-                if (this.m_monitorThread == null) {
+                if (this.m_monitorThread == null || (this.m_monitorThread.ThreadState & ThreadState.Stopped) != 0) {
                     ThreadStart ts = new ThreadStart(MonitorThread);
                     this.m_monitorThread = new Thread(ts);
                     // Background, so the monitor does not keep the process alive.
