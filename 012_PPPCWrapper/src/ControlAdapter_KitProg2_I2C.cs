@@ -264,7 +264,7 @@ namespace PP_PC_Wrapper
 
 			int index = FORM.cbVoltage_I2C.FindString(GUI_Value);
 
-			if (index > 0)
+			if (index >= 0)
 				FORM.cbVoltage_I2C.SelectedIndex = index;
 			else
 			{
