@@ -235,7 +235,7 @@ namespace PP_PC_Wrapper
 
 			int index = FORM.cbVoltage_SWD.FindString(GUI_Value);
 
-			if (index > 0)
+			if (index >= 0)
 				FORM.cbVoltage_SWD.SelectedIndex = index;
 			else
 			{
