@@ -416,18 +416,18 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode ret = CyErrorCode.FAIL;
 
-            // The first child of the document is treated as the CONTROL root. Any leading
-            // non-element node would take its place.
-            if (xmldoc.ChildNodes.Count <= 0)
+            // The document element is treated as the CONTROL root. Leading non-element nodes
+            // are skipped.
+            if (xmldoc.DocumentElement == null)
             {
                 return new CyErrorCode("Incorrect xml structure!");
             }
 
-            XmlNode control = xmldoc.ChildNodes[0];
+            XmlNode control = xmldoc.DocumentElement;
             XmlNode nodeItem;
 
             // An empty root is rejected instead of leaving the form untouched with OK.
-            int nCount = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int nCount = control.ChildNodes.Count;
             if (nCount <= 0)
             {
                 return new CyErrorCode("Incorrect xml structure!");
