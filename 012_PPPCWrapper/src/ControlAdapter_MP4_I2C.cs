@@ -254,9 +254,7 @@ namespace PP_PC_Wrapper
 
             // FindString does a case-insensitive prefix match and returns -1 when nothing matches.
             int idx = FORM.cbVoltage_I2C.FindString(GUI_Value);
-            // The test is idx > 0, so a match on the first item is treated as a failure: index 0
-            // is selected and an error is returned.
-            if (idx > 0)
+            if (idx >= 0)
             {
                 FORM.cbVoltage_I2C.SelectedIndex = idx;
             }
