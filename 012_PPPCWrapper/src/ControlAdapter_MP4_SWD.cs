@@ -220,9 +220,8 @@ namespace PP_PC_Wrapper
             string GUI_Value = voltageNode.Attributes["GUI_Value"].Value;
 
             int idx = FORM.cbVoltage_SWD.FindString(GUI_Value);
-            // The test is idx > 0, so a match on item 0 is handled the same as no match: index 0
-            // is selected and an error is returned.
-            if (idx > 0)
+            // When there is no match, index 0 is selected and an error is returned.
+            if (idx >= 0)
             {
                 FORM.cbVoltage_SWD.SelectedIndex = idx;
             }
