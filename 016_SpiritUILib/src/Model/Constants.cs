@@ -77,7 +77,7 @@ namespace SpiritUILib.Model
         public const short PERIODMULTIPLIER_5_DISABLE = 60;
         public const short PERIODMULTIPLIER_0_ENABLE = 45;
         public const short PERIODMULTIPLIER_5_ENABLE = 75;
-        public const short MAX_PERIOD_0_DISABLE = 7875;
+        public const short MAX_PERIOD_0_DISABLE = 8925;
         /// <summary>
         /// Each limit is its multiplier times 255: 60*255 = 15300, 45*255 = 11475 and 75*255 =
         /// 19125.
