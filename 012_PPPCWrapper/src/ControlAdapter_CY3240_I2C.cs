@@ -218,17 +218,15 @@ namespace PP_PC_Wrapper
             // once and always replaces err.
             CyErrorCode err = CyErrorCode.FAIL;
 
-            if (xmldoc.ChildNodes.Count <= 0) 
+            if (xmldoc.DocumentElement == null) 
                 return new CyErrorCode("Incorrect xml structure!");
 
-            // The document's first child must be the CONTROL element; a leading XML declaration or
-            // comment would be taken as CONTROL instead.
-            XmlNode controlNode = xmldoc.ChildNodes[0]; // CONTROL node
+            XmlNode controlNode = xmldoc.DocumentElement; // CONTROL node
             XmlNode attributeNode;
 
             // A CONTROL element with no children is an error, so an empty save cannot reset the
             // choices.
-            int numElements = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int numElements = xmldoc.DocumentElement.ChildNodes.Count;
             if (numElements <= 0) return new CyErrorCode("Incorrect xml structure!");
             for (int i = 0; i < numElements; i++)
             {

@@ -183,13 +183,13 @@ namespace PP_PC_Wrapper
         public CyErrorCode SetData(XmlDocument xmldoc)
         {
             CyErrorCode err = CyErrorCode.FAIL;
-            if (xmldoc.ChildNodes.Count > 0)
+            if (xmldoc.DocumentElement != null)
             {
                 //<CONTROL> Node
-                XmlNode controlNode = xmldoc.ChildNodes[0];
+                XmlNode controlNode = xmldoc.DocumentElement;
                 //Parameters
                 XmlNode x;
-                int countNode = xmldoc.ChildNodes[0].ChildNodes.Count;
+                int countNode = xmldoc.DocumentElement.ChildNodes.Count;
                 if (countNode > 0)
                 {
                     for (int j = 0; j < countNode; ++j)

@@ -286,13 +286,13 @@ namespace PP_PC_Wrapper
 		{     
 			CyErrorCode err = CyErrorCode.FAIL;
 			
-			if (xmldoc.ChildNodes.Count <= 0) return new CyErrorCode("Incorrect xml structure!");
+			if (xmldoc.DocumentElement == null) return new CyErrorCode("Incorrect xml structure!");
 			
-			XmlNode rootnode = xmldoc.ChildNodes[0];
+			XmlNode rootnode = xmldoc.DocumentElement;
 			
 			XmlNode currnode;
 			
-			int Count = xmldoc.ChildNodes[0].ChildNodes.Count;
+			int Count = xmldoc.DocumentElement.ChildNodes.Count;
 			
 			if (Count <= 0) return new CyErrorCode("Incorrect xml structure!");
 			

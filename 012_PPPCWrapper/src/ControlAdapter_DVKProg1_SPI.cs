@@ -330,8 +330,6 @@ namespace PP_PC_Wrapper
 
 
             XmlDocument xmldoc = new XmlDocument();
-            // SetData reads ChildNodes[0] as this root, so no declaration or comment node may be
-            // placed before it.
             xmldoc.AppendChild(xmldoc.CreateElement("", "CONTROL",""));
             XmlNode settingsNode=xmldoc.LastChild;
 
@@ -397,12 +395,12 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode fstatus = CyErrorCode.FAIL;
 
-            if (xmldoc.ChildNodes.Count <= 0)
+            if (xmldoc.DocumentElement == null)
                 return new CyErrorCode("Incorrect xml structure!");
 
-            XmlNode node = xmldoc.ChildNodes[0];
+            XmlNode node = xmldoc.DocumentElement;
             XmlNode child;
-            int iCount = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int iCount = xmldoc.DocumentElement.ChildNodes.Count;
 
             if (iCount <= 0)
                 return new CyErrorCode("Incorrect xml structure!");

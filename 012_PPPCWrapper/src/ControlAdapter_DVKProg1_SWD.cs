@@ -150,8 +150,7 @@ namespace PP_PC_Wrapper
 			string	PH_Value  = "";
 			
 			XmlDocument xmldoc = new XmlDocument();
-			// The root takes no namespace, and SetData looks only at the document's first child,
-			// so this element must stay the first node appended.
+			// The root takes no namespace, and SetData reads it as the document element.
 			xmldoc.AppendChild(xmldoc.CreateElement("", "CONTROL", ""));
 			
 			XmlNode rootnode = xmldoc.LastChild;
@@ -197,13 +196,13 @@ namespace PP_PC_Wrapper
 		{     
 			CyErrorCode err = CyErrorCode.FAIL;
 			
-			if (xmldoc.ChildNodes.Count <= 0) return new CyErrorCode("Incorrect xml structure!");
+			if (xmldoc.DocumentElement == null) return new CyErrorCode("Incorrect xml structure!");
 			
-			XmlNode rootnode = xmldoc.ChildNodes[0];
+			XmlNode rootnode = xmldoc.DocumentElement;
 			
 			XmlNode currnode;
 			
-			int Count = xmldoc.ChildNodes[0].ChildNodes.Count;
+			int Count = xmldoc.DocumentElement.ChildNodes.Count;
 			
 			if (Count <= 0) return new CyErrorCode("Incorrect xml structure!");
 			

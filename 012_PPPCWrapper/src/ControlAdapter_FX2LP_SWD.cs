@@ -195,12 +195,12 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode fstatus = CyErrorCode.FAIL;
 
-            if (xmldoc.ChildNodes.Count <= 0)
+            if (xmldoc.DocumentElement == null)
                 return new CyErrorCode("Incorrect xml structure!");
 
-            XmlNode node = xmldoc.ChildNodes[0];
+            XmlNode node = xmldoc.DocumentElement;
             XmlNode child;
-            int iCount = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int iCount = xmldoc.DocumentElement.ChildNodes.Count;
 
             if (iCount <= 0)
                 return new CyErrorCode("Incorrect xml structure!");

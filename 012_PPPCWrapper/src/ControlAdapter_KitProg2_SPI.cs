@@ -384,14 +384,14 @@ namespace PP_PC_Wrapper
         public CyErrorCode SetData(XmlDocument xmldoc)
         {
             CyErrorCode error = CyErrorCode.FAIL;
-            if (xmldoc.ChildNodes.Count <= 0)
+            if (xmldoc.DocumentElement == null)
             {
                 return new CyErrorCode("Incorrect xml structure!");
             }
 
-            XmlNode CONTROL = xmldoc.ChildNodes[0];
+            XmlNode CONTROL = xmldoc.DocumentElement;
             XmlNode node;
-            int ChildCount = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int ChildCount = xmldoc.DocumentElement.ChildNodes.Count;
             if (ChildCount <= 0)
             {
                 return new CyErrorCode("Incorrect xml structure!");

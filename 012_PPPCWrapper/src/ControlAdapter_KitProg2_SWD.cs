@@ -350,7 +350,7 @@ namespace PP_PC_Wrapper
 		}
 
 		/// <summary>
-		/// Only the first child of the document is treated as CONTROL. Each known child tag
+		/// Only the document element is treated as CONTROL. Each known child tag
 		/// re-applies its setting from the first node of that name. Processing stops at the first
 		/// unknown tag or failed setter and returns that error, so settings after a failure stay
 		/// unchanged.
@@ -359,16 +359,16 @@ namespace PP_PC_Wrapper
 		{
 			 CyErrorCode ret = CyErrorCode.FAIL;
 
-			if(xmldoc.ChildNodes.Count <= 0)
+			if(xmldoc.DocumentElement == null)
 				return new CyErrorCode("Incorrect xml structure!");
 
-			XmlNode controlNode = xmldoc.ChildNodes[0];
+			XmlNode controlNode = xmldoc.DocumentElement;
 
-			if(xmldoc.ChildNodes[0].ChildNodes.Count <= 0)
+			if(xmldoc.DocumentElement.ChildNodes.Count <= 0)
 				return new CyErrorCode("Incorrect xml structure!");
 
 			XmlNode curNode;
-			for(int i = 0; i < xmldoc.ChildNodes[0].ChildNodes.Count; i++ )
+			for(int i = 0; i < xmldoc.DocumentElement.ChildNodes.Count; i++ )
 			{
 				curNode = controlNode.ChildNodes[i];
 		

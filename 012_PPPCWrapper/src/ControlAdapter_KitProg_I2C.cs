@@ -152,10 +152,10 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode ret = CyErrorCode.FAIL;
 
-            if (xmldoc.ChildNodes.Count <= 0) return new CyErrorCode("Incorrect xml structure!");
-            XmlNode controls = xmldoc.ChildNodes[0];
+            if (xmldoc.DocumentElement == null) return new CyErrorCode("Incorrect xml structure!");
+            XmlNode controls = xmldoc.DocumentElement;
             XmlNode control;
-            int _count = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int _count = xmldoc.DocumentElement.ChildNodes.Count;
             if (_count <= 0) return new CyErrorCode("Incorrect xml structure!");
             for (int j = 0; j < _count; j++)
             {

@@ -353,10 +353,10 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode ret = CyErrorCode.FAIL;
 
-            if (xmldoc.ChildNodes.Count <= 0) return new CyErrorCode("Incorrect xml structure!");
-            XmlNode controls = xmldoc.ChildNodes[0];//getknown control
+            if (xmldoc.DocumentElement == null) return new CyErrorCode("Incorrect xml structure!");
+            XmlNode controls = xmldoc.DocumentElement;//getknown control
             XmlNode control;
-            int _count = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int _count = xmldoc.DocumentElement.ChildNodes.Count;
             if (_count <= 0) return new CyErrorCode("Incorrect xml structure!");
             for (int j = 0; j < _count; j++)//get control_id
             {

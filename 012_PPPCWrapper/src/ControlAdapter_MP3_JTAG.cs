@@ -426,7 +426,7 @@ namespace PP_PC_Wrapper
         }
         
         /// <summary>
-        /// Takes the first child of the document as the CONTROL root and walks its children. Each
+        /// Takes the document element as the CONTROL root and walks its children. Each
         /// known tag is handled by looking up the first element of that name under the root, so a
         /// repeated tag is applied again from its first copy.
         /// </summary>
@@ -436,14 +436,14 @@ namespace PP_PC_Wrapper
             // returned.
             CyErrorCode errRes = CyErrorCode.FAIL;
             // check the root XML node
-            if (xmldoc.ChildNodes.Count <= 0)
+            if (xmldoc.DocumentElement == null)
             {
                 return new CyErrorCode("Incorrect xml structure!");
             }
-            XmlNode rootNode = xmldoc.ChildNodes[0];
+            XmlNode rootNode = xmldoc.DocumentElement;
             
             XmlNode controlChildNode;
-            int cnt = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int cnt = xmldoc.DocumentElement.ChildNodes.Count;
             if (cnt <= 0)
             {
                 return new CyErrorCode("Incorrect xml structure!");

@@ -572,16 +572,13 @@ namespace PP_PC_Wrapper
             // If the loop runs, this value is always replaced, because a child count of zero
             // returns before the loop starts.
             CyErrorCode err = CyErrorCode.FAIL;
-            if (xmldoc.ChildNodes.Count <= 0)
+            if (xmldoc.DocumentElement == null)
                 return new CyErrorCode("Incorrect xml structure!");
 
-            // ChildNodes[0] must be the CONTROL element. A document that begins with an XML
-            // declaration or a comment fails here, because that first node has no element
-            // children.
-            XmlNode rootNode = xmldoc.ChildNodes[0];
+            XmlNode rootNode = xmldoc.DocumentElement;
             XmlNode childNode;
 
-            int count = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int count = xmldoc.DocumentElement.ChildNodes.Count;
             if (count <= 0)
                 return new CyErrorCode("Incorrect xml structure!");
 

@@ -499,8 +499,7 @@ namespace PP_PC_Wrapper
             string PH_Value = "";
             XmlDocument xmlDocSettings = new XmlDocument();
 
-            // The document has a single CONTROL root, and SetData relies on that root being the
-            // first child.
+            // The document has a single CONTROL root, which SetData reads as the document element.
             xmlDocSettings.AppendChild(xmlDocSettings.CreateElement("", "CONTROL", ""));
             XmlNode nodeControl = xmlDocSettings.LastChild;
             XmlAttributeCollection col = nodeControl.Attributes;
@@ -589,18 +588,16 @@ namespace PP_PC_Wrapper
             // child exists.
             CyErrorCode ret = CyErrorCode.FAIL;
 
-            // The document's first child must be the CONTROL element. A leading declaration or
-            // comment node would be taken as the root instead.
-            if (xmldoc.ChildNodes.Count <= 0)
+            if (xmldoc.DocumentElement == null)
             {
                 return new CyErrorCode("Incorrect xml structure!");
             }
 
-            XmlNode control = xmldoc.ChildNodes[0];
+            XmlNode control = xmldoc.DocumentElement;
             XmlNode nodeItem;
 
             // A root with no children is rejected rather than treated as "nothing to change".
-            int nCount = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int nCount = xmldoc.DocumentElement.ChildNodes.Count;
             if (nCount <= 0)
             {
                 return new CyErrorCode("Incorrect xml structure!");

@@ -306,8 +306,7 @@ namespace PP_PC_Wrapper
 
             // Get XML controlNode
             XmlDocument xmlDoc = new XmlDocument();
-            // The CONTROL root is the first child of the document, which is where SetData expects
-            // to find it.
+            // The CONTROL root is the document element, which is where SetData expects to find it.
             xmlDoc.AppendChild(xmlDoc.CreateElement("", "CONTROL", ""));
             XmlNode controlNode = xmlDoc.LastChild;
             XmlAttributeCollection xmlControlAttributeCollection = controlNode.Attributes;
@@ -371,15 +370,13 @@ namespace PP_PC_Wrapper
         public CyErrorCode SetData(XmlDocument xmldoc)
         {
             CyErrorCode error = CyErrorCode.FAIL;
-            // The root must be the first child of the document. An XML declaration placed before
-            // it would be taken as the root.
-            if (xmldoc.ChildNodes.Count <= 0) return new CyErrorCode("Incorrect xml structure!");
-            XmlNode controlNode = xmldoc.ChildNodes[0];
+            if (xmldoc.DocumentElement == null) return new CyErrorCode("Incorrect xml structure!");
+            XmlNode controlNode = xmldoc.DocumentElement;
 
             // Custom control node
             XmlNode controlSubNode;
 
-            int numOfSubNodes = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int numOfSubNodes = xmldoc.DocumentElement.ChildNodes.Count;
             if (numOfSubNodes <= 0) return new CyErrorCode("Incorrect xml structure!");
 
             // Each recognised child re-reads its section from the CONTROL node. Any unknown child

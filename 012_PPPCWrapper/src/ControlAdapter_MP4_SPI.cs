@@ -486,8 +486,8 @@ namespace PP_PC_Wrapper{
             // Here we assume below sequence: Type, Protocol, Options...
             // Now lets create Portdesc node:
             XmlDocument xmldoc = new XmlDocument();
-            // CONTROL is the document element; SetData expects it as the first child and its
-            // children as the settings.
+            // CONTROL is the document element; SetData expects it there and its children as the
+            // settings.
             xmldoc.AppendChild(xmldoc.CreateElement("", "CONTROL",""));
 
             //Add port-specific nodes:
@@ -560,17 +560,15 @@ namespace PP_PC_Wrapper{
             // check data
             CyErrorCode rc = CyErrorCode.FAIL;
             // data incorrect, check doc
-            if(xmldoc.ChildNodes.Count < 1)
+            if(xmldoc.DocumentElement == null)
             {
                 return new CyErrorCode("Incorrect xml structure!");
             }
 
-            // An XML declaration or comment placed before CONTROL would become child 0 and be read
-            // as the control node.
-            XmlNode parentNode = xmldoc.ChildNodes[0]; // CONTROL tag
+            XmlNode parentNode = xmldoc.DocumentElement; // CONTROL tag
             XmlNode xmlNode;
             // and its nested elements
-            int nChildNodes = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int nChildNodes = xmldoc.DocumentElement.ChildNodes.Count;
 
             if (nChildNodes < 1)
             {

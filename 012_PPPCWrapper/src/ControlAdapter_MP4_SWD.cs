@@ -336,15 +336,13 @@ namespace PP_PC_Wrapper
         public CyErrorCode SetData(XmlDocument xmldoc)
         {
             CyErrorCode error = CyErrorCode.FAIL;
-            // The first child of the document is taken as CONTROL. A leading declaration or
-            // comment node would break this.
-            if (xmldoc.ChildNodes.Count <= 0) return new CyErrorCode("Incorrect xml structure!");
-            XmlNode controlNode = xmldoc.ChildNodes[0];
+            if (xmldoc.DocumentElement == null) return new CyErrorCode("Incorrect xml structure!");
+            XmlNode controlNode = xmldoc.DocumentElement;
 
             // Custom control node
             XmlNode controlSubNode;
 
-            int numOfSubNodes = xmldoc.ChildNodes[0].ChildNodes.Count;
+            int numOfSubNodes = xmldoc.DocumentElement.ChildNodes.Count;
             if (numOfSubNodes <= 0) return new CyErrorCode("Incorrect xml structure!");
 
             // Every recognised child re-reads its section from CONTROL. An unknown child name ends

@@ -348,12 +348,10 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode err = CyErrorCode.FAIL;
 
-            // The first child node is taken as CONTROL; an XML declaration or comment placed
-            // before it would be read instead.
-            if(xmldoc.ChildNodes.Count<=0)
+            if(xmldoc.DocumentElement == null)
                 return new CyErrorCode("Incorrect xml structure!");
-            XmlNode controlNode = xmldoc.ChildNodes[0];
-            int nCnt = xmldoc.ChildNodes[0].ChildNodes.Count;
+            XmlNode controlNode = xmldoc.DocumentElement;
+            int nCnt = xmldoc.DocumentElement.ChildNodes.Count;
             if (nCnt <= 0)
                 return new CyErrorCode("Incorrect xml structure!");
             for (int i = 0; i < nCnt; i++)

@@ -221,13 +221,13 @@ namespace PP_PC_Wrapper
 		public CyErrorCode SetData(XmlDocument xmldoc)
 		{
 			CyErrorCode err = CyErrorCode.FAIL;
-			if (xmldoc.ChildNodes.Count <= 0)
+			if (xmldoc.DocumentElement == null)
 				return new CyErrorCode("Incorrect xml structure!");
 
-			XmlNode controlNode = xmldoc.ChildNodes[0];
+			XmlNode controlNode = xmldoc.DocumentElement;
 
 			XmlNode child;
-			int childrenCount = xmldoc.ChildNodes[0].ChildNodes.Count;
+			int childrenCount = xmldoc.DocumentElement.ChildNodes.Count;
 			if (childrenCount <= 0)
 				return new CyErrorCode("Incorrect xml structure!");
 

@@ -184,9 +184,8 @@ namespace PP_PC_Wrapper
             bool found = false;
             XmlNode cyPort = null;
 
-            // Assumes the layout SaveSettings writes: child 0 is the XML declaration and child 1
-            // is the CONTROLS root. A file without a leading declaration shifts this index.
-            XmlNode Controls = xmlData.ChildNodes[1];
+            // The CONTROLS root is the document element, after SaveSettings' XML declaration.
+            XmlNode Controls = xmlData.DocumentElement;
             xml = null;
 
             for (int i = 0; i < Controls.ChildNodes.Count; i++)
@@ -475,8 +474,7 @@ namespace PP_PC_Wrapper
                 //Build the XML structure so we have something to save
                 XmlDocument doc = new XmlDocument();
 
-                // The declaration must be appended first so CONTROLS becomes ChildNodes[1], the
-                // index GetProtocolNode reads back.
+                // The declaration is appended first, so CONTROLS becomes ChildNodes[1].
                 XmlNode docNode = doc.CreateNode(XmlNodeType.XmlDeclaration, "", "");
                 doc.AppendChild(docNode);
                 doc.AppendChild(doc.CreateElement("", "CONTROLS", ""));
