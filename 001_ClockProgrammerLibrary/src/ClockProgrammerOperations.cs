@@ -342,7 +342,7 @@ namespace ClockProgrammerLibrary
             HERCULES
         }
 
-        // Command E(ve)n(t) R(e)g(ister) holds currently sent to a slave, the command
+        // Command register: holds the command currently sent to a slave, the command
         // which it is currently processing or has just processed
         public enum command
         {
@@ -356,7 +356,7 @@ namespace ClockProgrammerLibrary
             CMD_PROG_PULSE = 0x06,      //program the target
             CMD_MARGIN_LOAD = 0x07,     //verify the programmed target
             CMD_DB_DETECT = 0x08,       //target-board validations
-            CMD_LED_PE = 0x09,          //Programmed is okay
+            CMD_LED_PE = 0x09,          //Programming error
             CMD_LED_PO = 0x0A,          //Programming is OK
             CMD_LED_USB_ON = 0x0B,      //USB connect is okay
             CMD_LED_USB_OFF = 0x0C,     //USB Disconnected
@@ -1033,10 +1033,9 @@ namespace ClockProgrammerLibrary
 
         private string GetErrorMessage(byte errorStatus)
         {
-            byte errorCode = (byte)(errorStatus & 0xFF);
-            if (m_ErrorMessages.ContainsKey(errorCode))
+            if (m_ErrorMessages.ContainsKey(errorStatus))
             {
-                return m_ErrorMessages[errorCode];
+                return m_ErrorMessages[errorStatus];
             }
             return Resource.ErrorUnknown;
         }
@@ -1054,17 +1053,16 @@ namespace ClockProgrammerLibrary
             passedBytes = ProfileOnPackets(tempBytes, commandID);
 
             object results;
-            string AppendTextout;
+            string strError;
 
-            int _SLAVE_LOCATED = 10;
-            int READ_SIZE = 11;
+            int WRITE_MODE = 10;
 
             byte[] HANDSHAKE = { HANDSHAKE_OFFSET };
 
             for (int i = 0; i < passedBytes.Count; i++)
             {
-                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, passedBytes[i].Length, passedBytes[i], out results,
-                   out AppendTextout);
+                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, passedBytes[i].Length, passedBytes[i], out results,
+                   out strError);
                 if (!SUCCEEDED(Status))
                 {
                     return Status;
@@ -1075,16 +1073,16 @@ namespace ClockProgrammerLibrary
                 if (m_initialI2CAddr != m_AtlasI2CAddr)
                     m_AtlasI2CAddr = m_initialI2CAddr;
 
-                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, HANDSHAKE.Length, HANDSHAKE, out results,
-                   out AppendTextout);
+                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, HANDSHAKE.Length, HANDSHAKE, out results,
+                   out strError);
 
                 if (!SUCCEEDED(Status))
                 {
                     return Status;
                 }
 
-                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, (int)5, HANDSHAKE, out results,
-                    out AppendTextout);
+                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, 5, HANDSHAKE, out results,
+                    out strError);
 
                 if (!SUCCEEDED(Status))
                 {
@@ -1145,8 +1143,8 @@ namespace ClockProgrammerLibrary
             byte packetNum = Convert.ToByte(tempBytes.Length / PACKET_SIZE), totalPackets;
             totalPackets = packetNum;
             //program/verify number of packets = total number of 20 byte size packets + 1
-            int remainingPackets = tempBytes.Length % PACKET_SIZE;
-            if (remainingPackets != 0)
+            int remainderBytes = tempBytes.Length % PACKET_SIZE;
+            if (remainderBytes != 0)
             {
                 totalPackets++;
 
@@ -1154,8 +1152,8 @@ namespace ClockProgrammerLibrary
             for (byte k = 0; k < packetNum; k++)
             {
                 headerBytes = new byte[PACKET_SIZE + constHEAD_SIZE];
-                headerBytes[0] = (byte)0;
-                headerBytes[1] = (byte)commandID;
+                headerBytes[0] = 0;
+                headerBytes[1] = commandID;
                 headerBytes[2] = (byte)STATUS_VALID_PROFILES;
                 // Byte 3 counts the packets still to follow, so the first of 2 packets carries 1
                 // and the last carries 0.
@@ -1166,7 +1164,7 @@ namespace ClockProgrammerLibrary
                 // checksum below.
                 for (int j = 5; j < (PACKET_SIZE + 5); j++)
                 {
-                    headerBytes[j] = (byte)tempBytes[index + (j - 5)];
+                    headerBytes[j] = tempBytes[index + (j - 5)];
                 }
                 // The checksum is taken while its own two slots are still zero, so it covers
                 // header and data only.
@@ -1177,22 +1175,22 @@ namespace ClockProgrammerLibrary
 
                 passedBytes.Add(headerBytes);
             }
-            int k1 = PACKET_SIZE * passedBytes.Count;
+            int tailOffset = PACKET_SIZE * passedBytes.Count;
 
-            if (remainingPackets != 0)
+            if (remainderBytes != 0)
             {
-                headerBytes = new byte[remainingPackets + constHEAD_SIZE];
-                headerBytes[0] = (byte)0;
-                headerBytes[1] = (byte)commandID;
+                headerBytes = new byte[remainderBytes + constHEAD_SIZE];
+                headerBytes[0] = 0;
+                headerBytes[1] = commandID;
                 // The tail packet puts its own length minus one in byte 2, unlike full packets
                 // which carry STATUS_VALID_PROFILES there.
                 headerBytes[2] = (byte)(headerBytes.Length - 1);
-                headerBytes[3] = (byte)(0);
+                headerBytes[3] = 0;
                 headerBytes[4] = (byte)(totalPackets - 1);
 
-                for (int j = 5; j < remainingPackets + 5; j++)
+                for (int j = 5; j < remainderBytes + 5; j++)
                 {
-                    headerBytes[j] = (byte)tempBytes[k1 + (j - 5)];
+                    headerBytes[j] = tempBytes[tailOffset + (j - 5)];
                 }
                 byte[] headerChkSum = CalcPacketChecksum(headerBytes);
                 headerBytes[headerBytes.Length - 2] = headerChkSum[0];
@@ -1211,26 +1209,25 @@ namespace ClockProgrammerLibrary
         int WaitForIdle(byte[] data)
         {
             string cmdStatus;
-            int READ_SIZE = 11;
             object results;
 
 
 
             byte[] HANDSHAKE = { HANDSHAKE_OFFSET };
             int status = S_OK;
-            int totalTime = 200;
+            int pollsLeft = 200;
 
             while (data.Length >= 3 && data[data.Length - 3] != (byte)statusErrorCode.PASS)
             {
-                status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, 5, HANDSHAKE, out results, out cmdStatus);
+                status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, 5, HANDSHAKE, out results, out cmdStatus);
                 if (!SUCCEEDED(status))
                 {
                     return status;
                 }
                 data = results as byte[];
                 System.Threading.Thread.Sleep(10);
-                totalTime--;
-                if (totalTime == 0)
+                pollsLeft--;
+                if (pollsLeft == 0)
                 {
                     return E_FAIL;
                 }
@@ -1313,10 +1310,9 @@ namespace ClockProgrammerLibrary
                 {
                     tempBytes[j] = dataBytes[arrayIndex + j];
                 }
-                byte commandID = (byte)0;
+                byte commandID = 0;
 
-                int t = (int)address;
-                switch (t)
+                switch (address)
                 {
                     case 0:
                         commandID = CMD_WR_COM_CONFIG;
@@ -1501,8 +1497,6 @@ namespace ClockProgrammerLibrary
 
         int VerifyProtect()
         {
-            int Status = S_OK;
-
             AppendTextToLog(string.Empty, Resource.ProtectionVerifying, false);
 
             byte[] tempData;
@@ -1520,8 +1514,8 @@ namespace ClockProgrammerLibrary
             }
             byte[] dataBytes = passedJedec.StringToBytes(m_ActiveJedec.JedecData);
             byte inputProtBits = dataBytes[dataBytes.Length - 2];
-            Status = GetProtectionBits(protLevel);
-            if (Status != inputProtBits)
+            byte deviceProtBits = GetProtectionBits(protLevel);
+            if (deviceProtBits != inputProtBits)
             {
                 m_Errors.Add(Resource.ProtectionLevelNotMatch);
                 return E_FAIL;
@@ -1603,27 +1597,24 @@ namespace ClockProgrammerLibrary
         /// </summary>
         int GetChecksumFromJedec(byte[] writeData, int index)
         {
-            int checkSum = 0;
-            int checkSumArr = 0;
+            int value = 0;
 
             if (writeData.Length < index + 4)
                 return -1;
 
             if (writeData[index] != 0x00)
-                checkSumArr = (checkSumArr + writeData[index]) << COMMON_SECTION_JEDEC_ADDR;
+                value = (value + writeData[index]) << 24;
 
             if (writeData[index + 1] != 0x00)
-                checkSumArr = (checkSumArr + writeData[index + 1]) << 16;
+                value = (value + writeData[index + 1]) << 16;
 
             if (writeData[index + 2] != 0x00)
-                checkSumArr = (checkSumArr + writeData[index + 2]) << 8;
+                value = (value + writeData[index + 2]) << 8;
 
             if (writeData[index + 3] != 0x00)
-                checkSumArr = checkSumArr + (writeData[index + 3]);
+                value = value + (writeData[index + 3]);
 
-            checkSum = checkSumArr;
-
-            return checkSum;
+            return value;
         }
 
         /// <summary>
@@ -1632,18 +1623,18 @@ namespace ClockProgrammerLibrary
         /// </summary>
         int VerifyChecksum()
         {
-            int HIGHChecksum = 0;
-            int LOWChecksum = 0;
+            int deviceChecksum = 0;
+            int jedecChecksum = 0;
 
             byte[] jedecBytes = passedJedec.StringToBytes(m_ActiveJedec.JedecData);
 
-            if (LoadChecksum(0, out HIGHChecksum) != S_OK)
+            if (LoadChecksum(0, out deviceChecksum) != S_OK)
                 return E_FAIL;
 
             // The common profile's checksum bytes are read from JEDEC offset 124.
-            LOWChecksum = GetChecksumFromJedec(jedecBytes, 124);
+            jedecChecksum = GetChecksumFromJedec(jedecBytes, 124);
 
-            if (HIGHChecksum != LOWChecksum)
+            if (deviceChecksum != jedecChecksum)
             {
                 return E_FAIL;
             }
@@ -1651,17 +1642,17 @@ namespace ClockProgrammerLibrary
             string profileStr;
             AppendTextToLog(string.Empty, string.Format(Resource.VerifyingChecksumProfile, Resource.Common), false);
 
-            int atlasArrayIndex = 128;
+            int jedecOffset = 128;
             for (int i = 1; i < (1 + FS_PROFILES_COUNT); i++)
             {
-                if (LoadChecksum(i, out HIGHChecksum) != S_OK)
+                if (LoadChecksum(i, out deviceChecksum) != S_OK)
                     return E_FAIL;
 
                 // FS profile i's checksum is read at 128 + 252*i plus 4 per earlier profile.
                 // Example: i = 1 reads at offset 380.
-                LOWChecksum = GetChecksumFromJedec(jedecBytes, atlasArrayIndex + 252 * i);
+                jedecChecksum = GetChecksumFromJedec(jedecBytes, jedecOffset + 252 * i);
 
-                if (HIGHChecksum != LOWChecksum)
+                if (deviceChecksum != jedecChecksum)
                 {
                     return E_FAIL;
                 }
@@ -1670,7 +1661,7 @@ namespace ClockProgrammerLibrary
                 AppendTextToLog(string.Empty, string.Format(Resource.VerifyingChecksumProfile, profileStr), false);
 
 
-                atlasArrayIndex += ((i == 0) ? COMMON_SECTION_JEDEC_ADDR : (4));
+                jedecOffset += ((i == 0) ? COMMON_SECTION_JEDEC_ADDR : (4));
             }
             return S_OK;
         }
@@ -1774,21 +1765,21 @@ namespace ClockProgrammerLibrary
 
             object retData;
             string log;
-            int id = E_FAIL;
+            result = E_FAIL;
             // SIZE_COMMON_PROFILE serves only as a retry count here, 10 attempts 1 ms apart.
             for (int i = 0; i < SIZE_COMMON_PROFILE; i++)
             {
 
-                id = pp.I2C_ReadData(m_AtlasI2CAddr, 0x01, out retData, out log);
+                result = pp.I2C_ReadData(m_AtlasI2CAddr, 0x01, out retData, out log);
 
-                if (SUCCEEDED(id))
+                if (SUCCEEDED(result))
                 {
                     break;
                 }
                 Thread.Sleep(1);
             }
 
-            if (!SUCCEEDED(id))
+            if (!SUCCEEDED(result))
             {
                 m_Errors.Add(Resource.ErrorI2CDeviceNotDetected);
                 return E_FAIL;
@@ -1812,7 +1803,7 @@ namespace ClockProgrammerLibrary
                 return E_FAIL;
             }
             // Status bytes 4 and 5 hold the firmware major and minor revision.
-            AppendTextToLog(string.Empty, string.Format("FW Verion: {0}.{1}", m_baStatusData[4], m_baStatusData[5]),
+            AppendTextToLog(string.Empty, string.Format("FW Verion: {0}.{1}", m_baStatusData[STATUS_FW_REVISION], m_baStatusData[STATUS_FW_REVISION + 1]),
                 false);
 
             return S_OK;
@@ -1832,15 +1823,13 @@ namespace ClockProgrammerLibrary
 
             int Status = 0;
 
-            int _SLAVE_LOCATED = 10;
-            int READ_SIZE = 11;
+            int WRITE_MODE = 10;
 
 
             object results = null;
-            string AppendTextout;
+            string strError;
 
-            // The length argument is statusErrorCode.PASS, which is 0.
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, (int)statusErrorCode.PASS, passedBytes[0], out results, out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, 0, passedBytes[0], out results, out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
@@ -1848,14 +1837,14 @@ namespace ClockProgrammerLibrary
             System.Threading.Thread.Sleep(10);
             //Need a DI_ACK to put device in CSM
             byte[] DEBUG_STATUS_DATA = new byte[] { (byte)statusErrorCode.PASS };
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, DEBUG_STATUS_DATA.Length, DEBUG_STATUS_DATA, out results, out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, DEBUG_STATUS_DATA.Length, DEBUG_STATUS_DATA, out results, out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
             }
 
             //Check Status and check if it is in CSM
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, 4, null, out results, out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, 4, null, out results, out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
@@ -1973,7 +1962,7 @@ namespace ClockProgrammerLibrary
             byte[] extendedImage = new byte[flashImage.Length + 2];
             for (int i = 0; i < flashImage.Length; i++)
             {
-                extendedImage[i] = (byte)flashImage[i];
+                extendedImage[i] = flashImage[i];
             }
 
             extendedImage[flashImage.Length] = GetProtectionBits(prot);
@@ -2211,23 +2200,22 @@ namespace ClockProgrammerLibrary
         int ReadCommandSequence(byte[] DataPackets, out object dataOUT)
         {
             object results;
-            string AppendTextout;
+            string strError;
             int Status = 0;
 
-            int _SLAVE_LOCATED = 10;
-            int READ_SIZE = 11;
+            int WRITE_MODE = 10;
             byte[] HANDSHAKE = { HANDSHAKE_OFFSET };
 
             dataOUT = null;
 
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, DataPackets.Length, DataPackets, out dataOUT, out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, DataPackets.Length, DataPackets, out dataOUT, out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
             }
 
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, HANDSHAKE.Length, HANDSHAKE, out results,
-               out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, HANDSHAKE.Length, HANDSHAKE, out results,
+               out strError);
 
             if (!SUCCEEDED(Status))
             {
@@ -2235,7 +2223,7 @@ namespace ClockProgrammerLibrary
             }
 
 
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, 5, HANDSHAKE, out dataOUT, out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, 5, HANDSHAKE, out dataOUT, out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
@@ -2261,15 +2249,14 @@ namespace ClockProgrammerLibrary
             passedBytes = Get_ReadProfilePackets(commandID, profileSize);
        
             object results = null;
-            string AppendTextout;
+            string strError;
 
             //Fields for Reading data just like writing data
-            int _SLAVE_LOCATED = 10;
-            int READ_SIZE = 11;
+            int WRITE_MODE = 10;
 
-            int lastPacketLen = (int)profileSize % PACKET_SIZE;
+            int lastPacketLen = profileSize % PACKET_SIZE;
             
-            //10-bit addr of 0Ah
+            //Handshake byte: HANDSHAKE_OFFSET (27, 0x1B)
             byte[] HANDSHAKE_2 = { HANDSHAKE_OFFSET };
             
             byte[] dataBytes;
@@ -2292,8 +2279,8 @@ namespace ClockProgrammerLibrary
             //send a 0 to complete the handshake
             byte[] HANDSHAKE = { 0 };
             dataBytes = HANDSHAKE;            
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, dataBytes.Length, dataBytes, out results,
-               out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, dataBytes.Length, dataBytes, out results,
+               out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
@@ -2304,8 +2291,8 @@ namespace ClockProgrammerLibrary
             System.Threading.Thread.Sleep(I2C_DELAY);
             
             // Transfer from SLAVE.Debug_Status_Data_1 to SLAVE.I2C_Buffer
-            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, lastPacketLen + 4, HANDSHAKE_2, out results,
-                   out AppendTextout);
+            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, lastPacketLen + 4, HANDSHAKE_2, out results,
+                   out strError);
             if (!SUCCEEDED(Status))
             {
                 return Status;
@@ -2439,16 +2426,15 @@ namespace ClockProgrammerLibrary
             passedBytes = Get_ReadProfilePackets(commandID, profileSize);
 
             object results = null;
-            string AppendTextout;
+            string strError;
 
             //Fields for Reading data just like writing data
-            int _SLAVE_LOCATED = 10;
-            int READ_SIZE = 11;
+            int WRITE_MODE = 10;
 
             //Remaining length
             int remainingLen = profileSize % PACKET_SIZE;
 
-            //10-bit addr of 0Ah
+            //Handshake byte: HANDSHAKE_OFFSET (27, 0x1B)
             byte[] HANDSHAKE_2 = { HANDSHAKE_OFFSET };
        
             byte[] readResults;
@@ -2457,14 +2443,14 @@ namespace ClockProgrammerLibrary
             #region Read a byte by byte package
             for (int i = 0; i < passedBytes.Count; i++)
             {
-                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, passedBytes[i].Length, passedBytes[i], out results, out AppendTextout);
+                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, passedBytes[i].Length, passedBytes[i], out results, out strError);
                 if (!SUCCEEDED(Status))
                 {
                     return Status;
                 }
 
-                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, HANDSHAKE_2.Length, HANDSHAKE_2, out results,
-                   out AppendTextout);
+                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, HANDSHAKE_2.Length, HANDSHAKE_2, out results,
+                   out strError);
 
                 if (!SUCCEEDED(Status))
                 {
@@ -2473,7 +2459,7 @@ namespace ClockProgrammerLibrary
 
                 //Retrieve packet ACK status
 
-                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, 5, HANDSHAKE_2, out results, out AppendTextout);
+                Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, 5, HANDSHAKE_2, out results, out strError);
 
                 if (!SUCCEEDED(Status))
                 {
@@ -2515,8 +2501,8 @@ namespace ClockProgrammerLibrary
                         byte[] dataBytes = HANDSHAKE_1;
 
                         //Tell slave to write its data to DEBUG_DATA
-                        Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, _SLAVE_LOCATED, dataBytes.Length, dataBytes, out results,
-                           out AppendTextout);
+                        Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, WRITE_MODE, dataBytes.Length, dataBytes, out results,
+                           out strError);
                         if (!SUCCEEDED(Status))
                         {
                             return Status;
@@ -2527,8 +2513,8 @@ namespace ClockProgrammerLibrary
                         if (i < (passedBytes.Count - 2))
                         {
                             //Get the data back
-                            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, PACKET_SIZE + 4, HANDSHAKE_2, out results,
-                               out AppendTextout);
+                            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, PACKET_SIZE + 4, HANDSHAKE_2, out results,
+                               out strError);
                             if (!SUCCEEDED(Status))
                             {
                                 return Status;
@@ -2542,10 +2528,10 @@ namespace ClockProgrammerLibrary
                             }
                            
                             //Amount of bytes to read depend on read length
-                            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, READ_SIZE, remainingLen + 4, 
+                            Status = pp.I2C_DataTransfer(m_AtlasI2CAddr, I2C_READMODE, remainingLen + 4, 
                                 HANDSHAKE_2, 
                                 out results,
-                                out AppendTextout);
+                                out strError);
                             if (!SUCCEEDED(Status))
                             {
                                 return Status;
@@ -2589,11 +2575,11 @@ namespace ClockProgrammerLibrary
             //Setup and request most packets
             for (byte i = 0; i < packetNum + 1; i++)
             {
-                headerBytes = new byte[PACKET_SIZE - 13];
+                headerBytes = new byte[7];
 
-                headerBytes[0] = (byte)0x00;
+                headerBytes[0] = 0x00;
                 //Type of command (profile ID)
-                headerBytes[1] = (byte)commandID;
+                headerBytes[1] = commandID;
                 //How much info in request packet is data?
                 headerBytes[2] = (byte)(headerBytes.Length - 1);
                 headerBytes[3] = (byte)(i);
@@ -2717,8 +2703,8 @@ namespace ClockProgrammerLibrary
             if (m_baStatusData.Length <= STATUS_DEVICE_ID + 2)
                 return null;
 
-            DeviceID[0] = (byte)(m_baStatusData[STATUS_DEVICE_ID + 1]);
-            DeviceID[1] = (byte)(m_baStatusData[STATUS_DEVICE_ID]);
+            DeviceID[0] = m_baStatusData[STATUS_DEVICE_ID + 1];
+            DeviceID[1] = m_baStatusData[STATUS_DEVICE_ID];
 
             return DeviceID;
         }
@@ -2729,8 +2715,8 @@ namespace ClockProgrammerLibrary
             if (m_baStatusData.Length <= STATUS_FAMILY_ID + 2)
                 return null;
 
-            FamilyID[0] = (byte)(m_baStatusData[STATUS_FAMILY_ID]);
-            FamilyID[1] = (byte)(m_baStatusData[STATUS_FAMILY_ID + 1]);
+            FamilyID[0] = m_baStatusData[STATUS_FAMILY_ID];
+            FamilyID[1] = m_baStatusData[STATUS_FAMILY_ID + 1];
 
             return FamilyID;
         }
@@ -2773,10 +2759,8 @@ namespace ClockProgrammerLibrary
 
                 int currentSize = 0;
                 int currentIndexOffset = 0;
-                int address1 = address;
-                string stringAddress = address1.ToString();
 
-                passData.Append("L" + stringAddress);
+                passData.Append("L" + address.ToString());
                 // Only the very first address, 0, is widened to L00000.
                 if (passData.ToString() == "\r\nL0")
                     passData.Append("0000");
@@ -2807,7 +2791,7 @@ namespace ClockProgrammerLibrary
 
 
                 int j = 0;
-                int imageMemIndexX = 0;
+                int checksumOffset = 0;
                 for (j = 0; j < currentSize; j++)
                 {
                     if (isInvalidFlash)
@@ -2826,7 +2810,7 @@ namespace ClockProgrammerLibrary
                         }
                     }
                 }
-                imageMemIndexX = currentIndexOffset + j;
+                checksumOffset = currentIndexOffset + j;
                 if (!isInvalidFlash && i <= memMap.Length - 4)
                 {
                     for (int k = 0; k < size - currentSize - 2; k++)
@@ -2837,7 +2821,7 @@ namespace ClockProgrammerLibrary
                     {
                         for (int k = 0; k < 2; k++)
                         {
-                            currentMem[size - 2 + k] = m_baFlashImage[imageMemIndexX + k];
+                            currentMem[size - 2 + k] = m_baFlashImage[checksumOffset + k];
                         }
                     }
                 }
@@ -2914,7 +2898,7 @@ namespace ClockProgrammerLibrary
             PrintI2CandProtection(i2cAddr, protLevel);
 
             int profileSizes = 0;
-            int simulatedIndex = 0;
+            int profileOffset = 0;
             for (int i = 0; i <= FS_PROFILES_COUNT; i++)
             {
                 if (i == 0)
@@ -2939,7 +2923,7 @@ namespace ClockProgrammerLibrary
                 // its checksum, are not printed.
                 for (int j = ((profileSizes % 16) - 3); j >= 0; --j)
                 {
-                    dataBytes = dataArray[simulatedIndex + startIndex + j].ToString("X2") + " " + dataBytes;
+                    dataBytes = dataArray[profileOffset + startIndex + j].ToString("X2") + " " + dataBytes;
                 }
 
                 if (dataBytes != string.Empty)
@@ -2955,7 +2939,7 @@ namespace ClockProgrammerLibrary
                     {
                         startIndex = 16 * (k - 1);
                         index = startIndex + j - 1;
-                        sb = dataArray[simulatedIndex + index].ToString("X2") + " " + sb;
+                        sb = dataArray[profileOffset + index].ToString("X2") + " " + sb;
 
                         if (j == 1)
                         {
@@ -2970,14 +2954,14 @@ namespace ClockProgrammerLibrary
                         }
                     }
                 }
-                simulatedIndex += profileSizes;
+                profileOffset += profileSizes;
 
                 // Valid-profile bits are shown only for firmware major revision above 1; bit i of
                 // the 16-bit value at status bytes 26 and 27 marks profile i valid.
-                if (m_baStatusData[4] > 1)
+                if (m_baStatusData[STATUS_FW_REVISION] > 1)
                 {
-                    int addr = (m_baStatusData[HANDSHAKE_OFFSET] << 8) + m_baStatusData[STATUS_VALID_PROFILES];
-                    if ((((addr >> i) & 0x01) != 1))
+                    int validProfileBits = (m_baStatusData[STATUS_VALID_PROFILES + 1] << 8) + m_baStatusData[STATUS_VALID_PROFILES];
+                    if ((((validProfileBits >> i) & 0x01) != 1))
                     {
                         AppendTextToLog(string.Empty, Resource.INVALID, false);
                     }
@@ -3011,14 +2995,14 @@ namespace ClockProgrammerLibrary
                 return E_FAIL;
             }
             
-            int HIGH_CHECKSUM = 0;
+            int shiftedByte = 0;
             int index = 0;
 
             for (int i = 1; i >= 0; i--)
             {
                 // Only the first two checksum bytes are used, most significant first.
-                HIGH_CHECKSUM = checkData[index] << (i * 8);
-                checkSum = checkSum + HIGH_CHECKSUM;
+                shiftedByte = checkData[index] << (i * 8);
+                checkSum = checkSum + shiftedByte;
 
                 index++;
             }
@@ -3189,35 +3173,35 @@ namespace ClockProgrammerLibrary
                 isInvalidFlash = true;
             }
             int[] memMap;
-            if (m_ActiveDevice.iFamilyCode == 2)
+            if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5057)
             {
                 memMap = progMemAddr_CY5057;
             }
-            else if (m_ActiveDevice.iFamilyCode == 3)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5077)
             {
                 memMap = progMemAddr_CY5077;
             }
-            else if (m_ActiveDevice.iFamilyCode == 4)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_INSIDE)
             {
                 memMap = progMemAddr_CYFLEXO_INSIDE;
             }
-            else if (m_ActiveDevice.iFamilyCode == 5)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_OUTSIDE)
             {
                 memMap = progMemAddr_CYFLEXO_OUTSIDE;
             }
-            else if (m_ActiveDevice.iFamilyCode == 6)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22381)
             {
                 memMap = progMemAddr_CY22381;
             }
-            else if (m_ActiveDevice.iFamilyCode == 7)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY25100)
             {
                 memMap = progMemAddr_CY25100;
             }
-            else if (m_ActiveDevice.iFamilyCode == 8)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22050)
             {
                 memMap = progMemAddr_CY22050;
             }
-            else if (m_ActiveDevice.iFamilyCode == 9)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY23FP12)
             {
                 memMap = progMemAddr_CY23FP12;
             }
@@ -3513,7 +3497,7 @@ namespace ClockProgrammerLibrary
         bool led_USB(bool state)
         {
             int command;
-            string AppendTextout;
+            string strError;
             if (state)
             {
                 // Kit commands put the family code in the high nibble and the operation in the low
@@ -3527,11 +3511,10 @@ namespace ClockProgrammerLibrary
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3572,16 +3555,15 @@ namespace ClockProgrammerLibrary
         bool led_ERROR()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x09;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3618,16 +3600,15 @@ namespace ClockProgrammerLibrary
         bool led_PROG_OK()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x0A;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3665,16 +3646,15 @@ namespace ClockProgrammerLibrary
         {
 
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x0D;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3711,7 +3691,7 @@ namespace ClockProgrammerLibrary
         kitVersion getKitVersion(out byte bFwVerMinor, out byte bFwVerMajor)
         {
             kitVersion kitVer = kitVersion.CY3675;
-            string AppendTextout;
+            string strError;
 
             bFwVerMinor = 0;
             bFwVerMajor = 0;
@@ -3721,12 +3701,11 @@ namespace ClockProgrammerLibrary
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
 
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
 
             // A kit that does not answer the version command within about 100 ms is treated as
@@ -3741,10 +3720,10 @@ namespace ClockProgrammerLibrary
                 {
                     kitVer = kitVersion.CY3672A;
                     object results;
-                    Status = pp.I2C_ReadData(I2C_ADDR_CY3275, 9, out results, out AppendTextout);
+                    Status = pp.I2C_ReadData(I2C_ADDR_CY3275, 9, out results, out strError);
                     if (!SUCCEEDED(Status))
                     {
-                        m_Errors.Add(AppendTextout);
+                        m_Errors.Add(strError);
                     }
                     // Firmware minor and major versions are bytes 7 and 8 of the 9-byte reply.
                     bFwVerMinor = ((byte[])results)[7];
@@ -3764,16 +3743,15 @@ namespace ClockProgrammerLibrary
         bool reset()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x01;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3819,16 +3797,15 @@ namespace ClockProgrammerLibrary
         bool dbCheck()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x08;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3863,12 +3840,12 @@ namespace ClockProgrammerLibrary
 
             if (isSuccees)
             {
-                int addr = 7;
+                int readLen = 7;
                 object results;
-                Status = pp.I2C_ReadData(I2C_ADDR_CY3275, addr, out results, out AppendTextout);
+                Status = pp.I2C_ReadData(I2C_ADDR_CY3275, readLen, out results, out strError);
                 if (!SUCCEEDED(Status))
                 {
-                    m_Errors.Add(AppendTextout);
+                    m_Errors.Add(strError);
                 }
                 m_baDB = (byte[])results;
                 // Byte 3 of the 7-byte reply is the daughter board ID, checked against the
@@ -3892,16 +3869,15 @@ namespace ClockProgrammerLibrary
         bool blankCheck(bool fromRead)
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x05;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3949,16 +3925,15 @@ namespace ClockProgrammerLibrary
         bool readDevice()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x03;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -3996,34 +3971,34 @@ namespace ClockProgrammerLibrary
                 // Read length is the 7-byte header plus the image size of the family, with 152
                 // bytes for families not listed.
                 int size = 7;
-                if (m_ActiveDevice.iFamilyCode == 2)
+                if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5057)
                     size += 146;
-                else if (m_ActiveDevice.iFamilyCode == 3)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5077)
                     size += 12;
-                else if (m_ActiveDevice.iFamilyCode == 4)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_INSIDE)
                     size += 34;
-                else if (m_ActiveDevice.iFamilyCode == 5)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_OUTSIDE)
                     size += 35;
-                else if (m_ActiveDevice.iFamilyCode == 6)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22381)
                     size += 44;
-                else if (m_ActiveDevice.iFamilyCode == 7)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY25100)
                     size += 146;
-                else if (m_ActiveDevice.iFamilyCode == 8)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22050)
                     size += 206;
-                else if (m_ActiveDevice.iFamilyCode == 9)
+                else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY23FP12)
                     size += 204;
                 else
                     size += 152;
 
                 object results;
-                Status = pp.I2C_ReadData(I2C_ADDR_CY3275, size, out results, out AppendTextout);
+                Status = pp.I2C_ReadData(I2C_ADDR_CY3275, size, out results, out strError);
                 if (!SUCCEEDED(Status))
                 {
-                    m_Errors.Add(AppendTextout);
+                    m_Errors.Add(strError);
                 }
                 m_baFlashImage = (byte[])results;
 
-                if (m_ActiveDevice.iFamilyCode == 1)
+                if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY25400)
                 {
                     // Byte 157 of the family 1 image is cleared before any comparison or checksum.
                     m_baFlashImage[157] = 0x00;
@@ -4060,35 +4035,35 @@ namespace ClockProgrammerLibrary
         {
 
             int[] memMap;
-            if (m_ActiveDevice.iFamilyCode == 2)
+            if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5057)
             {
                 memMap = progMemAddr_CY5057;
             }
-            else if (m_ActiveDevice.iFamilyCode == 3)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5077)
             {
                 memMap = progMemAddr_CY5077;
             }
-            else if (m_ActiveDevice.iFamilyCode == 4)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_INSIDE)
             {
                 memMap = progMemAddr_CYFLEXO_INSIDE;
             }
-            else if (m_ActiveDevice.iFamilyCode == 5)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_OUTSIDE)
             {
                 memMap = progMemAddr_CYFLEXO_OUTSIDE;
             }
-            else if (m_ActiveDevice.iFamilyCode == 6)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22381)
             {
                 memMap = progMemAddr_CY22381;
             }
-            else if (m_ActiveDevice.iFamilyCode == 7)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY25100)
             {
                 memMap = progMemAddr_CY25100;
             }
-            else if (m_ActiveDevice.iFamilyCode == 8)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22050)
             {
                 memMap = progMemAddr_CY22050;
             }
-            else if (m_ActiveDevice.iFamilyCode == 9)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY23FP12)
             {
                 memMap = progMemAddr_CY23FP12;
             }
@@ -4167,47 +4142,47 @@ namespace ClockProgrammerLibrary
         bool shiftData()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x04;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
             object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             int[] memMap;
-            if (m_ActiveDevice.iFamilyCode == 2)
+            if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5057)
             {
                 memMap = progMemAddr_CY5057;
             }
-            else if (m_ActiveDevice.iFamilyCode == 3)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY5077)
             {
                 memMap = progMemAddr_CY5077;
             }
-            else if (m_ActiveDevice.iFamilyCode == 4)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_INSIDE)
             {
                 memMap = progMemAddr_CYFLEXO_INSIDE;
             }
-            else if (m_ActiveDevice.iFamilyCode == 5)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CYFLEXO_OUTSIDE)
             {
                 memMap = progMemAddr_CYFLEXO_OUTSIDE;
             }
-            else if (m_ActiveDevice.iFamilyCode == 6)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22381)
             {
                 memMap = progMemAddr_CY22381;
             }
-            else if (m_ActiveDevice.iFamilyCode == 7)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY25100)
             {
                 memMap = progMemAddr_CY25100;
             }
-            else if (m_ActiveDevice.iFamilyCode == 8)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY22050)
             {
                 memMap = progMemAddr_CY22050;
             }
-            else if (m_ActiveDevice.iFamilyCode == 9)
+            else if (m_ActiveDevice.iFamilyCode == (int)devicefamilyInfo.CY23FP12)
             {
                 memMap = progMemAddr_CY23FP12;
             }
@@ -4235,10 +4210,10 @@ namespace ClockProgrammerLibrary
                 }
                 index += eeSize;
                 sendBytes = cmdByte;
-                Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+                Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out strError);
                 if (!SUCCEEDED(Status))
                 {
-                    m_Errors.Add(AppendTextout);
+                    m_Errors.Add(strError);
                 }
             }
 
@@ -4281,16 +4256,15 @@ namespace ClockProgrammerLibrary
         bool progPulse()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x06;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -4329,16 +4303,15 @@ namespace ClockProgrammerLibrary
         bool marginLoad()
         {
             int command;
-            string AppendTextout;
+            string strError;
             command = (m_ActiveDevice.iFamilyCode << 4) | 0x07;
             byte[] cmdByte = new byte[2];
             cmdByte[0] = 0x00;
             cmdByte[1] = (byte)command;
-            object sendBytes = cmdByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, sendBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, cmdByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             bool isSuccees = false;
 
@@ -4378,16 +4351,14 @@ namespace ClockProgrammerLibrary
 
         void updateCurStatusRegister(currentStatusRegister StatusType)
         {
-            //Sets current state of the device to MASTER STATUS CHKED
-            string AppendTextout;
+            //Writes StatusType to the kit's current-status register
+            string strError;
             byte curStatus = (byte)StatusType;
-            byte curStatusRegAddr = ClockProgrammerOperations.curStatusRegAddr;
             byte[] tempBytes = new byte[] { curStatusRegAddr, curStatus };
-            object arrBytes = tempBytes;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, arrBytes, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, tempBytes, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
         }
 
@@ -4398,19 +4369,18 @@ namespace ClockProgrammerLibrary
         int checkStatusRegister(int sentCMD)
         {
             byte[] commandByte = new byte[] { 0 };
-            string AppendTextout;
+            string strError;
 
-            object _commandByte = commandByte;
-            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, _commandByte, out AppendTextout);
+            int Status = pp.I2C_SendData(I2C_ADDR_CY3275, commandByte, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             object results;
-            Status = pp.I2C_ReadData(I2C_ADDR_CY3275, 3, out results, out AppendTextout);
+            Status = pp.I2C_ReadData(I2C_ADDR_CY3275, 3, out results, out strError);
             if (!SUCCEEDED(Status))
             {
-                m_Errors.Add(AppendTextout);
+                m_Errors.Add(strError);
             }
             byte[] tempByte = (byte[])results;
 
@@ -4658,10 +4628,10 @@ namespace ClockProgrammerLibrary
                 return E_FAIL;
             }
 
-            List<string> AppendTextsout = new List<string>();
-            AppendTextsout.Add("");
+            List<string> logLines = new List<string>();
+            logLines.Add("");
             byte address, size, sectionnum;
-            byte m_index = 0;
+            byte imageOffset = 0;
             // The map has 6 pairs; (12 - 4) / 2 gives 4, so section 4 is the common block and
             // section 5 the trim block.
             int numfs = (progMemAddr_Hercules.Length - 4) / 2;
@@ -4688,7 +4658,7 @@ namespace ClockProgrammerLibrary
                     sectionName = "User";
                 }
                 byte[] data;
-                Status = GetSectorDataReadLog(address, size, operationName, sectionName, out data, ref AppendTextsout);
+                Status = GetSectorDataReadLog(address, size, operationName, sectionName, out data, ref logLines);
                 if (!SUCCEEDED(Status))
                 {
                     HerculesPowerOff();
@@ -4696,7 +4666,7 @@ namespace ClockProgrammerLibrary
                 }
 
                 // The first byte of each read is a status byte, so only size bytes are copied.
-                if ((m_HerculesImage.Length < (m_index + data.Length - 1)))
+                if ((m_HerculesImage.Length < (imageOffset + data.Length - 1)))
                 {
                     HerculesPowerOff();
                     return E_FAIL;
@@ -4704,12 +4674,12 @@ namespace ClockProgrammerLibrary
 
                 for (int j = 0; j < data.Length - 1; j++)
                 {
-                    m_HerculesImage[m_index + j] = data[j + 1];
+                    m_HerculesImage[imageOffset + j] = data[j + 1];
                 }
-                m_index += size;
+                imageOffset += size;
             }
 
-            AppendTextsToLog(string.Empty, AppendTextsout, false);
+            AppendTextsToLog(string.Empty, logLines, false);
 
             return HerculesPowerOff();
         }
@@ -4746,11 +4716,11 @@ namespace ClockProgrammerLibrary
             byte[] dataBytes = passedJedec.StringToBytes(m_ActiveJedec.JedecData);
             // Bits 4:3 of the JEDEC lock byte select the power option; 1 or 2 mean volatile, which
             // only alternative programming accepts.
-            byte devicePwrOption = (byte)((dataBytes[HERCULESADDR_LOCK] >> 3) & 0x03);
+            byte devicePwrOption = (byte)((dataBytes[HERCULESADDR_LOCK] >> LOCK_OFFSET) & TWODIGITS_MASK);
             isVolatile = ((0x01 == devicePwrOption) || (0x02 == devicePwrOption));
 
             // Bits 6:5 pick the programming voltage; 3 falls back to 2.5 V.
-            byte vddOption = (byte)((dataBytes[HERCULESADDR_LOCK] >> 5) & 3);
+            byte vddOption = (byte)((dataBytes[HERCULESADDR_LOCK] >> VDD_OFFSET) & TWODIGITS_MASK);
             switch (vddOption)
             {
                 case 0:
@@ -4817,7 +4787,7 @@ namespace ClockProgrammerLibrary
         {
             bool isVolatile;
             byte[] dataBytes = passedJedec.StringToBytes(m_ActiveJedec.JedecData);
-            byte devicePwrOption = (byte)((dataBytes[HERCULESADDR_LOCK] >> 3) & 0x03);
+            byte devicePwrOption = (byte)((dataBytes[HERCULESADDR_LOCK] >> LOCK_OFFSET) & TWODIGITS_MASK);
             isVolatile = ((0x01 == devicePwrOption) || (0x02 == devicePwrOption));
 
             int Status = HerculesCheckJedec();
@@ -5224,7 +5194,7 @@ namespace ClockProgrammerLibrary
 
                 // MiniProg3 hardware revision 2 or below needs user confirmation before eFuse
                 // programming.
-                if (programmerHwRevID <= 2)
+                if (programmerHwRevID <= DEFECTED_MP3_HWID)
                 {
                     message = "Clock Programmer has detected old Miniprog3 hardware.";
 
@@ -5243,7 +5213,7 @@ namespace ClockProgrammerLibrary
             {
                 message = string.Format("For eFuse programming, device must be powered at 2.5V +/- 100 mV. Measured device voltage {0}V is not within the specified range.",
                     supplyVDD / 1000.0f);
-                if ((m_connectedHWID == HERCULES_PROGRAMMING_KIT_ID) || (programmerHwRevID <= 2))
+                if ((m_connectedHWID == HERCULES_PROGRAMMING_KIT_ID) || (programmerHwRevID <= DEFECTED_MP3_HWID))
                 {
                     if (MessageBox.Show(message + " Hence eFuse programming may not happen correctly.\nIf you want to continue, press OK else press Cancel.", "Warning", MessageBoxButtons.OKCancel) == DialogResult.OK)
                     {
@@ -5593,7 +5563,7 @@ namespace ClockProgrammerLibrary
 
             // Bits 4:3 of MISCCTRL equal to 1 or 2 mark a locked device, which takes the
             // preprogrammed path.
-            int lockState = (reg1 >> 3) & 0x3;
+            int lockState = (reg1 >> LOCK_OFFSET) & TWODIGITS_MASK;
             if ((lockState == 0x1) || (lockState == 0x2))
             {
                 deviceLock = true;

@@ -43,15 +43,13 @@ namespace Clock_Programmer
             string AppPath;
             if (PPRegistry.RegistryData.GetAppPath(out AppPath))
             {
-                string returnPath = AppPath + @"\cp_version.xml";
-                return returnPath;
+                return AppPath + @"\cp_version.xml";
             }
             // GetEntryAssembly can be null when hosted from unmanaged code, which would throw
             // here.
             Assembly assembly = Assembly.GetEntryAssembly();
             AppPath = System.IO.Path.GetDirectoryName(assembly.Location);
-            string returnPath2 = AppPath + @"\cp_version.xml";
-            return returnPath2;
+            return AppPath + @"\cp_version.xml";
         }
         
         //Returns 0 if success, -3 if the file cannot be loaded, -4 if an element is missing, -5 if a value is not a number
@@ -84,16 +82,16 @@ namespace Clock_Programmer
             {
                 // SelectSingleNode returns null for a missing element, and reading InnerText then
                 // throws, which becomes -4.
-                XmlNode X1 = XmlDoc.SelectSingleNode(xpMajor);
-                elMajor = X1.InnerText;
-                X1 = XmlDoc.SelectSingleNode(xpMinor);
-                elMinor = X1.InnerText;
-                X1 = XmlDoc.SelectSingleNode(xpPatch);
-                elPatch = X1.InnerText;
-                X1 = XmlDoc.SelectSingleNode(xpBuild);
-                elBuild = X1.InnerText;
-                X1 = XmlDoc.SelectSingleNode(xpCritical);
-                elCritical = X1.InnerText;
+                XmlNode node = XmlDoc.SelectSingleNode(xpMajor);
+                elMajor = node.InnerText;
+                node = XmlDoc.SelectSingleNode(xpMinor);
+                elMinor = node.InnerText;
+                node = XmlDoc.SelectSingleNode(xpPatch);
+                elPatch = node.InnerText;
+                node = XmlDoc.SelectSingleNode(xpBuild);
+                elBuild = node.InnerText;
+                node = XmlDoc.SelectSingleNode(xpCritical);
+                elCritical = node.InnerText;
             }
             catch (Exception)
             {

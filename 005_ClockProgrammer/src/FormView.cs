@@ -489,7 +489,7 @@ namespace Clock_Programmer
     {
 
     }
-    public virtual void actSetI2CDeviceList(byte[] I2CDevice)
+    public virtual void actSetI2CDeviceList(byte[] devices)
     {
 
     }
@@ -808,31 +808,31 @@ namespace Clock_Programmer
       return BuffS;
     }
     /// <summary>
-    /// Mode true takes only selected rows, and false takes all rows, in grid order (newest first).
+    /// selectedOnly true takes only selected rows, and false takes all rows, in grid order (newest first).
     /// Returns null when no row is taken.
     /// </summary>
-    private string GetFormattedLog(bool Mode)
+    private string GetFormattedLog(bool selectedOnly)
     {
       long MaxCellLength = GetRowMaxLength();
       long Cell1Length = 0;
-      string CmpStr = null;
-      string FormTx = null;
+      string line = null;
+      string text = null;
       for (int RowIndex = 0; RowIndex < x_logGrid.Rows.Count; RowIndex++)
       {
         Cell1Length = x_logGrid.Rows[RowIndex].Cells[0].Value.ToString().Length;
 
         // Pads column 0 to the longest text. For example, with a maximum of 12, "Read" (4) gets 8
         // spaces before "\t| " and the result text.
-        CmpStr = x_logGrid.Rows[RowIndex].Cells[0].Value.ToString() //The First Column
+        line = x_logGrid.Rows[RowIndex].Cells[0].Value.ToString() //The First Column
                   + AddSpaces(MaxCellLength - Cell1Length) //The Space's
                   + "\t| " + x_logGrid.Rows[RowIndex].Cells[1].Value.ToString() //The Second One
                   + "\r\n"; //We Add a New Line
-        if ((Mode == true) && (x_logGrid.Rows[RowIndex].Selected))
-        { FormTx += CmpStr; }
-        else if (Mode == false)
-        { FormTx += CmpStr; }
+        if ((selectedOnly == true) && (x_logGrid.Rows[RowIndex].Selected))
+        { text += line; }
+        else if (selectedOnly == false)
+        { text += line; }
       }//for
-      return FormTx;
+      return text;
     }
 
     #endregion //PopupMenu Members

@@ -232,14 +232,14 @@ namespace Clock_Programmer
     /// <summary>
     /// Comes when a probe is opened: the port list shows it, the address list its bus.
     /// </summary>
-    public override void actSetI2CDeviceList(byte[] I2CDevice)
+    public override void actSetI2CDeviceList(byte[] devices)
     {
       cbPort.Items.Clear();
       cbPort.Items.Add(doc.GetPortName());
       cbPort.SelectedIndex = 0;
       string address = (string)cbI2CAddr.SelectedItem;
       cbI2CAddr.Items.Clear();
-      foreach (byte device in I2CDevice)
+      foreach (byte device in devices)
         cbI2CAddr.Items.Add("0x" + device.ToString("X2"));
       cbI2CAddr.SelectedItem = address;
     }

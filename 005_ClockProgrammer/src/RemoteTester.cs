@@ -39,8 +39,7 @@ namespace Clock_Programmer
         /// throws.
         /// </summary>
         private bool IsBusy() {
-            bool result = (doc as Clock_Programmer.Document).IsBusy();
-            return result;
+            return (doc as Clock_Programmer.Document).IsBusy();
         }
 
         /// <summary>

@@ -57,26 +57,26 @@ namespace HEXtoSVF
             String strFreqValue = comboBoxFrequency.Text;
 
             String[] tokens = strFreqValue.Split(' ');
-            int iResult = 0;
+            int freqValue = 0;
 
-            if ((tokens[0] == null) || (int.TryParse(tokens[0], out iResult) == false))
+            if ((tokens[0] == null) || (int.TryParse(tokens[0], out freqValue) == false))
             {
                 MessageBox.Show("Error parsing Frequency Value");
                 return E_FAIL;
             }
 
-            int iFreqSuffix = 0;
+            int multiplier = 0;
 
             if (tokens[1] != null)
             {
                 if (tokens[1].ToLower().Contains("khz"))
                 {
-                    iFreqSuffix = 1000;
+                    multiplier = 1000;
 
                 }
                 else if (tokens[1].ToLower().Contains("mhz"))
                 {
-                    iFreqSuffix = 1000000;
+                    multiplier = 1000000;
                 }
                 else
                 {
@@ -86,11 +86,9 @@ namespace HEXtoSVF
                 }
             }
 
-            int frequency = iResult * iFreqSuffix;
+            int frequency = freqValue * multiplier;
 
-            int hr = CodeGenerator.SetFrequency(frequency);
-
-            return hr;
+            return CodeGenerator.SetFrequency(frequency);
 
 
         }
@@ -597,8 +595,7 @@ namespace HEXtoSVF
             {
                 try
                 {
-                    String log = textBoxLog.Text;
-                    File.WriteAllText(sfd.FileName, log);
+                    File.WriteAllText(sfd.FileName, textBoxLog.Text);
                 }
                 catch (Exception ex)
                 {
@@ -627,15 +624,15 @@ namespace HEXtoSVF
 
         private void helpToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            string windir = System.Windows.Forms.Application.StartupPath;
+            string appDir = System.Windows.Forms.Application.StartupPath;
             String helpFileName = "help.chm";
             // The help file is expected next to the executable under the fixed name help.chm.
-            String HelpIndex = windir + "\\" + helpFileName;
-            FileInfo fileInfo = new System.IO.FileInfo(HelpIndex);
+            String helpFilePath = appDir + "\\" + helpFileName;
+            FileInfo fileInfo = new System.IO.FileInfo(helpFilePath);
 
             if (fileInfo.Exists)
             {
-                Help.ShowHelp(this, HelpIndex, HelpNavigator.Find, String.Empty);
+                Help.ShowHelp(this, helpFilePath, HelpNavigator.Find, String.Empty);
             }
             else
             {

@@ -79,7 +79,7 @@ namespace PersistentData
         {
             string curUserIniPath = GetCurrentUserPath();
             // Each Windows user name gets its own file, such as "pd_alice.ini".
-            string iniFilePath = curUserIniPath + "pd_" + Environment.UserName.ToString() + ".ini";
+            string iniFilePath = curUserIniPath + "pd_" + Environment.UserName + ".ini";
 
             if (false == Directory.Exists(curUserIniPath))
             {
@@ -119,16 +119,16 @@ namespace PersistentData
             // "A=1\0B=2\0" returns 8; 7 bytes are read, giving "A=1\0B=2" and then ["A=1","B=2"].
             for (int i = 0; i < bytesReturned - 1; i++)
             {
-                // Each byte becomes one char, which matches the one-byte-per-character ANSI import
-                // declared above.
+                // Each byte becomes one char, matching the ANSI (Encoding.Default) block that
+                // PrivateProfile writes into the buffer.
                 myBuilder.Append((char)Marshal.ReadByte(pReturnedString, i));
             }
 
             Marshal.FreeCoTaskMem(pReturnedString);
 
             string strTemp = myBuilder.ToString();
-            char[] trimChars = { '\0' };
-            section = strTemp.Split(trimChars);
+            char[] separators = { '\0' };
+            section = strTemp.Split(separators);
 
             return true;
         }
@@ -147,41 +147,41 @@ namespace PersistentData
                 return false;
             }
 
-            String local = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned).ToString();
+            String local = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned);
             Marshal.FreeCoTaskMem(pReturnedString);
 
             // Drops the last null of the returned block so that Split does not add an empty name
             // at the end.
             String strTemp = local.Substring(0, local.Length - 1);
-            char[] trimChars = { '\0' };
-            sections = strTemp.Split(trimChars);
+            char[] separators = { '\0' };
+            sections = strTemp.Split(separators);
 
             return true;
         }
 
         // If area of values as result, use.
         // Else if area of values as parameter, use other functions.
-        private static bool KeyNames(string sectionNames, out string[] keys)
+        private static bool KeyNames(string sectionName, out string[] keys)
         {
             string[] result = null;
-            if (GetPrivateProfileSection(sectionNames, out result))
+            if (GetPrivateProfileSection(sectionName, out result))
             {
                 for (int i = 0; i < result.Length; i++)
                 {
                     int length = result[i].Length;
-                    string region = result[i];
-                    string retGetKeys = null;
+                    string entry = result[i];
+                    string key = null;
 
                     for (int j = 0; j < length; j++)
                     {
-                        if (region[j] == '=')
+                        if (entry[j] == '=')
                             break;
                         // A line without '=' yields the whole line as its key. An empty entry
                         // leaves this null, and a null never equals a key.
-                        retGetKeys += region[j];
+                        key += entry[j];
                     }
 
-                    result[i] = retGetKeys;
+                    result[i] = key;
                 }
             }
             else
@@ -210,10 +210,10 @@ namespace PersistentData
             return false;
         }
 
-        private static bool CheckIniKey(string sectionNames, string key)
+        private static bool CheckIniKey(string sectionName, string key)
         {
             string[] keys = null;
-            if (false == KeyNames(sectionNames, out keys))
+            if (false == KeyNames(sectionName, out keys))
                 return false;
 
             for (int i = 0; i < keys.Length; i++)
