@@ -243,7 +243,7 @@ namespace EvtaLin
                 splash.ShowDialog();
                 // Screens smaller than 800 x 686 start maximized; the saved location is applied
                 // either way.
-                if (Screen.PrimaryScreen.Bounds.Width < 800 || Screen.PrimaryScreen.Bounds.Height < 686) this.WindowState = FormWindowState.Maximized;
+                if (Screen.PrimaryScreen.Bounds.Width < Constants.PrimaryScreenBoundsWidth || Screen.PrimaryScreen.Bounds.Height < Constants.PrimaryScreenBoundsHeight) this.WindowState = FormWindowState.Maximized;
                 this.StartPosition = FormStartPosition.Manual;
                 this.Location = Properties.Settings.Default.WindowLocation;
                 pvt_ReadRecentProject();
@@ -269,7 +269,7 @@ namespace EvtaLin
                         }
                 }
                 // The status bar returns to "Ready" two seconds after start-up.
-                pvt_ShowReadyStatus(2); 
+                pvt_ShowReadyStatus(Constants.StatusDisplayDurationSeconds); 
                 
             }
             catch (Exception ex)
@@ -388,7 +388,7 @@ namespace EvtaLin
             {
                 // Projects default to a folder under the user's Documents folder, shared through
                 // the static field.
-                m_defaultProjectFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Galdenia Projects");
+                m_defaultProjectFolderPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), Constants.DefaultDirectoryName);
                 if (!Directory.Exists(m_defaultProjectFolderPath))
                 {
                     Directory.CreateDirectory(m_defaultProjectFolderPath);
@@ -564,8 +564,8 @@ namespace EvtaLin
         private bool pvt_LoadProject(string filePath)
         {
             Cursor = Cursors.WaitCursor;
-            // j stays the active library if the project type matches neither case.
-            IBaseProjectUI j = m_BaseProjectUILib;
+            // projectUI stays the active library if the project type matches neither case.
+            IBaseProjectUI projectUI = m_BaseProjectUILib;
             try
             {
 
@@ -620,45 +620,45 @@ namespace EvtaLin
                         {
                             // Each library's tabs are built once per session; later loads only
                             // read the configuration.
-                            j = SpiritUIFactory.GetInstance();
+                            projectUI = SpiritUIFactory.GetInstance();
                             if (!m_isSpirittabLoaded)
                             {
                                 this.SuspendLayout();
-                                j.LoadUI(tabControlConfiguration);
+                                projectUI.LoadUI(tabControlConfiguration);
                                 m_isSpirittabLoaded = true;
                                 this.ResumeLayout();
                             }
                             // A failed LoadConfiguration returns false from inside try. The
                             // finally still restores the cursor, but the error box at the end of
                             // the method is shown only after an exception.
-                            if (j.LoadConfiguration (filePath) != BaseProjectUiLib.Model.enuResponseCode.OK)  return false;
+                            if (projectUI.LoadConfiguration (filePath) != BaseProjectUiLib.Model.enuResponseCode.OK)  return false;
                             // Setting SelectedItem runs comboDevices_SelectedIndexChanged, which
                             // adds the library's tabs for the selected device. The library is made
                             // active first, so the handler does not start a new configuration
                             // over the one just loaded.
-                            m_BaseProjectUILib = j;
+                            m_BaseProjectUILib = projectUI;
                             comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2110.ToString();
                             break;
                         }
                     case BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116:
                         {
-                            j = MatrixUIFactory.GetInstance();
+                            projectUI = MatrixUIFactory.GetInstance();
                             comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116.ToString();
                             if (!m_isMatrixtabLoaded)
                             {
                                 this.SuspendLayout();
-                                j.LoadUI(tabControlConfiguration);
+                                projectUI.LoadUI(tabControlConfiguration);
                                 m_isMatrixtabLoaded = true;
                                 this.ResumeLayout();
                             }
-                            if (j.LoadConfiguration(filePath) != BaseProjectUiLib.Model.enuResponseCode.OK)  return false;
+                            if (projectUI.LoadConfiguration(filePath) != BaseProjectUiLib.Model.enuResponseCode.OK)  return false;
                             comboDevices.SelectedItem = BaseProjectUiLib.Model.enuDeviceType.CY8CMBR2116.ToString();
                             break;
                         }
                 }
-                if (j != null && m_BaseProjectUILib != j) 
+                if (projectUI != null && m_BaseProjectUILib != projectUI) 
                 {
-                    j.ResetAll();
+                    projectUI.ResetAll();
                 }
 
                 pvt_AddToRecentProjects(new RecentProjects(fileName, filePath,DateTime.Now.ToString()));
@@ -750,7 +750,7 @@ namespace EvtaLin
             // Most recent first, at most 10 entries. Example: reopening the 4th entry moves it to
             // the front, and an 11th new entry pushes out the oldest.
             m_recentProjects.Insert(0, project);
-            if (m_recentProjects.Count > 10)
+            if (m_recentProjects.Count > Constants.MaxRecentProject)
             {
                 m_recentProjects.RemoveAt(m_recentProjects.Count - 1);
             }
@@ -823,7 +823,7 @@ namespace EvtaLin
                 string filename = null;
 
                 // The library active before the new project is captured here and reset at the end.
-                IBaseProjectUI j = m_BaseProjectUILib;
+                IBaseProjectUI previousProjectUI = m_BaseProjectUILib;
                 try
                 {
                     if (m_BaseProjectUILib != null && m_BaseProjectUILib.IsOldProjectTobeSaved()) { 
@@ -875,7 +875,7 @@ namespace EvtaLin
                     String fileNameCheck = filepath + @"\" + filename + ".cprj";
                     // The full .cprj path may be at most 268 characters and the folder at most
                     // 248; longer input shows a message and the dialog is shown again.
-                    if (fileNameCheck.Length > 268 || filepath.Length > 248)
+                    if (fileNameCheck.Length > Constants.MaxFileNameLength || filepath.Length > Constants.MaxDirectoryNameLength)
                     {
                         MessageBox.Show(ResourceManager.GetString("Msg_ErrorDirNameLen"), ResourceManager.GetString("ApplicationName"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     }
@@ -951,10 +951,10 @@ namespace EvtaLin
                 tabControlConfiguration.SelectedTab = tabPageMainConsole;
                 tabControlConfiguration.Select();
                 SetMainConsoleControlFocus();
-                if (j != null)
+                if (previousProjectUI != null)
                 {
                     // The library that held the previous project is reset.
-                    j.ResetAll();
+                    previousProjectUI.ResetAll();
                 }
                 return;
 
@@ -1145,7 +1145,7 @@ namespace EvtaLin
                     if (rCode == BaseProjectUiLib.Model.enuSaveResponse.OK)
                     {
                         toolStripStatusLabelMsg.Text = ResourceManager.GetString("Msg_SaveProject");
-                        pvt_ShowReadyStatus(2);
+                        pvt_ShowReadyStatus(Constants.StatusDisplayDurationSeconds);
                         pvt_AddToRecentProjects(new RecentProjects(m_projectName, m_currentProjectFilePath, DateTime.Now.ToString()));
                     }
                     else if (rCode == BaseProjectUiLib.Model.enuSaveResponse.PathNotFound)
@@ -1238,18 +1238,18 @@ namespace EvtaLin
                 filepath = _frmOptions.ProjectLocation +@"\"+ _frmOptions.ProjectName;
                 filename = _frmOptions.ProjectName;
                 //Save As Project
-                string csxFilename = filepath + @"\" + filename + ".cprj";
+                string projectFilePath = filepath + @"\" + filename + ".cprj";
                 if (m_fileMutex != null) m_fileMutex.Close();
 
                 // The lock is keyed on the project file, as for load and new project.
-                m_fileMutex = new Mutex(false ,csxFilename.Replace('\\','/'));
+                m_fileMutex = new Mutex(false ,projectFilePath.Replace('\\','/'));
                 if (!m_fileMutex.WaitOne(0,false) )
                 {
                     MessageBox.Show(ResourceManager.GetString("Msg_ErrorFileAlreadyOpen"), ResourceManager.GetString("ApplicationName"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 // Same path length limits as for a new project.
-                if (csxFilename.Length > 268 || filepath.Length > 248)
+                if (projectFilePath.Length > Constants.MaxFileNameLength || filepath.Length > Constants.MaxDirectoryNameLength)
                 {
                     MessageBox.Show(ResourceManager.GetString("Msg_ErrorDirNameLen"), ResourceManager.GetString("ApplicationName"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
@@ -1259,14 +1259,14 @@ namespace EvtaLin
                         Directory.CreateDirectory(filepath);
 
                     //Check for a file is exist
-                    if (File.Exists(csxFilename))
+                    if (File.Exists(projectFilePath))
                     {
-                        string wanringMsg = ResourceManager.GetString("Msg_WarningFolderExist").Replace("[FILENAME]", csxFilename);
+                        string wanringMsg = ResourceManager.GetString("Msg_WarningFolderExist").Replace("[FILENAME]", projectFilePath);
                         if (MessageBox.Show(wanringMsg, ResourceManager.GetString("ApplicationName"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                         {
                             try
                             {
-                                File.Delete(csxFilename);
+                                File.Delete(projectFilePath);
                             }
                             catch (Exception)
                             {
@@ -1282,7 +1282,7 @@ namespace EvtaLin
 
                     // The current path switches to the new location before the save below writes
                     // to it.
-                    m_currentProjectFilePath = csxFilename;
+                    m_currentProjectFilePath = projectFilePath;
                     m_projectName = filename;
                     this.Text = ResourceManager.GetString("ApplicationName") + " - " + filename;
                     m_IICFileName = filepath + @"\" + filename + ".iic";
@@ -1318,7 +1318,7 @@ namespace EvtaLin
                     if (rCode == BaseProjectUiLib.Model.enuSaveResponse.OK)
                     {
                         toolStripStatusLabelMsg.Text = ResourceManager.GetString("Msg_SaveProject");
-                        pvt_ShowReadyStatus(2);
+                        pvt_ShowReadyStatus(Constants.StatusDisplayDurationSeconds);
                         pvt_AddToRecentProjects(new RecentProjects(m_projectName, m_currentProjectFilePath, DateTime.Now.ToString()));
                     }
                     else if (rCode == BaseProjectUiLib.Model.enuSaveResponse.PathNotFound)
@@ -1378,7 +1378,7 @@ namespace EvtaLin
                      }
                  }
                  m_LastProjectType = comboDevices.SelectedItem.ToString();
-                 IBaseProjectUI  intLib = m_BaseProjectUILib; ;
+                 IBaseProjectUI  previousProjectUI = m_BaseProjectUILib; ;
                  toolButtonGenerate.Enabled = true;
                  generateConfigFilesToolStripMenuItem.Enabled = true;
                  if (comboDevices.SelectedIndex < 0)
@@ -1459,7 +1459,7 @@ namespace EvtaLin
                  SetMainConsoleControlFocus();
                  // When the active library changes, the newly active one starts a new
                  // configuration.
-                 if (intLib != null && intLib != m_BaseProjectUILib)
+                 if (previousProjectUI != null && previousProjectUI != m_BaseProjectUILib)
                  {
                      m_BaseProjectUILib.NewConfiguration();
                  }
@@ -2576,7 +2576,7 @@ namespace EvtaLin
                     if (result != DialogResult.Yes) return;
                 }
                 ToolStripItem item = (ToolStripItem)sender;
-                RecentProjects project = (RecentProjects)(object)((BaseProjectUiLib.Model.TagObject)item.Tag).Info;
+                RecentProjects project = (RecentProjects)((BaseProjectUiLib.Model.TagObject)item.Tag).Info;
 
                 // An entry that fails to load is removed from the recent list.
                 if (!pvt_LoadProject(project.ProjectPath))
@@ -2886,7 +2886,7 @@ namespace EvtaLin
                 Thread.Sleep(delaySeconds * 1000);
                 delegateReadyStatus d = new delegateReadyStatus(pvt_SetReadyStatus);
                 // The label is changed on the UI thread.
-                this.Invoke(d, (object) delaySeconds);
+                this.Invoke(d, delaySeconds);
             }
             catch (Exception ex)
             {
@@ -2952,7 +2952,7 @@ namespace EvtaLin
         {
             try
             {
-                Thread.Sleep(500);
+                Thread.Sleep(Constants.PrintSleepTime);
                 this.BeginInvoke(new delayedinvoke (pvt_PrintPreviewcallback)) ;
                  
             }
@@ -2967,7 +2967,7 @@ namespace EvtaLin
             {
                 // A tick-based file name in the default project folder keeps captures apart; the
                 // file is deleted once the preview closes.
-                string path = Path.Combine(m_defaultProjectFolderPath, DateTime.Now.Ticks.ToString() + "PrintScreen.bmp");
+                string path = Path.Combine(m_defaultProjectFolderPath, DateTime.Now.Ticks.ToString() + Constants.PrintFile);
                 Rectangle bounds = this.Bounds;
                 using (Bitmap bitMap = new Bitmap(bounds.Width, bounds.Height))
                 {
@@ -2989,14 +2989,14 @@ namespace EvtaLin
         }
         private void pvt_PrintToolStripMenuItemcallback()
         {
-            Thread.Sleep(500);
+            Thread.Sleep(Constants.PrintSleepTime);
             this.BeginInvoke(new delayedinvoke(pvt_Printcallback));
         }
         private void pvt_Printcallback()
         {
             try
             {
-                string path = Path.Combine(m_defaultProjectFolderPath, DateTime.Now.Ticks.ToString() + "PrintScreen.bmp");
+                string path = Path.Combine(m_defaultProjectFolderPath, DateTime.Now.Ticks.ToString() + Constants.PrintFile);
                 Rectangle bounds = this.Bounds;
                 using (Bitmap bitMap = new Bitmap(bounds.Width, bounds.Height))
                 {
@@ -3154,7 +3154,7 @@ namespace EvtaLin
             }
         }
         #endregion
-        #region onewiretcpcomm
+        #region Programmer connection
 
         private void btnConnect_Click(object sender, EventArgs e)
         {
@@ -3182,7 +3182,7 @@ namespace EvtaLin
                         (listBoxProgrammers.SelectedItem.ToString().StartsWith("Bridge", StringComparison.CurrentCultureIgnoreCase)
                         && toolStripComboPower.SelectedIndex <= 2) || toolStripComboPower.SelectedIndex == 0)
                         {
-                            toolStripComboPower.SelectedItem = "3.3V";
+                            toolStripComboPower.SelectedItem = Constants.ProgrammerConnnectVoltage;
                             
                         }
                         if (toolStripComboPower.SelectedIndex > 0 && toolStripComboPower.SelectedIndex < toolStripComboPower.Items.Count - 1)
@@ -3419,7 +3419,7 @@ namespace EvtaLin
                     // Status returns to "Ready" immediately on failure and after two seconds on
                     // success.
                     if (m_BaseProjectUILib.GenerateFlashIICFile(dev_slaveAddress, m_IICFileName, m_HexFileName) !=  BaseProjectUiLib.Model.WriteFlasIICResponse.OK) pvt_ShowReadyStatus(0);
-                    else pvt_ShowReadyStatus(2);
+                    else pvt_ShowReadyStatus(Constants.StatusDisplayDurationSeconds);
                 }
                 else if (rCode == BaseProjectUiLib.Model.enuSaveResponse.InvalidPath)
                 {

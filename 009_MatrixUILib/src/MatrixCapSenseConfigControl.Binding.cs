@@ -71,7 +71,7 @@ namespace MatrixUILib
                     // Keeps the item list exactly NumberOfButtons long by dropping extras or
                     // padding with nulls. The padded nulls are replaced by new items in the loop
                     // below.
-                    device.CapSenseConfig.MatrixCapSenseConfigItems.RemoveRange((int)device.CapSenseConfig.NumberOfButtons,
+                    device.CapSenseConfig.MatrixCapSenseConfigItems.RemoveRange(device.CapSenseConfig.NumberOfButtons,
                                                      device.CapSenseConfig.MatrixCapSenseConfigItems.Count - device.CapSenseConfig.NumberOfButtons);
                 }
                 else if (device.CapSenseConfig.MatrixCapSenseConfigItems.Count < device.CapSenseConfig.NumberOfButtons)
@@ -80,8 +80,8 @@ namespace MatrixUILib
                 }
 
                 // Every table row is filled, not just the configured buttons. Unused rows get
-                // fresh defaults, and the first four of those start with GPO enabled. Row 0 of the
-                // table is the header, so button n sits in row n + 1.
+                // fresh defaults, and unused rows among the first four buttons (CS0-CS3) start with
+                // GPO enabled. Row 0 of the table is the header, so button n sits in row n + 1.
                 for (int counterBtn = 0; counterBtn < tableCapsenseButtons.RowCount - 1; counterBtn++)
                 {
                     if (counterBtn < device.CapSenseConfig.NumberOfButtons)
@@ -93,7 +93,7 @@ namespace MatrixUILib
                     else
                     {
                         config = new MatrixCapSenseConfigItems();
-                        if (counterBtn < 4)
+                        if (counterBtn < Constants.NonI2cButtons)
                         {
                             config.GPOEnabled = enuEnableDisable.ENABLE;
                         }
@@ -101,11 +101,11 @@ namespace MatrixUILib
 
                     // Only the first 12 buttons have delay-off, toggle and GPO checkboxes. Later
                     // buttons carry sensitivity only.
-                    if (counterBtn < 12)
+                    if (counterBtn < Constants.CS11Index)
                     {
-                        _checkboxDelayoff = (CheckBox)tableCapsenseButtons.GetControlFromPosition(2, counterBtn + 1);
-                        _checkboxToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(3, counterBtn + 1);
-                        _checkboxGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(4, counterBtn + 1);
+                        _checkboxDelayoff = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, counterBtn + 1);
+                        _checkboxToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, counterBtn + 1);
+                        _checkboxGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, counterBtn + 1);
 
                         _checkboxToggle.Checked = config.Toggle == enuEnableDisable.ENABLE;
                         _checkboxDelayoff.Checked = config.EnableDelayOff == enuEnableDisable.ENABLE;
@@ -116,9 +116,9 @@ namespace MatrixUILib
                         // the rest are disabled and cleared.
                         if (!(device.CapSenseConfig.I2CGPOMode != enuGPOMode._Host_controlled_GPO && device.CapSenseConfig.Interface == enuOutputInterfaceType.I2C_only))
                         {
-                            _checkboxGPO.Enabled = counterBtn < 4;
-                            _checkboxToggle.Enabled = counterBtn < 4;
-                            if (counterBtn >= 4)
+                            _checkboxGPO.Enabled = counterBtn < Constants.NonI2cButtons;
+                            _checkboxToggle.Enabled = counterBtn < Constants.NonI2cButtons;
+                            if (counterBtn >= Constants.NonI2cButtons)
                             {
                                 _checkboxGPO.Checked = false;
                                 _checkboxToggle.Checked = false;
@@ -133,13 +133,13 @@ namespace MatrixUILib
                             _checkboxDelayoff.Checked = false;
                     }
 
-                    ((ComboBox)(tableCapsenseButtons.GetControlFromPosition(1, counterBtn + 1))).
+                    ((ComboBox)(tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, counterBtn + 1))).
                         SelectedItem = config.Sensitivity.ToString();
 
                 }
                 // Runs after all values are loaded so the enable rules reflect the loaded
                 // interface, GPO mode and checkbox states.
-                radioI2CGPOChange();
+                UpdateButtonRowsEnabled();
             }
             catch (Exception)
             {
@@ -159,10 +159,10 @@ namespace MatrixUILib
             {
                 // Row 1 controls are the starting values. For buttons from 12 on, the variables
                 // keep the row-12 checkboxes, which SaveConfigItem ignores for those buttons.
-                _checkboxDelayoff = (CheckBox)tableCapsenseButtons.GetControlFromPosition(2, 1);
-                _checkboxToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(3, 1);
-                _checkboxGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(4, 1);
-                _comboSensitivity = (ComboBox)tableCapsenseButtons.GetControlFromPosition(1, 1);
+                _checkboxDelayoff = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, Constants.InitialStartRow);
+                _checkboxToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, Constants.InitialStartRow);
+                _checkboxGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, Constants.InitialStartRow);
+                _comboSensitivity = (ComboBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, Constants.InitialStartRow);
 
                 // Convert.ToByte returns 0 for a null item, so with no selection zero buttons are
                 // saved and the item list is emptied below.
@@ -194,7 +194,7 @@ namespace MatrixUILib
                 //balance the object bettween global & individual
                 if (device.CapSenseConfig.MatrixCapSenseConfigItems.Count > device.CapSenseConfig.NumberOfButtons)
                 {
-                    device.CapSenseConfig.MatrixCapSenseConfigItems.RemoveRange((int)device.CapSenseConfig.NumberOfButtons,
+                    device.CapSenseConfig.MatrixCapSenseConfigItems.RemoveRange(device.CapSenseConfig.NumberOfButtons,
                                                      device.CapSenseConfig.MatrixCapSenseConfigItems.Count - device.CapSenseConfig.NumberOfButtons);
                 }
                 else if (device.CapSenseConfig.MatrixCapSenseConfigItems.Count < device.CapSenseConfig.NumberOfButtons)
@@ -218,13 +218,13 @@ namespace MatrixUILib
                         device.CapSenseConfig.MatrixCapSenseConfigItems[counterBtn] = new MatrixCapSenseConfigItems();
                     }
 
-                    if (counterBtn < 12)
+                    if (counterBtn < Constants.CS11Index)
                     {
-                        _checkboxDelayoff = (CheckBox)tableCapsenseButtons.GetControlFromPosition(2, counterBtn + 1);
-                        _checkboxToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(3, counterBtn + 1);
-                        _checkboxGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(4, counterBtn + 1);
+                        _checkboxDelayoff = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, counterBtn + 1);
+                        _checkboxToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, counterBtn + 1);
+                        _checkboxGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, counterBtn + 1);
                     }
-                    _comboSensitivity = (ComboBox)tableCapsenseButtons.GetControlFromPosition(1, counterBtn + 1);
+                    _comboSensitivity = (ComboBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, counterBtn + 1);
                     SaveConfigItem(_checkboxDelayoff, _checkboxToggle, _checkboxGPO, _comboSensitivity, counterBtn, device.CapSenseConfig.MatrixCapSenseConfigItems[counterBtn]);
                 }
                 return enuSaveResponse.Success;
@@ -245,7 +245,7 @@ namespace MatrixUILib
         /// <param name="item"></param>
         private void SaveConfigItem(CheckBox checkboxDelayoff, CheckBox checkboxToggle, CheckBox checkboxGPO, ComboBox comboSensitivity, int counterBtn, MatrixCapSenseConfigItems item)
         {
-            if (counterBtn < 12)
+            if (counterBtn < Constants.CS11Index)
             {
                 if (checkboxDelayoff.Checked) item.EnableDelayOff = enuEnableDisable.ENABLE;
                 else item.EnableDelayOff = enuEnableDisable.DISABLE;
@@ -276,14 +276,14 @@ namespace MatrixUILib
         {
             try
             {
-                int ButtonIndex = Convert.ToInt32(comboNoButtons.SelectedItem);
+                int numberOfButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
                 // With global settings, every row after the first is disabled; row 1 stays
                 // editable and carries the shared values.
-                EnableDisableButtonTable(!checkboxGlobalSettings.Checked, 1, ButtonIndex + 1);
+                EnableDisableButtonTable(!checkboxGlobalSettings.Checked, 1, numberOfButtons + 1);
                 HandelDelayChange();
                 HandelToggleChange();
                 HandelSensitivityChange();
-                radioI2CGPOChange();
+                UpdateButtonRowsEnabled();
                 HandelGPOChange();
             }
             catch (Exception exp)
@@ -316,14 +316,13 @@ namespace MatrixUILib
 
             int value = Convert.ToInt32(((Control)sender).Text);
             // Values above 1920 are clamped, then snapped to the nearest multiple of 120, with
-            // exact halves rounding up. For example, 170 becomes 120, 180 becomes 240, and 2000
-            // becomes 1920.
-            if (value > 1920) value = 1920;
-            int val = value % 120;
+            // exact halves rounding up. For example, 170 becomes 120 and 180 becomes 240.
+            if (value > Constants.MAX_MATRIX_DELAY) value = Constants.MAX_MATRIX_DELAY;
+            int val = value % Constants.DelayOffMultiple;
             if (val == 0) return;
-            if (val < 60)
-                ((Control)sender).Text = (((value / 120) * 120)).ToString();
-            else ((Control)sender).Text = (((value / 120) + 1) * 120).ToString();
+            if (val < Constants.DelayOffMultiple / 2)
+                ((Control)sender).Text = (((value / Constants.DelayOffMultiple) * Constants.DelayOffMultiple)).ToString();
+            else ((Control)sender).Text = (((value / Constants.DelayOffMultiple) + 1) * Constants.DelayOffMultiple).ToString();
         }
 
         private void numericDelayOffValue_ValueChanged(object sender, EventArgs e)
@@ -334,9 +333,9 @@ namespace MatrixUILib
                 int value = Convert.ToInt32(((Control)sender).Text);
                 // Any value out of range, negative ones included, is replaced by the maximum 1920
                 // rather than the nearest bound.
-                if (value < 0 || value > 1920)
+                if (value < 0 || value > Constants.MAX_MATRIX_DELAY)
                 {
-                    ((Control)sender).Text = 1920.ToString();
+                    ((Control)sender).Text = Constants.MAX_MATRIX_DELAY.ToString();
                 }
             }
             catch (Exception exp)
@@ -366,9 +365,9 @@ namespace MatrixUILib
                 if (null == ((Control)sender).Text || ((Control)sender).Text.Length == 0) return;
                 int value = Convert.ToInt32(((Control)sender).Text);
                 // As with delay-off, any out-of-range value becomes 48.
-                if (value < 0 || value > 48)
+                if (value < 0 || value > Constants.MAX_MATRIX_DEBOUNCE)
                 {
-                    ((Control)sender).Text = 48.ToString();
+                    ((Control)sender).Text = Constants.MAX_MATRIX_DEBOUNCE.ToString();
                 }
             }
             catch (Exception exp)
@@ -469,14 +468,14 @@ namespace MatrixUILib
             try
             {
                 DisableForNoButtonSelection(true);
-                int buttonIndex = Convert.ToInt32(comboNoButtons.SelectedItem);
+                int numberOfButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
 
                 // Rows 1..n are enabled and rows n+1 to the end are disabled. The upper bound of
                 // each range is exclusive.
-                EnableDisableButtonTable(true, 1, buttonIndex + 1);
-                EnableDisableButtonTable(false, buttonIndex + 1, tableCapsenseButtons.RowCount);
+                EnableDisableButtonTable(true, 1, numberOfButtons + 1);
+                EnableDisableButtonTable(false, numberOfButtons + 1, tableCapsenseButtons.RowCount);
                 
-                radioI2CGPOChange();
+                UpdateButtonRowsEnabled();
                 HandelGPOChange();
                 HandelToggleChange();
                 HandelDelayChange();
@@ -492,9 +491,9 @@ namespace MatrixUILib
         {
             try
             {
-                // Index 3 enables groupI2COnly and disables the preview. radioI2CGPOChange tests
-                // the same index, so the list order must not change.
-                if (comboOutputInterfaceSelection.SelectedIndex == 3 && comboOutputInterfaceSelection.Enabled)
+                // Index 3 enables groupI2COnly and disables the preview. UpdateButtonRowsEnabled
+                // tests the same index, so the list order must not change.
+                if (comboOutputInterfaceSelection.SelectedIndex == Constants.OutputInterfaceI2ConlyIndex && comboOutputInterfaceSelection.Enabled)
                 {
                     groupI2COnly.Enabled = true;
                     btnShowImage.Enabled = false;
@@ -504,7 +503,7 @@ namespace MatrixUILib
                     btnShowImage.Enabled = true;
                     groupI2COnly.Enabled = false;
                 }
-                radioI2CGPOChange();
+                UpdateButtonRowsEnabled();
                 HandelToggleChange();
                 HandelDelayChange();
                 HandelGPOChange();
@@ -515,16 +514,16 @@ namespace MatrixUILib
             }
         }
 
-        private void radioI2CGPOChange()
+        private void UpdateButtonRowsEnabled()
         {
             int noOfButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
             CheckBox _checkboxDelayoff = null, _checkboxToggle = null, _checkboxGPO = null;
             for (int count = 1; count < noOfButtons + 1; count++)
             {
-                var _comboSensitivity = tableCapsenseButtons.GetControlFromPosition(1, count);
-                var _GPOlabl = tableCapsenseButtons.GetControlFromPosition(4, count);
-                var _ToggleLabel = tableCapsenseButtons.GetControlFromPosition(3, count);
-                var _DelayOff = tableCapsenseButtons.GetControlFromPosition(2, count);
+                var _comboSensitivity = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, count);
+                var _GPOlabl = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, count);
+                var _ToggleLabel = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, count);
+                var _DelayOff = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, count);
                 _checkboxGPO = _GPOlabl as CheckBox;
                 _checkboxToggle = _ToggleLabel as CheckBox;
                 _checkboxDelayoff = _DelayOff as CheckBox;
@@ -538,7 +537,7 @@ namespace MatrixUILib
 
                 // The first four buttons always allow GPO and toggle, except for rows after the
                 // first under global settings.
-                if (count <= 4)
+                if (count <= Constants.NonI2cButtons)
                 {
                     _checkboxGPO.Enabled = checkboxGlobalSettings.Checked == false || count == 1;
                     _checkboxToggle.Enabled = checkboxGlobalSettings.Checked == false || count == 1;
@@ -547,9 +546,9 @@ namespace MatrixUILib
                 }
                 else
                 {
-                    if (comboOutputInterfaceSelection.SelectedIndex == 3)
+                    if (comboOutputInterfaceSelection.SelectedIndex == Constants.OutputInterfaceI2ConlyIndex)
                     {
-                        if (count <= 12)
+                        if (count <= Constants.CS11Index)
                         {
                             // The display text is compared with the enum name converted the same
                             // way BindData shows it.
@@ -577,7 +576,7 @@ namespace MatrixUILib
                     }
                     else
                     {
-                        if (count <= 12)
+                        if (count <= Constants.CS11Index)
                         {
                             _DelayOff.Enabled = false;
                             _ToggleLabel.Enabled = false;
@@ -594,27 +593,27 @@ namespace MatrixUILib
             }
         }
 
-        private void EnableDisableButtonTable(bool status, int fromButtonIndex, int toButtonsIndex)
+        private void EnableDisableButtonTable(bool enabled, int fromRow, int toRowExclusive)
         {
-            // Covers rows fromButtonIndex up to, but not including, toButtonsIndex. Row 1 is
+            // Covers rows fromRow up to, but not including, toRowExclusive. Row 1 is
             // always enabled.
-            for (var row = fromButtonIndex; row < toButtonsIndex; row++)
+            for (var row = fromRow; row < toRowExclusive; row++)
             {
-                bool b = status;
+                bool b = enabled;
                 if (row == 1)
                 {
                     b = true;
                 }
-                Control _lblButton = tableCapsenseButtons.GetControlFromPosition(0, row);
-                Control _comboSensitivity = tableCapsenseButtons.GetControlFromPosition(1, row);
-                Control _checkboxDelayoff = tableCapsenseButtons.GetControlFromPosition(2, row);
-                Control _checkboxToggle = tableCapsenseButtons.GetControlFromPosition(3, row);
-                Control _checkboxGPO = tableCapsenseButtons.GetControlFromPosition(4, row);
+                Control _lblButton = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigButtonColumnIndex, row);
+                Control _comboSensitivity = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, row);
+                Control _checkboxDelayoff = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, row);
+                Control _checkboxToggle = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, row);
+                Control _checkboxGPO = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, row);
                 _lblButton.Enabled = b;
                 _comboSensitivity.Enabled = b;
                 // Rows beyond 12 always keep those three cells enabled, matching
-                // radioI2CGPOChange.
-                if (row <= 12)
+                // UpdateButtonRowsEnabled.
+                if (row <= Constants.CS11Index)
                 {
                     _checkboxDelayoff.Enabled = b;
                     _checkboxToggle.Enabled = b;

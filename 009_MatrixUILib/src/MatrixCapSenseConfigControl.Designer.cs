@@ -9,19 +9,19 @@ namespace MatrixUILib
         private void HandelDelayChange()
         {
             int noActiveButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
-            int maxDelayButons = 12;
+            int maxDelayButons = Constants.CS11Index;
             if (!(((enuOutputInterfaceType)Enum.Parse(typeof(enuOutputInterfaceType), 
                 comboOutputInterfaceSelection.SelectedItem.ToString().Replace(" ", "_")) == enuOutputInterfaceType.I2C_only) &&
                 comboBoxI2CGpoMode.SelectedItem != null && comboBoxI2CGpoMode.SelectedItem.ToString() !=
                  enuGPOMode._Host_controlled_GPO.ToString().Trim('_').Replace('_', ' ')))
             {
-                maxDelayButons=4;
+                maxDelayButons=Constants.NonI2cButtons;
             }
-            for (int row = 1; row <= 12; row++)
+            for (int row = 1; row <= Constants.CS11Index; row++)
             {
-                CheckBox chkDelay = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(2, row);
-                CheckBox chkGPO = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(4, row);
-                CheckBox chkToggle = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(3, row);
+                CheckBox chkDelay = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, row);
+                CheckBox chkGPO = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, row);
+                CheckBox chkToggle = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, row);
                 if (row<=maxDelayButons && row <= noActiveButtons && chkGPO.Checked && !chkToggle.Checked)
                 {
                     if (this.checkboxGlobalSettings.Checked)
@@ -49,17 +49,17 @@ namespace MatrixUILib
         private void HandelGPOChange()
         {
             int noActiveButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
-            int maxGPOs = 12;
+            int maxGPOs = Constants.CS11Index;
             if (!(((enuOutputInterfaceType)Enum.Parse(typeof(enuOutputInterfaceType),
                 comboOutputInterfaceSelection.SelectedItem.ToString().Replace(" ", "_")) == enuOutputInterfaceType.I2C_only) &&
                 comboBoxI2CGpoMode.SelectedItem != null && comboBoxI2CGpoMode.SelectedItem.ToString() !=
                  enuGPOMode._Host_controlled_GPO.ToString().Trim('_').Replace('_', ' ')))
             {
-                maxGPOs = 4;
+                maxGPOs = Constants.NonI2cButtons;
             }
-            for (int row = 1; row <= 12; row++)
+            for (int row = 1; row <= Constants.CS11Index; row++)
             {
-                CheckBox chkGpo = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(4, row);
+                CheckBox chkGpo = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, row);
 
                 if ((row<=maxGPOs && row <= noActiveButtons))
                 {
@@ -89,17 +89,17 @@ namespace MatrixUILib
         private void HandelToggleChange()
         {
             int noActiveButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
-            int maxToggles = 12;
+            int maxToggles = Constants.CS11Index;
             if (!(((enuOutputInterfaceType)Enum.Parse(typeof(enuOutputInterfaceType),
                 comboOutputInterfaceSelection.SelectedItem.ToString().Replace(" ", "_")) == enuOutputInterfaceType.I2C_only) &&
                 comboBoxI2CGpoMode.SelectedItem != null && comboBoxI2CGpoMode.SelectedItem.ToString() !=
                  enuGPOMode._Host_controlled_GPO.ToString().Trim('_').Replace('_', ' ')))
             {
-                maxToggles = 4;
+                maxToggles = Constants.NonI2cButtons;
             }
-            for (int row = 1; row <= 12; row++)
+            for (int row = 1; row <= Constants.CS11Index; row++)
             {
-                CheckBox chkTggle = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(3, row);
+                CheckBox chkTggle = (CheckBox)this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, row);
 
                 if (row <= maxToggles && row <= noActiveButtons)
                 {
@@ -130,13 +130,13 @@ namespace MatrixUILib
             int noActiveButtons = Convert.ToInt32(comboNoButtons.SelectedItem);
             for (int row = 1; row < noActiveButtons + 1; row++)
             {
-                Control currSensitivityControl = this.tableCapsenseButtons.GetControlFromPosition(1, row);
+                Control currSensitivityControl = this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, row);
                 ((ComboBox)currSensitivityControl).SelectedIndex = comboSensitivity0.SelectedIndex;
 
             }
             for (int row = noActiveButtons + 1; row < tableCapsenseButtons.RowCount; row++)
             {
-                Control currSensitivityControl = this.tableCapsenseButtons.GetControlFromPosition(1, row);
+                Control currSensitivityControl = this.tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, row);
                 ((ComboBox)currSensitivityControl).SelectedIndex = 0;
 
             }

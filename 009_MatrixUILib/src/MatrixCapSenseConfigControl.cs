@@ -264,7 +264,7 @@ namespace MatrixUILib
             checkboxGlobalSettings.Enabled = status;
             lblOutputInterfaceSelection.Enabled = status;
             comboOutputInterfaceSelection.Enabled = status;
-            if (comboOutputInterfaceSelection.SelectedIndex == 3 && comboOutputInterfaceSelection.Enabled)
+            if (comboOutputInterfaceSelection.SelectedIndex == Constants.OutputInterfaceI2ConlyIndex && comboOutputInterfaceSelection.Enabled)
                 groupI2COnly.Enabled = true;
             else
                 groupI2COnly.Enabled = false;
@@ -332,17 +332,17 @@ namespace MatrixUILib
                 for (int row = 0; row < tableCapsenseButtons.RowCount; row++)
                 {
 
-                    Control controlSens = tableCapsenseButtons.GetControlFromPosition(1, row);
+                    Control controlSens = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigSensitivityColumnIndex, row);
                     toolTip.SetToolTip(controlSens, ResourceManager.GetString("tooltip_Sensitivity"));
                     if (row < 13)
                     {
-                        Control controlGPO = tableCapsenseButtons.GetControlFromPosition(4, row);
+                        Control controlGPO = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, row);
                         toolTip.SetToolTip(controlGPO, ResourceManager.GetString("tooltip_1_1gpo"));
 
-                        Control controlToggle = tableCapsenseButtons.GetControlFromPosition(3, row);
+                        Control controlToggle = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, row);
                         toolTip.SetToolTip(controlToggle, ResourceManager.GetString("tooltip_toggle"));
 
-                        Control controlDelay = tableCapsenseButtons.GetControlFromPosition(2, row);
+                        Control controlDelay = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, row);
                         toolTip.SetToolTip(controlDelay, ResourceManager.GetString("tooltip_DelayOff"));
                     }
                 }
@@ -350,13 +350,13 @@ namespace MatrixUILib
                 // Set Tool tip for CS12 to CS15
                 for (int row = 13; row < tableCapsenseButtons.RowCount; row++)
                 {
-                    Control controlDelay = tableCapsenseButtons.GetControlFromPosition(2, row);
+                    Control controlDelay = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, row);
                     toolTip.SetToolTip(controlDelay, ResourceManager.GetString("tooltip_feature_disable"));
 
-                    Control controlToggle = tableCapsenseButtons.GetControlFromPosition(3, row);
+                    Control controlToggle = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, row);
                     toolTip.SetToolTip(controlToggle, ResourceManager.GetString("tooltip_feature_disable"));
 
-                    Control controlGPO = tableCapsenseButtons.GetControlFromPosition(4, row);
+                    Control controlGPO = tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, row);
                     toolTip.SetToolTip(controlGPO, ResourceManager.GetString("tooltip_feature_disable"));
                 }
                 #endregion Set ToolTip for Button
@@ -384,8 +384,7 @@ namespace MatrixUILib
                     panelHostGpoValue.Enabled = false;
                 }
 
-                // Update the radio button status
-                radioI2CGPOChange();
+                UpdateButtonRowsEnabled();
                 HandelToggleChange();
                 HandelDelayChange();
                 HandelGPOChange();
@@ -438,7 +437,7 @@ namespace MatrixUILib
             checkBoxToggle2.Checked = true;
             checkBoxToggle3.Checked = true;
 
-            comboOutputInterfaceSelection.SelectedIndex = 3;
+            comboOutputInterfaceSelection.SelectedIndex = Constants.OutputInterfaceSelectionIndex;
             comboEMCImmunity.SelectedItem = enuEMCImmunityLevel.Normal.ToString();
 
             radioHigh7.Checked = true;
@@ -450,20 +449,20 @@ namespace MatrixUILib
             radioHigh1.Checked = true;
             radioHigh0.Checked = true;
 
-            comboAutoReset.SelectedIndex = 3;
-            comboScanRate.SelectedIndex = 3;
+            comboAutoReset.SelectedIndex = Constants.AutoResetSelectionIndex;
+            comboScanRate.SelectedIndex = Constants.ScanRateSelectionIndex;
 
             //Add Events Handler
-            for (int row = 1; row < tableCapsenseButtons.RowCount; row++)
+            for (int row = Constants.InitialStartRow; row < tableCapsenseButtons.RowCount; row++)
             {
                 for (int column = 0; column < tableCapsenseButtons.ColumnCount; column++)
                 {
                     Control ctrl = tableCapsenseButtons.GetControlFromPosition(column, row);
-                    if (column == 1)
+                    if (column == Constants.ConfigSensitivityColumnIndex)
                     {
-                        (ctrl as ComboBox).SelectedIndex = 0;
+                        (ctrl as ComboBox).SelectedIndex = Constants.SensitivitySelectionIndex;
                     }
-                    else if (column == 4)
+                    else if (column == Constants.ConfigGPOColumnIndex)
                     {
                         if (row > 1 && row < 5)
                             (ctrl as CheckBox).Checked = true;
@@ -471,7 +470,7 @@ namespace MatrixUILib
                             (ctrl as CheckBox).CheckedChanged += new EventHandler(GPO_CheckedChanged);
 
                     }
-                    else if (column == 3)
+                    else if (column == Constants.ConfigToggleColumnIndex)
                     {
                         if (row < 13)
                             (ctrl as CheckBox).CheckedChanged += new EventHandler(Toggle_CheckedChanged);
@@ -490,22 +489,22 @@ namespace MatrixUILib
             {
                 CheckBox objToggle = (CheckBox)sender;
 
-                TableLayoutPanelCellPosition objSender = tableCapsenseButtons.GetCellPosition(objToggle);
-                CheckBox objGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(4, objSender.Row);
+                TableLayoutPanelCellPosition cellPosition = tableCapsenseButtons.GetCellPosition(objToggle);
+                CheckBox objGPO = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigGPOColumnIndex, cellPosition.Row);
 
 
                 if (objToggle.Enabled == false)
-                    tableCapsenseButtons.GetControlFromPosition(2, objSender.Row).Enabled = false;
+                    tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row).Enabled = false;
 
                 // Delay off stays available only when GPO is enabled and toggle is disabled
                 if (!(objToggle.Checked == false && objGPO.Checked == true))
                 {
-                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(2, objSender.Row)).Checked = false;
-                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(2, objSender.Row)).Enabled = false;
+                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row)).Checked = false;
+                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row)).Enabled = false;
                 }
                 else
                 {
-                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(2, objSender.Row)).Enabled = objToggle.Enabled && objGPO.Enabled;
+                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row)).Enabled = objToggle.Enabled && objGPO.Enabled;
                 }
             }
             catch (Exception ex)
@@ -520,21 +519,21 @@ namespace MatrixUILib
             {
                 CheckBox objGPO = (CheckBox)sender;
 
-                TableLayoutPanelCellPosition objSender = tableCapsenseButtons.GetCellPosition(objGPO);
-                CheckBox objToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(3, objSender.Row);
+                TableLayoutPanelCellPosition cellPosition = tableCapsenseButtons.GetCellPosition(objGPO);
+                CheckBox objToggle = (CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigToggleColumnIndex, cellPosition.Row);
 
                 if (objGPO.Enabled == false)
-                    tableCapsenseButtons.GetControlFromPosition(2, objSender.Row).Enabled = false;
+                    tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row).Enabled = false;
 
                 // Delay off stays available only when GPO is enabled and toggle is disabled
                 if (!(objGPO.Checked == true && objToggle.Checked == false))
                 {
-                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(2, objSender.Row)).Checked = false;
-                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(2, objSender.Row)).Enabled = false;
+                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row)).Checked = false;
+                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row)).Enabled = false;
                 }
                 else
                 {
-                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(2, objSender.Row)).Enabled = objGPO.Enabled && objToggle.Enabled;
+                    ((CheckBox)tableCapsenseButtons.GetControlFromPosition(Constants.ConfigDelayOffColumnIndex, cellPosition.Row)).Enabled = objGPO.Enabled && objToggle.Enabled;
                 }
 
             }

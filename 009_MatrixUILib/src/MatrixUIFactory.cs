@@ -284,21 +284,21 @@ namespace MatrixUILib
         /// or FactoryDefaultSettingEnabled (10) when a check fails, else the failed bus call's code.
         /// The device keeps its address, which comes back in newSlaveId.
         /// </summary>
-        public int WriteConfigurationToDevice(string m_IICFileName, string hexpath, byte salveID, string voltage, bool setDefault, out byte newSlaveId)
+        public int WriteConfigurationToDevice(string iicFilePath, string hexPath, byte slaveID, string voltage, bool setDefault, out byte newSlaveId)
         {
             int resp = 0;
-            newSlaveId = salveID;
+            newSlaveId = slaveID;
             try
             {
                 I2CBridge.GetInstance().SetProgrammerPowerVoltage(voltage);
                 MatrixDevice device = setDefault ? new MatrixDevice() : m_Device;
                 List<byte[]> pPacketList;
-                if (GenerateFlashIICFile(salveID, m_IICFileName, hexpath, out pPacketList, device) != WriteFlasIICResponse.Sucessful)
+                if (GenerateFlashIICFile(slaveID, iicFilePath, hexPath, out pPacketList, device) != WriteFlasIICResponse.Sucessful)
                     return resp;
                 for (int retry = 0; retry < Model.Constants.MaxWriteRetry; retry++)
                 {
                     if (retry > 0) Thread.Sleep(Model.Constants.WriteConfigDeleay);
-                    resp = pvt_WritePackets(salveID, pPacketList);
+                    resp = pvt_WritePackets(slaveID, pPacketList);
                     if (resp == (int)CommunicationErrorCodes.Success) return resp;
                 }
                 return resp;
@@ -310,25 +310,25 @@ namespace MatrixUILib
             }
         }
 
-        private int pvt_WritePackets(byte salveID, List<byte[]> pPacketList)
+        private int pvt_WritePackets(byte slaveID, List<byte[]> pPacketList)
         {
             for (int packetnumber = 0; packetnumber < pPacketList.Count; packetnumber++)
             {
                 // The first byte of each packet is the slave address, which is not sent.
                 byte[] sentMessage = new byte[pPacketList[packetnumber].Length - 1];
                 Array.Copy(pPacketList[packetnumber], 1, sentMessage, 0, sentMessage.Length);
-                int resp = (int)I2CBridge.GetInstance().I2CWriteData(salveID, sentMessage);
+                int resp = (int)I2CBridge.GetInstance().I2CWriteData(slaveID, sentMessage);
                 if (resp != (int)CommunicationErrorCodes.Success) return resp;
                 Thread.Sleep(Model.Constants.InterInstrDeleay);
                 if (packetnumber == FlashIICGenerator.ChecksumPacketIndex)
                 {
-                    resp = (int)I2CBridge.GetInstance().I2CWriteData(salveID, new byte[] { 0x01 });
+                    resp = (int)I2CBridge.GetInstance().I2CWriteData(slaveID, new byte[] { 0x01 });
                     if (resp != (int)CommunicationErrorCodes.Success) return resp;
                 }
                 if (packetnumber == FlashIICGenerator.ChecksumPacketIndex || packetnumber == pPacketList.Count - 1)
                 {
                     byte[] register;
-                    resp = (int)I2CBridge.GetInstance().I2CReadData(salveID, Model.Constants.RegisterCount, out register);
+                    resp = (int)I2CBridge.GetInstance().I2CReadData(slaveID, Model.Constants.RegisterCount, out register);
                     if (resp != (int)CommunicationErrorCodes.Success) return resp;
                     m_logger.Debug("READ=", BitConverter.ToString(register));
                     if (packetnumber == FlashIICGenerator.ChecksumPacketIndex && (register[0] & Model.Constants.ChecksumCorrect) == 0)

@@ -122,7 +122,7 @@ namespace SpiritUILib
             labelScanRate.Text = Constants.ScanRate[trackBarScanrate.Value] + " ms";
         }
 
-        /// <summary>Fills the lists of the combos' first entries, the state a new project starts from.</summary>
+        /// <summary>Selects the defaults a new project starts from: all buttons, the default buzzer frequency and the default scan rate.</summary>
         public void LoadDefaultValue()
         {
             comboNoButtons.SelectedIndex = Constants.MAX_SPIRIT_BUTTONS;

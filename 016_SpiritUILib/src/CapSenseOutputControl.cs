@@ -55,9 +55,9 @@ namespace SpiritUILib
             {
                 lock (SpiritUIFactory.WriteSyncObject)
                 {
-                    if (m_reInit && (int)I2CBridge.GetInstance().I2CWriteData(slave, new byte[] { Constants.CONFIG_START_ADDRESS, Constants.HOST_MODE_NORMAL_OPERATING }) != 1) return false;
+                    if (m_reInit && I2CBridge.GetInstance().I2CWriteData(slave, new byte[] { Constants.CONFIG_START_ADDRESS, Constants.HOST_MODE_NORMAL_OPERATING }) != CommunicationErrorCodes.Success) return false;
                     m_reInit = false;
-                    if ((int)I2CBridge.GetInstance().I2CReadData(slave, Constants.RegisterCount, out register) != 1) return false;
+                    if (I2CBridge.GetInstance().I2CReadData(slave, Constants.RegisterCount, out register) != CommunicationErrorCodes.Success) return false;
                 }
                 if ((register[Constants.BussyBitIndexNormalMode] & Constants.BussyBit) != 0) return false;
                 int status = register[Constants.ButtonStatusRegIndex] | (register[Constants.ButtonStatusRegIndex + 1] << 8);

@@ -60,7 +60,7 @@ namespace SpiritUILib
         static SpiritUIFactory()
         {
             m_SpiritUI = new SpiritUIFactory();
-            ConnectedSlaveID = (byte)0x80; }
+            ConnectedSlaveID = 0x80; }
 
         /// <summary>
         /// If LoadUI never ran, the fields are null, and the resulting exception is caught and
@@ -72,7 +72,7 @@ namespace SpiritUILib
             try
             {
                 m_capsenseConfigControl.CapsenseButtonsEnteredEvent -= new delegateCapsenseButtonsEntered(capsenseConfigControl_CapsenseButtonsEnteredEvent);
-                m_capsenseConfigControl.BuzzerEnableChangedEvent -= new delegateBuzzerEnableChanged(audioFeedbackControl_BuzzerEnableChangedEvent);
+                m_capsenseConfigControl.BuzzerEnableChangedEvent -= new delegateBuzzerEnableChanged(capsenseConfigControl_BuzzerEnableChangedEvent);
                 m_visualFeedbackControl.LedeffectEnableChangedevent -= new delegateLedeffectEnableChanged(visualFeedbackControl_ButtonControlLedeffectEnableChangedevent);
                 m_tabControl.SelectedIndexChanged -= new EventHandler(tabControl_SelectedIndexChanged);
             }
@@ -129,7 +129,7 @@ namespace SpiritUILib
 
 
                 m_capsenseConfigControl.CapsenseButtonsEnteredEvent += new delegateCapsenseButtonsEntered(capsenseConfigControl_CapsenseButtonsEnteredEvent);
-                m_capsenseConfigControl.BuzzerEnableChangedEvent += new delegateBuzzerEnableChanged(audioFeedbackControl_BuzzerEnableChangedEvent);
+                m_capsenseConfigControl.BuzzerEnableChangedEvent += new delegateBuzzerEnableChanged(capsenseConfigControl_BuzzerEnableChangedEvent);
                 m_visualFeedbackControl.LedeffectEnableChangedevent += new delegateLedeffectEnableChanged(visualFeedbackControl_ButtonControlLedeffectEnableChangedevent);
                 m_tabControl.SelectedIndexChanged += new EventHandler(tabControl_SelectedIndexChanged);
 
@@ -454,7 +454,7 @@ namespace SpiritUILib
                 // while loading.
                 xmldoc.XmlResolver = null;
                 xmldoc.Load(filePath);
-                //Check the file format version for comptibility.
+                // Read the file format version.
                 xmlnode = xmldoc.SelectSingleNode("CSCTPrj/fileFormatVersion");
                 String fileFormatVersion = xmlnode.InnerText;
 
@@ -530,7 +530,7 @@ namespace SpiritUILib
                     // corrected values are shown. The save then continues as Saved.
                     if (resStatus == enuSaveResponse.AutoCorrect)
                     {
-                        // Go to CapsenseConfigCofig tab
+                        // Go to the Device config tab
                         m_tabControl.SelectedTab = m_pageDeviceConfig;
                         // Perform validation again to update all controls
                         m_capsenseConfigControl.SaveData(m_Device, true);
@@ -539,7 +539,7 @@ namespace SpiritUILib
                     // Cancel leaves the user on the device-config tab and writes no file.
                     if (resStatus == enuSaveResponse.Cancel)
                     {
-                        // Go to CapsenseConfigCofig tab
+                        // Go to the Device config tab
                         m_tabControl.SelectedTab = m_pageDeviceConfig;
                         // Perform validation again to update all controls
                         m_capsenseConfigControl.SaveData(m_Device, false);
@@ -558,7 +558,7 @@ namespace SpiritUILib
                         xmldoc.AppendChild(root);
                         //Create file format version node
                         XmlElement nodeFile = xmldoc.CreateElement("fileFormatVersion");
-                        nodeFile.InnerText = "1.0";
+                        nodeFile.InnerText = Model.Constants.CONFIGURATION_VERSION;
                         root.AppendChild(nodeFile);
                         // Create Implementation format node
                         nodeFile = xmldoc.CreateElement("CPSolution");
@@ -567,11 +567,10 @@ namespace SpiritUILib
                         //Get all device details in XML format device tag.
                         root.AppendChild(m_Device.GetXml(xmldoc));
                         //Write it to the file.
-                        System.IO.FileStream fs =
-                            new System.IO.FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite);
                         // FileMode.Create truncates an existing file, and the using block closes
                         // it even if Save throws.
-                        using (fs)
+                        using (System.IO.FileStream fs =
+                            new System.IO.FileStream(filePath, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
                         {
                             xmldoc.Save(fs);
                         }
@@ -612,7 +611,7 @@ namespace SpiritUILib
         /// With setDefault true a freshly constructed Device is written instead of the loaded
         /// project. newSlaveId is taken from whichever device is written.
         /// </summary>
-        public int WriteConfigurationToDevice(string m_IICFileName,string hexpath, byte salveID, string voltage, bool setDefault, out byte newSlaveId)
+        public int WriteConfigurationToDevice(string iicFilePath,string hexPath, byte slaveID, string voltage, bool setDefault, out byte newSlaveId)
         {
             int resp = 0;
             string txt = "";
@@ -631,7 +630,7 @@ namespace SpiritUILib
                 Device device = new Device();
                 if (!setDefault) device = this.m_Device;
                 newSlaveId =  device.CapSenseConfig.SlaveAddress;
-                if (GetInstance().GenerateFlashIICFile(salveID,m_IICFileName, hexpath, out pPacketList, device) == WriteFlasIICResponse.Sucessful)
+                if (GetInstance().GenerateFlashIICFile(slaveID,iicFilePath, hexPath, out pPacketList, device) == WriteFlasIICResponse.Sucessful)
                 {
                     // The lock spans every pass, including the 2 s pauses. Other code that takes
                     // WriteSyncObject waits until the whole sequence has finished.
@@ -639,13 +638,13 @@ namespace SpiritUILib
                     {
                         // Up to five full passes over the packet list. Every pass after the first
                         // waits 2 s first, so four failed passes add at least 8 s.
-                        int retry = 5;
+                        int retry = Model.Constants.MaxWriteRetry;
                         int innerretry = 0;
                         while (retry > 0)
                         {
-                            if (retry != 5)
+                            if (retry != Model.Constants.MaxWriteRetry)
                             {
-                                Thread.Sleep(2000);
+                                Thread.Sleep(Model.Constants.WriteConfigDeleay);
                             }
                             Thread.Sleep(55);
                             retry--;
@@ -657,16 +656,16 @@ namespace SpiritUILib
                                 // bytes from index 1 onward go to the device.
                                 byte[] sentMessage = new byte[pPacketList[packetnumber].Length - 1];
                                 Array.Copy(pPacketList[packetnumber], 1, sentMessage, 0, sentMessage.Length);
-                                resp =(int) I2CBridge.GetInstance().I2CWriteData(salveID, sentMessage);
+                                resp =(int) I2CBridge.GetInstance().I2CWriteData(slaveID, sentMessage);
                                 Thread.Sleep(55);
-                                if (resp == 1)//Sucessful on write
+                                if (resp == (int)CommunicationErrorCodes.Success)//Sucessful on write
                                 {
                                     txt = "";
                                     for (int i = 0; i < sentMessage.Length; i++)
                                     {
                                         txt += sentMessage[i].ToString("X").PadLeft(2, '0') + " ";
                                     }
-                                    m_logger.Debug("WRITE=", salveID, txt);
+                                    m_logger.Debug("WRITE=", slaveID, txt);
                                 }
                                 else
                                 {
@@ -693,19 +692,19 @@ namespace SpiritUILib
                                         // The single-byte 0x01 command is sent only after packet
                                         // index 3. Its status is overwritten by the read that
                                         // follows.
-                                        resp = (int)I2CBridge.GetInstance().I2CWriteData(salveID, new byte[] { 0x01 });
+                                        resp = (int)I2CBridge.GetInstance().I2CWriteData(slaveID, new byte[] { 0x01 });
                                     }
                                     Thread.Sleep(55);
                                     // The read requests register.Length - 1 = 32 bytes, and the
                                     // out parameter replaces this array with what the bridge
                                     // returns.
                                     register = new byte[33];
-                                    // From the final read onward, salveID holds the slave address
+                                    // From the final read onward, slaveID holds the slave address
                                     // from the written configuration. It keeps that value for any
                                     // later pass, so retried packets also go to that address.
-                                    if (packetnumber == pPacketList.Count - 1) salveID = device.CapSenseConfig.SlaveAddress; //New slave ID if requested to set default
-                                    resp =(int) I2CBridge.GetInstance().I2CReadData(salveID, (register.Length - 1), out register);
-                                    if (resp == 1)//Data availbale
+                                    if (packetnumber == pPacketList.Count - 1) slaveID = device.CapSenseConfig.SlaveAddress; //New slave ID if requested to set default
+                                    resp =(int) I2CBridge.GetInstance().I2CReadData(slaveID, (register.Length - 1), out register);
+                                    if (resp == (int)CommunicationErrorCodes.Success)//Data availbale
                                     {
                                         txt = "";
                                         for (int i = 0; i < register.Length; i++)
@@ -734,10 +733,10 @@ namespace SpiritUILib
                                         // Mask 16 must be set in the first byte read after packet
                                         // 3. Otherwise the pass ends with resp 10 and the next
                                         // pass starts again from packet 0.
-                                        if (((register[0] & 16) == 16) == false)
+                                        if (((register[0] & Model.Constants.ChecksumCorrect) == Model.Constants.ChecksumCorrect) == false)
                                         {
                                             m_logger.Error("Checksum Incorrect");
-                                            resp = 10;
+                                            resp = Model.Constants.ChecksumMismatch;
                                             break;
 
                                         }
@@ -752,10 +751,10 @@ namespace SpiritUILib
                                         // packet, the write counts as failed (resp 10) and the
                                         // whole list is written again on the next pass. If the bit
                                         // is clear, the write succeeded.
-                                        if ((register[2] & 64) == 64) //Default startup mode enables i2c/regmap
+                                        if ((register[2] & Model.Constants.FactoryDefaultCorrect) == Model.Constants.FactoryDefaultCorrect) //Default startup mode enables i2c/regmap
                                         {
                                             m_logger.Warn("Factory default not set");
-                                            resp = 10;
+                                            resp = Model.Constants.FactoryDefaultSettingEnabled;
                                         }
                                         else
                                         {
@@ -818,7 +817,7 @@ namespace SpiritUILib
                 {
                     // Any row whose CapSenseButton is 10 or more aborts with a warning and the
                     // Duplicate response, before any packet is built.
-                    if (((Device)device).CapSenseConfig.SpiritCapSenseConfigItems[row].CapSenseButton >= 10)
+                    if (((Device)device).CapSenseConfig.SpiritCapSenseConfigItems[row].CapSenseButton >= Model.Constants.BLANK_BUTTON_INDEX)
                     {
                         RegisterList = null;
                         System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Msg_Selectcsx"), "Generate configuration", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
@@ -844,7 +843,7 @@ namespace SpiritUILib
             List<byte[]> RegisterList = new List<byte[]>();
             for (int row = 0; row < this.m_Device.CapSenseConfig.SpiritCapSenseConfigItems.Count; row++)
             {
-                if (m_Device.CapSenseConfig.SpiritCapSenseConfigItems[row].CapSenseButton >= 10)
+                if (m_Device.CapSenseConfig.SpiritCapSenseConfigItems[row].CapSenseButton >= Model.Constants.BLANK_BUTTON_INDEX)
                 {
                     RegisterList = null;
                     System.Windows.Forms.MessageBox.Show(ResourceManager.GetString("Msg_Selectcsx"), "Generate configuration", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
@@ -900,7 +899,7 @@ namespace SpiritUILib
         /// This event will be called when checkbox of Buzzer effect is changed;
         /// </summary>
         /// <param name="enabled"></param>
-        private void audioFeedbackControl_BuzzerEnableChangedEvent(bool enabled)
+        private void capsenseConfigControl_BuzzerEnableChangedEvent(bool enabled)
         {
             try
             {
@@ -950,7 +949,7 @@ namespace SpiritUILib
                 m_pageProductinoTesting.ToolTipText = ResourceManager.GetString("tooltip_deviceNotConnected");
                 m_capsenseOutputControl.Enabled = false;
                 m_productionTestingControl.Enabled = false;
-                ConnectedSlaveID = (byte)0x80;
+                ConnectedSlaveID = 0x80;
             }
             else
             {
@@ -991,9 +990,9 @@ namespace SpiritUILib
         {
             int inputValue = 0;
             int validatedValue = 0;
-            int maxValue = 2000;
+            int maxValue = Model.Constants.MAX_LED_PERIOD;
             if (control is NumericUpDown) maxValue = (int)((NumericUpDown)control).Maximum;
-            int multiplier = 20;
+            int multiplier = Model.Constants.PERIOD_MULTIPLIER;
             if (!int.TryParse(control.Text, out inputValue))
             {
                 control.Text = validatedValue.ToString();
@@ -1035,7 +1034,7 @@ namespace SpiritUILib
         {
             int inputValue = 0;
             int validatedValue = 0;
-            int maxValue = 255 * multiplier;
+            int maxValue = Model.Constants.MAX_OUTPUT_DURATION_STEPS * multiplier;
             if (!int.TryParse(control.Text, out inputValue))
             {
                 control.Text = validatedValue.ToString();

@@ -279,14 +279,14 @@ namespace SpiritUILib {
                             // high brightness, 6 low brightness, 7 repeat rate, 8 breathing. The
                             // same row numbers are used for both tables, so both must keep this
                             // layout.
-                            if (i == 1) _toolTipText = ResourceManager.GetString(@"tooltip_rampUpTime");
-                            else if (i == 3) _toolTipText = ResourceManager.GetString(@"tooltip_rampDownTime");
-                            else if (i == 2) _toolTipText = ResourceManager.GetString(@"tooltip_HighTime");
-                            else if (i == 4) _toolTipText = ResourceManager.GetString(@"tooltip_LowTime");
-                            else if (i == 5) _toolTipText = ResourceManager.GetString(@"tooltip_HighBrightness");
-                            else if (i == 6) _toolTipText = ResourceManager.GetString(@"tooltip_LowBrightness");
-                            else if (i == 7) _toolTipText = ResourceManager.GetString(@"tooltip_repeatRate");
-                            else if (i == 8) _toolTipText = ResourceManager.GetString(@"tooltip_breathingEffect");
+                            if (i == Constants.RampUpRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_rampUpTime");
+                            else if (i == Constants.RampDownRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_rampDownTime");
+                            else if (i == Constants.HighTimeRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_HighTime");
+                            else if (i == Constants.LowTimeRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_LowTime");
+                            else if (i == Constants.HighBrightnessRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_HighBrightness");
+                            else if (i == Constants.LowBrightnessRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_LowBrightness");
+                            else if (i == Constants.RepeatRateRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_repeatRate");
+                            else if (i == Constants.BraethingRateRowIndex) _toolTipText = ResourceManager.GetString(@"tooltip_breathingEffect");
                             else continue;
                             Control _temp = tableButtonControlLED.GetControlFromPosition(j, i);
                             if (_toolTipText != null && _temp != null) toolTip.SetToolTip(_temp, _toolTipText);
@@ -319,18 +319,18 @@ namespace SpiritUILib {
             // Saving first puts the current on-screen edits into the device. The effect on the
             // other tab is therefore kept as edited, not as it was last saved.
             SaveData(device, false);
-            SpiritVisualFeedback Copy = device.VisualFeedback;
+            SpiritVisualFeedback previous = device.VisualFeedback;
 
             // Only the effect of the tab not shown is carried over from the old settings. If
             // neither tab is selected, everything stays at defaults.
             device.VisualFeedback = new SpiritVisualFeedback();
             if (tabcontrolLEDEffect.SelectedTab == tabPageButtonControl)
             {
-                device.VisualFeedback.PowerOnLEDEffect = Copy.PowerOnLEDEffect;
+                device.VisualFeedback.PowerOnLEDEffect = previous.PowerOnLEDEffect;
             }
             else if (tabcontrolLEDEffect.SelectedTab == tabPagePowerOnLed)
             {
-                device.VisualFeedback.ButtonControlledLEDEffect = Copy.ButtonControlledLEDEffect;
+                device.VisualFeedback.ButtonControlledLEDEffect = previous.ButtonControlledLEDEffect;
             }
         }
 

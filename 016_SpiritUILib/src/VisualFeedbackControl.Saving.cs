@@ -22,10 +22,10 @@ namespace SpiritUILib
             // is null.
             m_device = device;
 
-            short onPeriod1=1;
-            short onPeriod2=1;
-            short onPeriod3=1;
-            short onPeriod4=1;
+            short globalPeriod1=1;
+            short globalPeriod2=1;
+            short globalPeriod3=1;
+            short globalPeriod4=1;
             short onTime=1;
             
              try
@@ -36,10 +36,10 @@ namespace SpiritUILib
                     // leaves the earlier fields already written. The on time's error display
                     // follows checkDelayOff.Checked, not showError.
                     onTime = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownLEDOnTime, checkDelayOff.Checked, "LED ON time", "Visual config");
-                onPeriod1 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod1, showError, "LED global period", "Visual config");
-                onPeriod2 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod2, showError, "LED global period", "Visual config");
-                onPeriod3 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod3, showError, "LED global period", "Visual config");
-                onPeriod4 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod4, showError, "LED global period", "Visual config");
+                globalPeriod1 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod1, showError, "LED global period", "Visual config");
+                globalPeriod2 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod2, showError, "LED global period", "Visual config");
+                globalPeriod3 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod3, showError, "LED global period", "Visual config");
+                globalPeriod4 = (short)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod4, showError, "LED global period", "Visual config");
                 if (checkPowerOnLed.Checked) m_device.VisualFeedback.EnablePowerOnEffects = SpiritUILib.Model.enuEnableDisable.ENABLE;
                 else m_device.VisualFeedback.EnablePowerOnEffects = SpiritUILib.Model.enuEnableDisable.DISABLE;
 
@@ -60,13 +60,12 @@ namespace SpiritUILib
                 // no such member exists, and a null SelectedItem throws before parsing.
                 m_device.VisualFeedback.ButtonOffLEDBrightness = (SpiritUILib.Model.enuButtonOffBrightness)Enum.Parse(typeof(SpiritUILib.Model.enuButtonOffBrightness), "_" + comboButtonOffLEDBrightness.SelectedItem.ToString().TrimEnd('%'));
 
-                m_device.VisualFeedback.GlobalPeriod1 = onPeriod1;
-                m_device.VisualFeedback.GlobalPeriod2 = onPeriod2;
-                m_device.VisualFeedback.GlobalPeriod3 = onPeriod3;
-                m_device.VisualFeedback.GlobalPeriod4 = onPeriod4;
+                m_device.VisualFeedback.GlobalPeriod1 = globalPeriod1;
+                m_device.VisualFeedback.GlobalPeriod2 = globalPeriod2;
+                m_device.VisualFeedback.GlobalPeriod3 = globalPeriod3;
+                m_device.VisualFeedback.GlobalPeriod4 = globalPeriod4;
 
-                // onTime is already a short, so this cast changes no value.
-                m_device.VisualFeedback.LEDONPeriod = (short)onTime;
+                m_device.VisualFeedback.LEDONPeriod = onTime;
 
                 // The combo's item order must match the numeric values of enuLEDEffectSequence,
                 // because the index is cast straight to the enum. An empty selection gives -1.
@@ -182,8 +181,8 @@ namespace SpiritUILib
             changedPeriod = new List<int>();
             try
                 {
-                int minVal = 0;
-                int maxVal = 0;
+                int multiplier = 0;
+                int maxPeriod = 0;
                 // Text is captured before the ranges change. Lowering Maximum clamps a larger
                 // Value, which changes Text, and the comparison below uses that to find the
                 // periods the new range altered.
@@ -193,21 +192,20 @@ namespace SpiritUILib
                 String oldText4 = numericUpDownPeriod4.Text;
 
                  // The range comes from the factory's LED multiplier setting.
-                 SpiritUIFactory.GetInstance().GetLEDMultiplierRange(out minVal,out maxVal);
+                 SpiritUIFactory.GetInstance().GetLEDMultiplierRange(out multiplier,out maxPeriod);
 
-                // The lower bound of the range is used as the step size. With a range of 10 to
-                // 2000, the arrows move in steps of 10 up to 2000.
-                numericUpDownPeriod1.Increment = minVal;
-                numericUpDownPeriod1.Maximum = maxVal;
+                // The LED multiplier is the step size.
+                numericUpDownPeriod1.Increment = multiplier;
+                numericUpDownPeriod1.Maximum = maxPeriod;
 
-                numericUpDownPeriod2.Increment = minVal;
-                numericUpDownPeriod2.Maximum = maxVal;
+                numericUpDownPeriod2.Increment = multiplier;
+                numericUpDownPeriod2.Maximum = maxPeriod;
 
-                numericUpDownPeriod3.Increment = minVal;
-                numericUpDownPeriod3.Maximum = maxVal;
+                numericUpDownPeriod3.Increment = multiplier;
+                numericUpDownPeriod3.Maximum = maxPeriod;
 
-                numericUpDownPeriod4.Increment = minVal;
-                numericUpDownPeriod4.Maximum = maxVal;
+                numericUpDownPeriod4.Increment = multiplier;
+                numericUpDownPeriod4.Maximum = maxPeriod;
 
                
                 // The ranges above are applied even without a device or with tracking off. In that
@@ -217,13 +215,13 @@ namespace SpiritUILib
              
                 // With showError false, a value that fails the check is not reported to the user
                 // here.
-                int onPeriodVal1 = (int)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod1, false, "LED global period", "Visual config");
-                int onPeriodVal2 = (int)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod2, false, "LED global period", "Visual config");
-                int onPeriodVal3 = (int)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod3, false, "LED global period", "Visual config");
-                int onPeriodVal4 = (int)SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod4, false, "LED global period", "Visual config");
+                int globalPeriodVal1 = SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod1, false, "LED global period", "Visual config");
+                int globalPeriodVal2 = SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod2, false, "LED global period", "Visual config");
+                int globalPeriodVal3 = SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod3, false, "LED global period", "Visual config");
+                int globalPeriodVal4 = SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod4, false, "LED global period", "Visual config");
 
                 // This must run before the text comparison. It resets period 1's maximum to 2000
-                // or 5100, overriding maxVal, and any clamp it causes has to count as a change.
+                // or 5100, overriding maxPeriod, and any clamp it causes has to count as a change.
                 SetGlobalPeriodTooltip();
 
                 // Only enabled controls whose text moved are reported and written. The list holds
@@ -233,25 +231,25 @@ namespace SpiritUILib
                         changedPeriod.Add(1);
                         // The value comes from the check made before the tooltip step, not from
                         // the control's text after it.
-                        m_device.VisualFeedback.GlobalPeriod1 = (short)onPeriodVal1;
+                        m_device.VisualFeedback.GlobalPeriod1 = (short)globalPeriodVal1;
                         reVal = true;
                     }
                 if (oldText2 != numericUpDownPeriod2.Text &&  numericUpDownPeriod2.Enabled)
                     {
                         changedPeriod.Add(2);
-                        m_device.VisualFeedback.GlobalPeriod2 = (short)onPeriodVal2;
+                        m_device.VisualFeedback.GlobalPeriod2 = (short)globalPeriodVal2;
                         reVal = true;
                     }
                 if (oldText3 != numericUpDownPeriod3.Text &&  numericUpDownPeriod3.Enabled)
                     {
                         changedPeriod.Add(3);
-                        m_device.VisualFeedback.GlobalPeriod3 = (short)onPeriodVal3;
+                        m_device.VisualFeedback.GlobalPeriod3 = (short)globalPeriodVal3;
                         reVal = true;
                     }
                 if (oldText4 != numericUpDownPeriod4.Text &&  numericUpDownPeriod4.Enabled)
                     {
                         changedPeriod.Add(4);
-                        m_device.VisualFeedback.GlobalPeriod4 = (short)onPeriodVal4;
+                        m_device.VisualFeedback.GlobalPeriod4 = (short)globalPeriodVal4;
                         reVal = true;
                     }
 
@@ -278,22 +276,22 @@ namespace SpiritUILib
 
             if (checkButtonControl.Checked==false && checkDelayOff.Checked==true)
                 {
-                toolTip.SetToolTip(numericUpDownPeriod1, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", (0).ToString()).Replace("MAX", (5100).ToString()));
+                toolTip.SetToolTip(numericUpDownPeriod1, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", (0).ToString()).Replace("MAX", SpiritUILib.Model.Constants.MAX_LED_ON_PERIOD.ToString()));
                 // Raising the maximum never clamps, but lowering it to 2000 in the other branch
                 // clamps any larger value down to 2000.
-                numericUpDownPeriod1.Maximum = 5100;
+                numericUpDownPeriod1.Maximum = SpiritUILib.Model.Constants.MAX_LED_ON_PERIOD;
                 }
             else
                 {
-                toolTip.SetToolTip(numericUpDownPeriod1, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", (0).ToString()).Replace("MAX", (2000).ToString()));
-                numericUpDownPeriod1.Maximum = 2000;
+                toolTip.SetToolTip(numericUpDownPeriod1, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", (0).ToString()).Replace("MAX", SpiritUILib.Model.Constants.MAX_LED_PERIOD.ToString()));
+                numericUpDownPeriod1.Maximum = SpiritUILib.Model.Constants.MAX_LED_PERIOD;
                 }
-            toolTip.SetToolTip(numericUpDownPeriod2, ResourceManager.GetString("tooltip_" + numericUpDownPeriod2.Name).Replace("MIN", (0).ToString()).Replace("MAX", (2000).ToString()));
-            toolTip.SetToolTip(numericUpDownPeriod3, ResourceManager.GetString("tooltip_" + numericUpDownPeriod3.Name).Replace("MIN", (0).ToString()).Replace("MAX", (2000).ToString()));
-            toolTip.SetToolTip(numericUpDownPeriod4, ResourceManager.GetString("tooltip_" + numericUpDownPeriod4.Name).Replace("MIN", (0).ToString()).Replace("MAX", (2000).ToString()));
+            toolTip.SetToolTip(numericUpDownPeriod2, ResourceManager.GetString("tooltip_" + numericUpDownPeriod2.Name).Replace("MIN", (0).ToString()).Replace("MAX", SpiritUILib.Model.Constants.MAX_LED_PERIOD.ToString()));
+            toolTip.SetToolTip(numericUpDownPeriod3, ResourceManager.GetString("tooltip_" + numericUpDownPeriod3.Name).Replace("MIN", (0).ToString()).Replace("MAX", SpiritUILib.Model.Constants.MAX_LED_PERIOD.ToString()));
+            toolTip.SetToolTip(numericUpDownPeriod4, ResourceManager.GetString("tooltip_" + numericUpDownPeriod4.Name).Replace("MIN", (0).ToString()).Replace("MAX", SpiritUILib.Model.Constants.MAX_LED_PERIOD.ToString()));
             // The on-time tooltip reuses period 1's resource text with a range of 0 to 5100,
             // whichever branch was taken above.
-            toolTip.SetToolTip(numericUpDownLEDOnTime, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", (0).ToString()).Replace("MAX", (5100).ToString()));
+            toolTip.SetToolTip(numericUpDownLEDOnTime, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", (0).ToString()).Replace("MAX", SpiritUILib.Model.Constants.MAX_LED_ON_PERIOD.ToString()));
             }
 
         protected override void Dispose(bool disposing)

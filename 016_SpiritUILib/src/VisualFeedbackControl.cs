@@ -92,42 +92,42 @@ namespace SpiritUILib
             string tmp = string.Empty;
             // The same tmp is passed for all four periods, so the group name it receives is
             // overwritten by each call and is not used here.
-            int prevMax1 = GetMaxGlobalPeriod(numericUpDownPeriod1, ref tmp);
-            int prevMax2 = GetMaxGlobalPeriod(numericUpDownPeriod2, ref tmp);
-            int prevMax3 = GetMaxGlobalPeriod(numericUpDownPeriod3, ref tmp);
-            int prevMax4 = GetMaxGlobalPeriod(numericUpDownPeriod4, ref tmp);
+            int max1 = GetMaxGlobalPeriod(numericUpDownPeriod1, ref tmp);
+            int max2 = GetMaxGlobalPeriod(numericUpDownPeriod2, ref tmp);
+            int max3 = GetMaxGlobalPeriod(numericUpDownPeriod3, ref tmp);
+            int max4 = GetMaxGlobalPeriod(numericUpDownPeriod4, ref tmp);
 
             if (!checkButtonControl.Checked && checkDelayOff.Checked)
             {
                 // tooltip delayOff
                 toolTip.SetToolTip(this.numericUpDownPeriod1, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", 0.ToString())
-                        .Replace("MAX", 5100.ToString()));
-                numericUpDownPeriod1.Maximum = 5100;
+                        .Replace("MAX", Constants.MAX_LED_ON_PERIOD.ToString()));
+                numericUpDownPeriod1.Maximum = Constants.MAX_LED_ON_PERIOD;
                 // Raising Maximum before copying the value lets an on-time above 2000 fit without
                 // an out-of-range exception.
                 numericUpDownPeriod1.Value = numericUpDownLEDOnTime.Value;
-                prevMaxPeriod1 = 5100;
+                prevMaxPeriod1 = Constants.MAX_LED_ON_PERIOD;
             }
             else
             {
                 toolTip.SetToolTip(this.numericUpDownPeriod1, ResourceManager.GetString("tooltip_" + numericUpDownPeriod1.Name).Replace("MIN", 0.ToString())
-                        .Replace("MAX", (prevMax1).ToString()));
+                        .Replace("MAX", (max1).ToString()));
 
                 // Going back to 2000 when Period1 is above that limit depends on the NumericUpDown
                 // clamping Value to the new Maximum.
-                numericUpDownPeriod1.Maximum = 2000;
-                if (numericUpDownPeriod1.Value > prevMax1)
+                numericUpDownPeriod1.Maximum = Constants.MAX_LED_PERIOD;
+                if (numericUpDownPeriod1.Value > max1)
                 {
                     GroupText = "Perio1,";
                 }
             }
 
             toolTip.SetToolTip(this.numericUpDownPeriod2, ResourceManager.GetString("tooltip_" + numericUpDownPeriod2.Name).Replace("MIN", 0.ToString())
-                   .Replace("MAX", (prevMax2).ToString()));
+                   .Replace("MAX", (max2).ToString()));
             toolTip.SetToolTip(this.numericUpDownPeriod3, ResourceManager.GetString("tooltip_" + numericUpDownPeriod3.Name).Replace("MIN", 0.ToString())
-                   .Replace("MAX", (prevMax3).ToString()));
+                   .Replace("MAX", (max3).ToString()));
             toolTip.SetToolTip(this.numericUpDownPeriod4, ResourceManager.GetString("tooltip_" + numericUpDownPeriod4.Name).Replace("MIN", 0.ToString())
-                    .Replace("MAX", (prevMax4).ToString()));
+                    .Replace("MAX", (max4).ToString()));
 
             if (m_device == null || !m_device.TrackingOn)
                 return;
@@ -135,10 +135,10 @@ namespace SpiritUILib
             // follow compare against the loaded state.
             if (m_IsInBind)
             {
-                prevMaxPeriod1 = prevMax1;
-                prevMaxPeriod2 = prevMax2;
-                prevMaxPeriod3 = prevMax3;
-                prevMaxPeriod4 = prevMax4;
+                prevMaxPeriod1 = max1;
+                prevMaxPeriod2 = max2;
+                prevMaxPeriod3 = max3;
+                prevMaxPeriod4 = max4;
             }
             if (showmessage)
             {
@@ -205,7 +205,7 @@ namespace SpiritUILib
                     // A value that does not fit the increment is left alone until the text is as
                     // long as "2000", which is four characters, so a partly typed number is not
                     // flagged on every keystroke.
-                    if (((Control)sender).Text.Length < (2000).ToString().Length)
+                    if (((Control)sender).Text.Length < Constants.MAX_LED_PERIOD.ToString().Length)
                         return;  //let user write till the end
 
                     if (((NumericUpDown)sender).Value % ((NumericUpDown)sender).Increment != 0)
@@ -261,9 +261,9 @@ namespace SpiritUILib
                 // The on-time has no global period limit. Its value reaches Period1 through
                 // ValueChanged instead.
                 if (sender == numericUpDownLEDOnTime) return true;
-                int prevMax1 = GetMaxGlobalPeriod(sender, ref GroupName);
+                int maxPeriod = GetMaxGlobalPeriod(sender, ref GroupName);
                 toolTip.SetToolTip(sender, ResourceManager.GetString("tooltip_" + sender.Name).Replace("MIN", 0.ToString())
-                    .Replace("MAX", (prevMax1).ToString()));
+                    .Replace("MAX", (maxPeriod).ToString()));
                 // This guard stops re-entry. Setting sender.Value further down raises
                 // ValueChanged, so a nested check would otherwise show a second warning. The
                 // tooltip above still refreshes on a nested call.
@@ -291,33 +291,33 @@ namespace SpiritUILib
                         // user is not warned twice for one value. The text is compared with the
                         // last stored value because the control's Text can still hold an edit that
                         // has not been committed to Value.
-                        if (prevMaxPeriod1 == prevMax1 && numericUpDownPeriod1.Text.Equals(PrevPeriodVal1.ToString()) && discradDuplicateEvent)
+                        if (prevMaxPeriod1 == maxPeriod && numericUpDownPeriod1.Text.Equals(PrevPeriodVal1.ToString()) && discradDuplicateEvent)
                             return true;
-                        prevMaxPeriod1 = prevMax1;
+                        prevMaxPeriod1 = maxPeriod;
                         PrevPeriodVal1 = (int)numericUpDownPeriod1.Value;
                     }
                     else if (sender == numericUpDownPeriod2)
                     {
                         valName = "Period2";
-                        if (prevMaxPeriod2 == prevMax1 && numericUpDownPeriod2.Text.Equals(PrevPeriodVal2.ToString()) && discradDuplicateEvent)
+                        if (prevMaxPeriod2 == maxPeriod && numericUpDownPeriod2.Text.Equals(PrevPeriodVal2.ToString()) && discradDuplicateEvent)
                             return true;
-                        prevMaxPeriod2 = prevMax1;
+                        prevMaxPeriod2 = maxPeriod;
                         PrevPeriodVal2 = (int)numericUpDownPeriod2.Value;
                     }
                     else if (sender == numericUpDownPeriod3)
                     {
                         valName = "Period3";
-                        if (prevMaxPeriod3 == prevMax1 && numericUpDownPeriod3.Text.Equals(PrevPeriodVal3.ToString()) && discradDuplicateEvent)
+                        if (prevMaxPeriod3 == maxPeriod && numericUpDownPeriod3.Text.Equals(PrevPeriodVal3.ToString()) && discradDuplicateEvent)
                             return true;
-                        prevMaxPeriod3 = prevMax1;
+                        prevMaxPeriod3 = maxPeriod;
                         PrevPeriodVal3 = (int)numericUpDownPeriod3.Value;
                     }
                     else if (sender == numericUpDownPeriod4)
                     {
                         valName = "Period4";
-                        if (prevMaxPeriod4 == prevMax1 && numericUpDownPeriod4.Text.Equals(PrevPeriodVal4.ToString()) && discradDuplicateEvent)
+                        if (prevMaxPeriod4 == maxPeriod && numericUpDownPeriod4.Text.Equals(PrevPeriodVal4.ToString()) && discradDuplicateEvent)
                             return true;
-                        prevMaxPeriod4 = prevMax1;
+                        prevMaxPeriod4 = maxPeriod;
                         PrevPeriodVal4 = (int)numericUpDownPeriod4.Value;
                     }
                     // The stored previous values are updated before this return, so duplicate
@@ -327,15 +327,15 @@ namespace SpiritUILib
                     // No warning is shown while binding, because values loaded from the device
                     // must not trigger prompts. Answering No clamps the value to the limit and
                     // returns false. Answering Yes keeps the larger value.
-                    if (val > prevMax1 && !m_IsInBind)
+                    if (val > maxPeriod && !m_IsInBind)
                     {
                         // is val no in binding
                         {
-                            if (MessageBox.Show(ResourceManager.GetString("Msg_WarnGlobalPeriod").Replace("@MAXVAL", prevMax1.ToString())
+                            if (MessageBox.Show(ResourceManager.GetString("Msg_WarnGlobalPeriod").Replace("@MAXVAL", maxPeriod.ToString())
                                 .Replace("@PERIOD", valName).Replace("@LEDGROUP", GroupName), "Visual config", MessageBoxButtons.YesNo,
                                 MessageBoxIcon.Warning) == DialogResult.No)
                             {
-                                sender.Value = prevMax1;
+                                sender.Value = maxPeriod;
                                 return false;
                             }
                             else

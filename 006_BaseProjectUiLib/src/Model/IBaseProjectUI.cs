@@ -73,7 +73,7 @@ namespace BaseProjectUiLib
         /// Returns an int status, and reports the slave ID actually used through the out parameter,
         /// which may differ from the one passed in.
         /// </summary>
-        int WriteConfigurationToDevice(string m_IICFileName, string hexpath, byte salveID, string voltage, bool setDefault, out byte slaveID);
+        int WriteConfigurationToDevice(string iicFilePath, string hexPath, byte slaveID, string voltage, bool setDefault, out byte newSlaveId);
         enuResponseCode UnloadUI();
         void DeviceConnectionChanged(bool connected, byte connectedSlaveID);
     }
