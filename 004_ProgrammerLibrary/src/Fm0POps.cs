@@ -223,9 +223,9 @@ namespace ProgrammerLibrary
                         throw new ApplicationException();
                     }
 
-                    bool isS6second = false;
+                    bool podFlashSizeTweak = false;
 
-                    returnValue = GetFlashSize_via_SiliconID(out flashSize,out isS6second);
+                    returnValue = GetFlashSize_via_SiliconID(out flashSize,out podFlashSizeTweak);
                     if (!SUCCEEDED(returnValue))
                     {
                         throw new Exception();
@@ -393,9 +393,9 @@ namespace ProgrammerLibrary
                     AppendTextWithStyleToLog("WARNING!", "Is not in database", false, LogRowType.Warning);
                 }
 
-                string lastErr = GetSiliconIdMsg(true);
+                string shortIdMsg = GetSiliconIdMsg(true);
 
-                m_lastError = string.Format("Acquired Device \"{0}\" does not match chosen Device", lastErr);
+                m_lastError = string.Format("Acquired Device \"{0}\" does not match chosen Device", shortIdMsg);
                 AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
                 AppendTextWithStyleToLog(string.Empty, "Check Device/Family Setting or Programming Mode", false, LogRowType.Error);
 
@@ -596,8 +596,8 @@ namespace ProgrammerLibrary
                     }
                    
 
-                    string dev_Name; string errorMsg;
-                    returnValue = GetSocketChip(out dev_Name,out errorMsg,out deviceFlashSize);
+                    string familyName; string deviceName;
+                    returnValue = GetSocketChip(out familyName,out deviceName,out deviceFlashSize);
                     if (!SUCCEEDED(returnValue))
                     {
                         return returnValue;
@@ -607,10 +607,10 @@ namespace ProgrammerLibrary
 
                     uint checksum = 0;
 
-                    for (int rSize = 0; rSize < rowCount; rSize++)
+                    for (int rowIndex = 0; rowIndex < rowCount; rowIndex++)
                     {
                         object flashBuf;
-                        returnValue = pp.FM0_ReadRow(rSize, out flashBuf, out m_lastError);
+                        returnValue = pp.FM0_ReadRow(rowIndex, out flashBuf, out m_lastError);
                         if (!SUCCEEDED(returnValue))
                         {
                             return returnValue;
@@ -624,16 +624,16 @@ namespace ProgrammerLibrary
 
                             // The short Crane last row is verified with 16 fewer bytes, in step
                             // with how it was programmed.
-                            if (!string.IsNullOrEmpty(dev_Name) && dev_Name.Contains(CRANE_FAMILY_NAME) &&  rSize == rowCount - 1 && flagOfCrane)
+                            if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME) &&  rowIndex == rowCount - 1 && flagOfCrane)
                             {
                                 maxRowSize -= 16;
                             }
 
-                            returnValue = FM0_VerifyFlash(rSize, maxRowSize, flashBuf);							
+                            returnValue = FM0_VerifyFlash(rowIndex, maxRowSize, flashBuf);							
 							
                             if (!SUCCEEDED(returnValue))
                             {
-                                var errMsg = string.Format("Verification failed on {0}  row.",rSize);
+                                var errMsg = string.Format("Verification failed on {0}  row.",rowIndex);
                                 AppendTextWithStyleToLog("ERROR! -->", errMsg, false, LogRowType.Error);
                                 UpdateIGenProg(14, errMsg);
                                 throw new ApplicationException();
@@ -763,20 +763,21 @@ namespace ProgrammerLibrary
         {
             transferRateStr = string.Empty;
             int returnValue;
-            string dev_Name; string errorMsg; int tmpFlashSize;
+            string familyName; string deviceName; int tmpFlashSize;
             int rowCount = 0, flashProgramRowSize = 0, transferiedRows = 0, programmedRows = 0;
+            int rowTotal;
 
             returnValue = FM0p_GetTotalFlashRowsCount(flashSize, out rowCount);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
             }
-            returnValue = pp.FM0_GetFlashInfo(out flashSize, out flashProgramRowSize, out m_lastError);
+            returnValue = pp.FM0_GetFlashInfo(out rowTotal, out flashProgramRowSize, out m_lastError);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
             }
-            returnValue = GetSocketChip(out dev_Name, out errorMsg, out tmpFlashSize);
+            returnValue = GetSocketChip(out familyName, out deviceName, out tmpFlashSize);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
@@ -798,7 +799,7 @@ namespace ProgrammerLibrary
                 // since the full erase has already left them at that value.
                 if (IsNeededToProgramRow(rowID*flashProgramRowSize, flashProgramRowSize))
                 {
-                    if (!string.IsNullOrEmpty(dev_Name) && dev_Name.Contains(CRANE_FAMILY_NAME) && rowID == rowCount - 1 && flagOfCrane)
+                    if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME) && rowID == rowCount - 1 && flagOfCrane)
                     {
                         flashProgramRowSize -= 16;
                     }
@@ -871,16 +872,16 @@ namespace ProgrammerLibrary
         private int FM0p_GetTotalFlashRowsCount(int flashSize, out int totalRows)
         {
             totalRows = 0; flagOfCrane = false;
-            int maxFlashSize,flashProgramRowSize;
-            string familyName,devName;
+            int maxRowCount,flashProgramRowSize;
+            string deviceName,familyName;
             int deviceFlashSize;
            
-            int returnValue = pp.FM0_GetFlashInfo(out maxFlashSize, out flashProgramRowSize, out m_lastError);
+            int returnValue = pp.FM0_GetFlashInfo(out maxRowCount, out flashProgramRowSize, out m_lastError);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
             }
-            returnValue =  GetSocketChip(out devName,out familyName, out deviceFlashSize);
+            returnValue =  GetSocketChip(out familyName,out deviceName, out deviceFlashSize);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
@@ -892,7 +893,7 @@ namespace ProgrammerLibrary
 
             // flagOfCrane tells the program and verify loops that the last row is 16 bytes short
             // and must be shrunk before use.
-            if (hexImageSize == deviceFlashSize && !string.IsNullOrEmpty(devName) && devName.Contains(CRANE_FAMILY_NAME))
+            if (hexImageSize == deviceFlashSize && !string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME))
             {
                 totalRows = tmpNum + 1;
                 flagOfCrane = true;
@@ -906,7 +907,7 @@ namespace ProgrammerLibrary
                 // falls through to the general clamp below.
                 if (hexImageSize == FLASH_SECTOR_SA4_CR)
                 {
-                    if (!string.IsNullOrEmpty(devName) && devName.Contains(CRANE_FAMILY_NAME))
+                    if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME))
                     {
                         totalRows = tmpNum + 1;
                         flagOfCrane = true;
@@ -921,13 +922,12 @@ namespace ProgrammerLibrary
                 }
             }
 
-            // maxFlashSize holds the row count from FM0_GetFlashInfo, so this product is the total
-            // flash bytes. A 16-byte shortfall on Crane matches the reserved tail and adds the
-            // partial last row.
-            if (maxFlashSize*flashProgramRowSize > flashSize)
+            // This product is the total flash bytes. A 16-byte shortfall on Crane matches the
+            // reserved tail and adds the partial last row.
+            if (maxRowCount*flashProgramRowSize > flashSize)
             {
-                int delta = maxFlashSize*flashProgramRowSize - flashSize;
-                if (!string.IsNullOrEmpty(devName) && devName.Contains(CRANE_FAMILY_NAME) && delta == 16)
+                int delta = maxRowCount*flashProgramRowSize - flashSize;
+                if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME) && delta == 16)
                 {
                      tmpNum++; flagOfCrane = true; 
                 }
@@ -935,7 +935,7 @@ namespace ProgrammerLibrary
             }
 
             // The result is clamped so the loops never address a row past the device's row count.
-            totalRows = tmpNum < maxFlashSize ? tmpNum : maxFlashSize;
+            totalRows = tmpNum < maxRowCount ? tmpNum : maxRowCount;
             return returnValue;
         }
         #endregion FM0 Program Methods
@@ -1006,8 +1006,8 @@ namespace ProgrammerLibrary
                 {
                     return returnValue;
                 }
-                string family_Name, clearError; int tmpFSize;
-                returnValue = GetSocketChip(out family_Name, out clearError, out tmpFSize);
+                string familyName, deviceName; int tmpFSize;
+                returnValue = GetSocketChip(out familyName, out deviceName, out tmpFSize);
                 if (!SUCCEEDED(returnValue))
                 {
                     return returnValue;
@@ -1028,10 +1028,10 @@ namespace ProgrammerLibrary
                 }
 
                 // read flash data
-                byte[] readedBlock; int qualityValue = 0;
+                byte[] readedBlock; int nonErasedBytes = 0;
 
 
-                if (!string.IsNullOrEmpty(family_Name) && family_Name.Contains(CRANE_FAMILY_NAME))
+                if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME))
                 {
                     int[] flashBank = GetFlashBank();
 
@@ -1084,14 +1084,14 @@ namespace ProgrammerLibrary
                 {
                     if (readedBlock[i] != 0xFF)
                     {
-                        qualityValue++;
+                        nonErasedBytes++;
                     }
                 }
 
                 // Every byte of an erased sector must read back as 0xFF.
-                if (qualityValue != 0) 
+                if (nonErasedBytes != 0) 
                 {
-                    AppendTextWithStyleToLog("ERROR! -->", string.Format(((qualityValue > 1) ? "EraseRow test is failed. {0} bytes are not 0xFF" : "EraseRow test is failed. {0} byte is not 0xFF"), qualityValue), false, LogRowType.Error);
+                    AppendTextWithStyleToLog("ERROR! -->", string.Format(((nonErasedBytes > 1) ? "EraseRow test is failed. {0} bytes are not 0xFF" : "EraseRow test is failed. {0} byte is not 0xFF"), nonErasedBytes), false, LogRowType.Error);
                     throw new ApplicationException();
                 }
                 AppendTextWithStyleToLog(string.Empty, "EraseRow Succeeded", false, LogRowType.Regular);
@@ -1116,17 +1116,17 @@ namespace ProgrammerLibrary
         {
             List<byte> tmpList = new List<byte>();
             int returnValue = 0; 
-           bool startF0 = false;
+           bool startedOneRowEarly = false;
             // For a Crane sector other than the first, reading starts one row earlier, and the
             // leading bytes from that extra row are trimmed off further down.
             if (start != 0 && isCrane)
             {
                 start--;
-                startF0 = true;
+                startedOneRowEarly = true;
             }
 
             // When reading begins at row 0 without the extra leading row, one row fewer is read.
-            if (!startF0 && start == 0)
+            if (!startedOneRowEarly && start == 0)
             {
                 lenght--;
             }
@@ -1148,7 +1148,7 @@ namespace ProgrammerLibrary
 
             if (isCrane)
             {
-                if (startF0)
+                if (startedOneRowEarly)
                 {
                     // On Crane parts the read started one row early to take in the first 8176-byte
                     // sector, so that many leading bytes are dropped to keep only the erased
@@ -1172,12 +1172,12 @@ namespace ProgrammerLibrary
             firstFailedBlock = 0;
 
             int returnValue;
-            string errorMsg;
-            string dev_Name;
+            string deviceName;
+            string familyName;
             int sectorCounter;
             int maxRowsCount;
             int sectorSize;
-            int tmpFlaseSize;
+            int deviceFlashSize;
 
             returnValue = FM0p_GetTotalFlashRowsCount(flashSize, out sectorCounter);
             if (!SUCCEEDED(returnValue))
@@ -1190,7 +1190,7 @@ namespace ProgrammerLibrary
             {
                 return returnValue;
             }
-            returnValue = GetSocketChip(out dev_Name, out errorMsg, out tmpFlaseSize);
+            returnValue = GetSocketChip(out familyName, out deviceName, out deviceFlashSize);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
@@ -1203,9 +1203,9 @@ namespace ProgrammerLibrary
             // The Crane short-row adjustment uses sectorCounter from the image-sized row count,
             // while the loop bound is the device row count. The loop exits early once flashSize
             // bytes are covered.
-            for (int rSize = 0; rSize < maxRowsCount; rSize++)
+            for (int rowIndex = 0; rowIndex < maxRowsCount; rowIndex++)
             {
-                if (!string.IsNullOrEmpty(dev_Name) && dev_Name.Contains(CRANE_FAMILY_NAME) && rSize == sectorCounter - 1)
+                if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME) && rowIndex == sectorCounter - 1)
                 {
                     sectorSize -= 16;
                 }
@@ -1213,13 +1213,13 @@ namespace ProgrammerLibrary
                 byte result;
 
                 object flashBuf;
-                returnValue = pp.FM0_ReadRow(rSize, out flashBuf, out m_lastError);
+                returnValue = pp.FM0_ReadRow(rowIndex, out flashBuf, out m_lastError);
                 if (!SUCCEEDED(returnValue))
                 {
                     return returnValue;
                 }
 
-                returnValue = pp.FM0_VerifyRowFromHexOneRead(rSize, sectorSize, flashBuf, out result, out m_lastError);
+                returnValue = pp.FM0_VerifyRowFromHexOneRead(rowIndex, sectorSize, flashBuf, out result, out m_lastError);
 
                 if (!SUCCEEDED(returnValue))
                 {
@@ -1374,17 +1374,17 @@ namespace ProgrammerLibrary
                 {
                     return returnValue;
                 }
-                string dev_Name, clearError;
+                string familyName, deviceName;
                 int tmpFlSize;
-                returnValue = GetSocketChip(out dev_Name, out clearError, out tmpFlSize);
+                returnValue = GetSocketChip(out familyName, out deviceName, out tmpFlSize);
                 if (!SUCCEEDED(returnValue))
                 {
                     return returnValue;
                 }
 
-                int TOTAL_ROWS_COUNT;
+                int totalRowsCount;
 
-                returnValue = FM0p_GetTotalFlashRowsCount(flashSize, out TOTAL_ROWS_COUNT);
+                returnValue = FM0p_GetTotalFlashRowsCount(flashSize, out totalRowsCount);
                 if (!SUCCEEDED(returnValue))
                 {
                     return returnValue;
@@ -1392,16 +1392,16 @@ namespace ProgrammerLibrary
 
                 for (int rowID = 0; rowID < rowCount; rowID++)
                 {
-                    int tmpIter = sectorSize;
+                    int rowDataSize = sectorSize;
                     int tmpStart = rowID * sectorSize;
                     int dataSectorSize = sectorSize;
-                    if (!string.IsNullOrEmpty(dev_Name) && dev_Name.Contains(CRANE_FAMILY_NAME))
+                    if (!string.IsNullOrEmpty(familyName) && familyName.Contains(CRANE_FAMILY_NAME))
                     {
                         // On Crane, row 0 carries 16 fewer data bytes and every later row starts
                         // 16 bytes lower, which matches the 8176-based sector table.
                         if (rowID == 0)
                         {
-                            tmpIter = sectorSize - 16;
+                            rowDataSize = sectorSize - 16;
                         }
                         else
                         {
@@ -1434,19 +1434,19 @@ namespace ProgrammerLibrary
                         int secor_adress = 0;
 
                         // Finds the sector that holds the row's start address. progSectorSize is
-                        // how many tmpIter-sized chunks make up that sector. For example, 8192 /
+                        // how many rowDataSize-sized chunks make up that sector. For example, 8192 /
                         // 8192 = 1, and 65536 / 8192 = 8.
                         for (int i = 0; i < flashBank.Length-1; i++)
                         {
                             if (tmpStart >= flashBank[i]&& tmpStart < flashBank[i + 1])
                             {
                                  secor_adress = flashBank[i];
-                                progSectorSize = (flashBank[i + 1] - flashBank[i]) / tmpIter;
+                                progSectorSize = (flashBank[i + 1] - flashBank[i]) / rowDataSize;
                                 break;
                             }
                         }
 
-                        returnValue = PatchData(secor_adress, tmpIter, progSectorSize, rowID);
+                        returnValue = PatchData(secor_adress, rowDataSize, progSectorSize, rowID);
 
                         if (!SUCCEEDED(returnValue))
                         {
@@ -1611,7 +1611,7 @@ namespace ProgrammerLibrary
             m_UserFlash = new byte[flashSize];
             
             int sectorCounter, sectorSize, returnValue;
-            int summaryBytes = 0; int  cbRows = 0;
+            int summaryBytes = 0; int  rowsRead = 0;
 
             returnValue = pp.FM0_GetFlashInfo(out sectorCounter, out sectorSize, out m_lastError);
             if (!SUCCEEDED(returnValue))
@@ -1642,16 +1642,16 @@ namespace ProgrammerLibrary
                         }
                         else
                         {
-                            int loopBreakerForLastItr = adres + rbi;
-                            if(loopBreakerForLastItr >=  m_UserFlash.Length)
+                            int flashIndex = adres + rbi;
+                            if(flashIndex >=  m_UserFlash.Length)
                             {
                             break;
                             }
-                            m_UserFlash[loopBreakerForLastItr] = tmpArray[rbi];
+                            m_UserFlash[flashIndex] = tmpArray[rbi];
                         }
                     }
                 }
-                ++cbRows;
+                ++rowsRead;
                 summaryBytes += sectorSize;
                 UpdateProgressBar((summaryBytes > flashSize) ? flashSize : summaryBytes, flashSize);
                 // The loop stops once flashSize bytes have been covered, even if the device has
@@ -1666,7 +1666,7 @@ namespace ProgrammerLibrary
 
             if (SUCCEEDED(returnValue))
             {
-                transferRateStr = FormatTransferRateMsg(PSoCxOps.m_transferRateSw.ElapsedMilliseconds, cbRows, sectorSize);
+                transferRateStr = FormatTransferRateMsg(PSoCxOps.m_transferRateSw.ElapsedMilliseconds, rowsRead, sectorSize);
             }
 
             return returnValue;

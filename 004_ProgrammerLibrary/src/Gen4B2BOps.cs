@@ -137,9 +137,7 @@ namespace ProgrammerLibrary
             }
 
             byte[] chipProtData = chipProtBytes as byte[];
-            byte bFlProt1 = chipProtData[0];
-
-            byte tFlashProt = bFlProt1;
+            byte tFlashProt = chipProtData[0];
 
             switch (tFlashProt)
             {
@@ -489,17 +487,17 @@ namespace ProgrammerLibrary
                     throw new Exception();
                 }
 
-                uint tmpCks;
+                uint checksum_Master;
 
                 // 0..64 K
-                status = Gen4B2B_CheckSum_Internal(flashSize, out tmpCks);
+                status = Gen4B2B_CheckSum_Internal(flashSize, out checksum_Master);
                 if (!SUCCEEDED(status))
                 {
                     throw new Exception();
                 }
-                tmpCks &= 0xFFFF;
+                checksum_Master &= 0xFFFF;
 
-                AppendTextWithStyleToLog("", "Checksum of 0..64K PSoC Flash is 0x" + tmpCks.ToString("X04"), false);
+                AppendTextWithStyleToLog("", "Checksum of 0..64K PSoC Flash is 0x" + checksum_Master.ToString("X04"), false);
 
 
                 // switching to the SLAVE
@@ -519,11 +517,11 @@ namespace ProgrammerLibrary
                 }
                 checksum_Slave &= 0xFFFF;
                 AppendTextWithStyleToLog("", "Checksum of 64..128K PSoC Flash is 0x" + checksum_Slave.ToString("X04"), false);
-                UInt32 ulCS = tmpCks + checksum_Slave;
-                UInt32 crc32 = ulCS & 0xFFFF;
+                UInt32 ulCS = checksum_Master + checksum_Slave;
+                UInt32 deviceChecksum = ulCS & 0xFFFF;
 
 
-                m_usChecksum = (ushort)crc32;
+                m_usChecksum = (ushort)deviceChecksum;
                 // reading checksum from hex file
                 int imageSize;
                 // The hex file is read again here so its checksum is current. If the read fails,
@@ -539,11 +537,11 @@ namespace ProgrammerLibrary
                     strErrMessage = "Checksum of HEX File is 0x" + HexChecksum.ToString("X04");
                     AppendTextWithStyleToLog("", strErrMessage, false);
 
-                    strErrMessage = "Checksum of PSoC Flash is 0x" + crc32.ToString("X04");
+                    strErrMessage = "Checksum of PSoC Flash is 0x" + deviceChecksum.ToString("X04");
                     AppendTextWithStyleToLog("", strErrMessage, false);
 
                     // comparing hex calculated checksum vs hex file checksum
-                    if (crc32 == HexChecksum)
+                    if (deviceChecksum == HexChecksum)
                     {
                         strErrMessage = "Matches HEX file";
                         AppendTextWithStyleToLog("", strErrMessage, false);
@@ -561,7 +559,7 @@ namespace ProgrammerLibrary
                 {
                     strErrMessage = "Hex file not loaded!";
                     AppendTextWithStyleToLog("", strErrMessage, false);
-                    strErrMessage = "Checksum of PSoC Flash is 0x" + crc32.ToString("X04");
+                    strErrMessage = "Checksum of PSoC Flash is 0x" + deviceChecksum.ToString("X04");
                 }
 
             }
@@ -629,7 +627,7 @@ namespace ProgrammerLibrary
             int flashRowSize = 0;
             int flashRows = 0;
 
-            int progressDencity = 0;
+            int rowsRead = 0;
             int currentProgress = 0;
 
             status = pp.PSoC4_GetFlashInfo(out flashRows, out flashRowSize, out m_lastError);
@@ -669,7 +667,7 @@ namespace ProgrammerLibrary
                     m_baFlashImage[offset + i] = readData[i];
                 }
 
-                progressDencity++;
+                rowsRead++;
                 currentProgress += flashRowSize;
 
                 // Progress spans both halves: the master covers 0..flashSize and the slave covers
@@ -994,7 +992,7 @@ namespace ProgrammerLibrary
         // from this call is replaced by the next call.
         status = GetFlashSize_via_SiliconID(out bankSize, out sizeFlag);
 
-        // Read chip-level protection
+        // Read flash (row) protection
         object rowBytes, chipProtBytes;
         status = pp.PSoC4_ReadProtection(out rowBytes, out chipProtBytes, out m_lastError);
         if (!SUCCEEDED(status))
@@ -1002,12 +1000,12 @@ namespace ProgrammerLibrary
             return status;
         }
 
-        byte[] chipProtection = rowBytes as byte[];
+        byte[] flashProtection = rowBytes as byte[];
 
         // guide through the blocks!
         for (rowIndex = 0; rowIndex < flashRows; rowIndex++)
         {
-            if (!IsBlkProtected(chipProtection, rowIndex))
+            if (!IsBlkProtected(flashProtection, rowIndex))
             {
                 verifiedResult = 1;
                 // The comparison reads the hex file at this row's position in the combined image,
@@ -1193,15 +1191,15 @@ namespace ProgrammerLibrary
         }
 
 
-        int siliconId = 0;
-        status = IdentifyChip(ID_TYPE.SILICON_ID, out siliconId);
+        int flashSize = 0;
+        status = IdentifyChip(ID_TYPE.SILICON_ID, out flashSize);
         if (!SUCCEEDED(status))
         {
             throw new Exception();
         }
 
         // verifying on master chip
-        status = Verify(M0S8_Silicon_Mode.MASTER, siliconId, ref protectedBlocks, ref verifiedBlocks, ref failedBlocks, ref firstFailedBlock, out verifiedFlashProtection, out verifiedChipLevelProtection);
+        status = Verify(M0S8_Silicon_Mode.MASTER, flashSize, ref protectedBlocks, ref verifiedBlocks, ref failedBlocks, ref firstFailedBlock, out verifiedFlashProtection, out verifiedChipLevelProtection);
         if (!SUCCEEDED(status))
         {
             return status;
@@ -1220,7 +1218,7 @@ namespace ProgrammerLibrary
         bool verifiedChipLevelProtection_Slave;
 
         // verifyign on slave chip
-        status = Verify(M0S8_Silicon_Mode.SLAVE, siliconId, ref protected_Blocks_Slave, ref verified_Blocks_Slave, ref failed_Blocks_Slave, ref first_Failed_Block_Slave, out verifiedFlashProtection_Slave, out verifiedChipLevelProtection_Slave);
+        status = Verify(M0S8_Silicon_Mode.SLAVE, flashSize, ref protected_Blocks_Slave, ref verified_Blocks_Slave, ref failed_Blocks_Slave, ref first_Failed_Block_Slave, out verifiedFlashProtection_Slave, out verifiedChipLevelProtection_Slave);
         if (!SUCCEEDED(status))
         {
             return status;
@@ -1321,7 +1319,7 @@ namespace ProgrammerLibrary
     private int Gen4B2B_ProgramRowFromHex(int rowNum, M0S8_Silicon_Mode mode, out string strError)
     {
         int status = -1;
-        int addressToProgramFrom = 0;
+        int hexRowIndex = 0;
         object obj;
         byte[] rowData;
         int flashRows = 0;
@@ -1337,14 +1335,14 @@ namespace ProgrammerLibrary
         // row n + flashRows. The chip row written is still n.
         if (mode == M0S8_Silicon_Mode.SLAVE)
         {
-            addressToProgramFrom = rowNum + flashRows;
+            hexRowIndex = rowNum + flashRows;
         }
         else
         {
-            addressToProgramFrom = rowNum;
+            hexRowIndex = rowNum;
         }
 
-        status = pp.HEX_ReadBlock((uint)(addressToProgramFrom * flashRowSize), flashRowSize, out obj, out strError);
+        status = pp.HEX_ReadBlock((uint)(hexRowIndex * flashRowSize), flashRowSize, out obj, out strError);
 
         if (!SUCCEEDED(status))
         {
@@ -1362,9 +1360,9 @@ namespace ProgrammerLibrary
     {
         int status;
         int totalRows = 0;
-        int progDensity = 0;
-        int totalProgBytes = 0;
-        int currentProgBytes = 0;
+        int rowsDone = 0;
+        int progressMax = 0;
+        int progressValue = 0;
         status = Gen4B2B_GetTotalFlashRowsCount(flashSize, out totalRows);
         if (!SUCCEEDED(status))
         {
@@ -1391,24 +1389,24 @@ namespace ProgrammerLibrary
                 }
             }
 
-            progDensity++;
+            rowsDone++;
             // Progress here counts rows, not bytes: the master fills 0..totalRows and the slave
             // fills totalRows..2*totalRows.
-            totalProgBytes = 2 * totalRows;
+            progressMax = 2 * totalRows;
 
             if (mode == M0S8_Silicon_Mode.MASTER)
             {
-                currentProgBytes = progDensity;
+                progressValue = rowsDone;
             }
             else
             {
-                currentProgBytes = progDensity + totalRows;
+                progressValue = rowsDone + totalRows;
             }
-            UpdateProgressBar(currentProgBytes, totalProgBytes);
+            UpdateProgressBar(progressValue, progressMax);
 
             // Returns after totalRows iterations, which is the same point the loop bound would
             // reach.
-            if (progDensity >= totalRows)
+            if (rowsDone >= totalRows)
             {
                 return status;
             }
@@ -1424,7 +1422,7 @@ namespace ProgrammerLibrary
     private int Gen4B2B_VerifyRowFromHex(int rowNum, M0S8_Silicon_Mode mode, out int verResult, out string strError)
     {
         int status = -1;
-        int addressToVerifyFrom = 0;
+        int hexRowIndex = 0;
         object obj, readRow;
         byte[] hexRow, flashRow;
         int flashRows = 0;
@@ -1439,14 +1437,14 @@ namespace ProgrammerLibrary
 
         if (mode == M0S8_Silicon_Mode.SLAVE)
         {
-            addressToVerifyFrom = rowNum + flashRows;
+            hexRowIndex = rowNum + flashRows;
         }
         else
         {
-            addressToVerifyFrom = rowNum;
+            hexRowIndex = rowNum;
         }
 
-        status = pp.HEX_ReadBlock((uint)(addressToVerifyFrom * flashRowSize), flashRowSize, out obj, out strError);
+        status = pp.HEX_ReadBlock((uint)(hexRowIndex * flashRowSize), flashRowSize, out obj, out strError);
         if (!SUCCEEDED(status))
         {
             return status;
@@ -1476,9 +1474,9 @@ namespace ProgrammerLibrary
     {
         int status;
         int totalRows = 0;
-        int progDensity = 0;
-        int totalProgBytes = 0;
-        int currentProgBytes = 0;
+        int rowsDone = 0;
+        int progressMax = 0;
+        int progressValue = 0;
         status = Gen4B2B_GetTotalFlashRowsCount(flashSize, out totalRows);
         if (!SUCCEEDED(status))
         {
@@ -1500,15 +1498,15 @@ namespace ProgrammerLibrary
                 return -1;
             }
 
-            progDensity++;
-            totalProgBytes = 2 * totalRows;
+            rowsDone++;
+            progressMax = 2 * totalRows;
 
             if (mode == M0S8_Silicon_Mode.MASTER)
-                currentProgBytes = progDensity;
+                progressValue = rowsDone;
             else
-                currentProgBytes = progDensity + totalRows;
+                progressValue = rowsDone + totalRows;
 
-            UpdateProgressBar(currentProgBytes, totalProgBytes);
+            UpdateProgressBar(progressValue, progressMax);
         }
 
         return status;
@@ -1778,10 +1776,10 @@ namespace ProgrammerLibrary
             }
 
             // read checksum
-            int checkSum1 = 0;
+            int checksumAfterErase = 0;
             // This baseline must be read after erase and before any row is programmed, otherwise
             // the subtraction further down no longer isolates what this pass wrote.
-            status = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out checkSum1, out m_lastError);
+            status = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out checksumAfterErase, out m_lastError);
 
             if (!SUCCEEDED(status))
             {
@@ -1890,15 +1888,15 @@ namespace ProgrammerLibrary
             // After all mofifications it is time to do a Checksum
 
             int checkSumDestValue;
-            UInt16 crc16;
+            UInt16 hexChecksum;
 
             if (mode == M0S8_Silicon_Mode.SLAVE)
             {
                 AppendTextWithStyleToLog("", "Doing Checksum", false);
             }
 
-            int checkSum3 = 0;
-            status = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out checkSum3, out m_lastError);
+            int checksumAfterProgram = 0;
+            status = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out checksumAfterProgram, out m_lastError);
             if (!SUCCEEDED(status))
             {
                 throw new Exception();
@@ -1907,7 +1905,7 @@ namespace ProgrammerLibrary
             // The per-half checksum is the device checksum after programming minus the one taken
             // right after erase. This removes whatever the erased half already contributed. For
             // example, 0x1234 after programming and 0x0200 after erase gives 0x1034 for this half.
-            checkSumDestValue = checkSum3 - checkSum1;
+            checkSumDestValue = checksumAfterProgram - checksumAfterErase;
 
 
             if (mode == M0S8_Silicon_Mode.SLAVE)
@@ -1916,14 +1914,14 @@ namespace ProgrammerLibrary
                 // MASTER pass. The sum of both halves is what gets compared with the hex file
                 // checksum. The MASTER pass must therefore run first, with the same ref variable.
                 checkSumDestValue += checkSum;
-                status = pp.ReadHexChecksum(out crc16, out m_lastError);
+                status = pp.ReadHexChecksum(out hexChecksum, out m_lastError);
                 if (!SUCCEEDED(status))
                 {
                     throw new Exception();
                 }
 
                 checkSumDestValue &= 0xFFFF;
-                if (checkSumDestValue != crc16)
+                if (checkSumDestValue != hexChecksum)
                 {
                     AppendTextWithStyleToLog("", HighlightFailure("Checksum Failed"), false, LogRowType.Error);
 
@@ -2288,7 +2286,7 @@ namespace ProgrammerLibrary
             return status;
         }
 
-        // read chip-level protection
+        // read flash (row) protection
         object rowBytes, chipProtBytes;
         status = pp.PSoC4_ReadProtection(out rowBytes, out chipProtBytes, out m_lastError);
         if (!SUCCEEDED(status))
@@ -2296,13 +2294,13 @@ namespace ProgrammerLibrary
             return status;
         }
 
-        byte[] chipProtection = rowBytes as byte[];
+        byte[] flashProtection = rowBytes as byte[];
 
         int i = 0;
 
         for (int j = 0; j < flashRows; j++)
         {
-            if (!IsBlkProtected(chipProtection, j))
+            if (!IsBlkProtected(flashProtection, j))
             {
 
                 int verifiedResult = 0;
@@ -2495,19 +2493,19 @@ namespace ProgrammerLibrary
     public override int Patch()
     {
         int status = -1;
-        short checkSumVal1;
-        short checkSumVal2;
+        short hexChecksum;
+        short deviceChecksum;
         int flashSize = 0;
 
         int total_protected_blocks = 0;
         int total_matched_blocks = 0;
         int total_distinct_blocks = 0;
-        int checkSum1 = 0;
+        int checksumMaster = 0;
 
         int total_protected_blocks_slave = 0;
         int total_matched_blocks_slave = 0;
         int total_distinct_blocks_slave = 0;
-        int checkSum2 = 0;
+        int checksumSlave = 0;
         bool chipLevelProt;
 
 
@@ -2543,7 +2541,7 @@ namespace ProgrammerLibrary
         AppendTextWithStyleToLog("", "Patching Starting...", false);
 
         // Programming on master chip
-        status = Patch(M0S8_Silicon_Mode.MASTER, flashSize, ref total_protected_blocks, ref total_matched_blocks, ref total_distinct_blocks, ref checkSum1, out chipLevelProt);
+        status = Patch(M0S8_Silicon_Mode.MASTER, flashSize, ref total_protected_blocks, ref total_matched_blocks, ref total_distinct_blocks, ref checksumMaster, out chipLevelProt);
         if (!SUCCEEDED(status))
         {
             return status;
@@ -2552,7 +2550,7 @@ namespace ProgrammerLibrary
             return status;
 
         // switching to the SLAVE
-        status = Patch(M0S8_Silicon_Mode.SLAVE, flashSize, ref total_protected_blocks_slave, ref total_matched_blocks_slave, ref total_distinct_blocks_slave, ref checkSum2, out chipLevelProt);
+        status = Patch(M0S8_Silicon_Mode.SLAVE, flashSize, ref total_protected_blocks_slave, ref total_matched_blocks_slave, ref total_distinct_blocks_slave, ref checksumSlave, out chipLevelProt);
         if (!SUCCEEDED(status))
         {
             throw new Exception();
@@ -2575,7 +2573,7 @@ namespace ProgrammerLibrary
         AppendTextWithStyleToLog("", " Matched   Blocks: " + FormatNumber(total_Matched, 4), false);
 
         // compares checksum
-        status = pp.HEX_ReadChecksum(out checkSumVal1, out m_lastError);
+        status = pp.HEX_ReadChecksum(out hexChecksum, out m_lastError);
 
         if (!SUCCEEDED(status))
         {
@@ -2584,9 +2582,9 @@ namespace ProgrammerLibrary
 
         // For example, 0x9000 + 0x8000 = 0x11000 is masked to 0x1000 before the compare. The
         // compare is done as signed 16-bit on both sides.
-        checkSumVal2 = (short)((checkSum1 + checkSum2) & 0xFFFF);
+        deviceChecksum = (short)((checksumMaster + checksumSlave) & 0xFFFF);
 
-        if (checkSumVal1 != checkSumVal2)
+        if (hexChecksum != deviceChecksum)
         {
             AppendTextWithStyleToLog("", "Checksum Failed", false, LogRowType.Error);
             AppendTextWithStyleToLog("", "Patch Failed", false, LogRowType.Error);

@@ -33,18 +33,18 @@ namespace ProgrammerLibrary
 
             if (nvlArrayType == enumSonosArrays.enumSonosArrays_USER)
             {
-                object InFileTrimData;
+                object deviceNvlObj;
                 // Reads the device's current user NVL; its length sets how many hex bytes are read
                 // next, so both buffers are compared byte for byte.
-                returnCode = pp.PSoC3_ReadNvlArray(128, out InFileTrimData, out m_lastError);
+                returnCode = pp.PSoC3_ReadNvlArray(128, out deviceNvlObj, out m_lastError);
                 if (!SUCCEEDED(returnCode))
                 {
                     return returnCode;
                 }
-                var InvTrimData = InFileTrimData as byte[];
+                var deviceNvl = deviceNvlObj as byte[];
 
                 object InFileData;
-                returnCode = pp.HEX_ReadNvlCustom(0, InvTrimData.Length, out InFileData, out m_lastError);
+                returnCode = pp.HEX_ReadNvlCustom(0, deviceNvl.Length, out InFileData, out m_lastError);
                 if (!SUCCEEDED(returnCode))
                 {
                     return returnCode;
@@ -55,10 +55,10 @@ namespace ProgrammerLibrary
                 {
                     // Re-acquire only when bit 3 of byte 3 differs between hex and device, e.g.
                     // 0x08 vs 0x00 gives true, 0x0C vs 0x08 gives false.
-                    needUpdate = (((NvlHexData[3] ^ InvTrimData[3]) & 0x08) == 0x08);
+                    needUpdate = (((NvlHexData[3] ^ deviceNvl[3]) & 0x08) == 0x08);
                     // Fix needed when the hex sets bit 7 of byte 2 and the device's bits 2..3 of
                     // byte 0 are not already 0b10.
-                    need48PinFix = ((NvlHexData[2] & 0x80) == 0x80) && ((InvTrimData[0] & 0x0C) != 0x08);
+                    need48PinFix = ((NvlHexData[2] & 0x80) == 0x80) && ((deviceNvl[0] & 0x0C) != 0x08);
                     if (need48PinFix)
                     {
                         // Calls base directly because this class's own override is a no-op.

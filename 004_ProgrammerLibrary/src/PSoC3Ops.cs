@@ -41,8 +41,7 @@ namespace ProgrammerLibrary
         protected override int GetSiliconIdMsg(out string idMsg, out string errMsg, bool doShortMsg = false)
         {
             byte[] siliconId = GetChipID();
-            string siliconID = "JtagID: " + ConvertSiliconID_2_String(siliconId);
-            idMsg = siliconID;
+            idMsg = "JtagID: " + ConvertSiliconID_2_String(siliconId);
             errMsg = string.Empty;
             return CY_SUCCESS;
         }
@@ -471,9 +470,9 @@ namespace ProgrammerLibrary
                 {
                     // Each byte is read at CUST_CHECKSUM_READ_CHUNK plus its offset into the
                     // EEPROM.
-                    int y = CUST_CHECKSUM_READ_CHUNK + k + j;
+                    int eepromAddr = CUST_CHECKSUM_READ_CHUNK + k + j;
 
-                    if (!SUCCEEDED(retVal = ReadEEPROMByte(y, out m_eepromData[k + j])))
+                    if (!SUCCEEDED(retVal = ReadEEPROMByte(eepromAddr, out m_eepromData[k + j])))
                     {
                         return retVal;
                     }
@@ -1137,7 +1136,7 @@ namespace ProgrammerLibrary
             int retVal = CY_SUCCESS;
 
             protectedBlocks = verifiedBlocks = failedBlocks = firstFailedBlock = 0;
-            int totatBlocks = 0;
+            int rowIndex = 0;
 
             int amountOfVerifiedBytes = 0;
             bool IsReadingCompleted = false;
@@ -1188,7 +1187,7 @@ namespace ProgrammerLibrary
                     if (!IsBlockProtected(arData.protectionFlash, blocks))   // If a block is even partially protected, no checksum
                     {
                         int verifyResult;
-                        retVal = pp.PSoC3_VerifyRowFromHex((int)nArrayId, (int)blocks, eccOption, out verifyResult, out m_lastError);
+                        retVal = pp.PSoC3_VerifyRowFromHex(nArrayId, blocks, eccOption, out verifyResult, out m_lastError);
                         if (!SUCCEEDED(retVal))
                         {
                             return retVal;
@@ -1198,7 +1197,7 @@ namespace ProgrammerLibrary
                             ++failedBlocks;
                             if (failedBlocks == 1)
                             {
-                                firstFailedBlock = totatBlocks;
+                                firstFailedBlock = rowIndex;
                             }
                         }
                         else
@@ -1210,7 +1209,7 @@ namespace ProgrammerLibrary
                     {
                         ++protectedBlocks;
                     }
-                    ++totatBlocks;
+                    ++rowIndex;
 
                     amountOfVerifiedBytes += rowSize;
                     UpdateProgressBar(amountOfVerifiedBytes, flashSize);
@@ -1714,14 +1713,14 @@ namespace ProgrammerLibrary
                 }
 
 
-                bool userNvlProgrammed = false;
+                bool nvlProgrammed = false;
 
-                retVal = ProgramNvlArrays(enumSonosArrays.PP_SA_USERNVL, out userNvlProgrammed);
+                retVal = ProgramNvlArrays(enumSonosArrays.PP_SA_USERNVL, out nvlProgrammed);
                 if (!SUCCEEDED(retVal))
                 {
                     throw new Exception();
                 }
-                if (userNvlProgrammed)
+                if (nvlProgrammed)
                 {
                     strReport = "Programming of User NVL Succeeded";
                     AppendTextWithStyleToLog("", strReport, false, LogRowType.Regular);
@@ -1752,21 +1751,21 @@ namespace ProgrammerLibrary
                 System.Threading.Thread.Sleep(5);
                 
 
-                int totalHexSize;
-                int hexSizeWoEEPROM;
-                int hexSizeEEPROM;
-                int hexSizeCFG;
-                int hexLastAddress;
-                retVal = pp.HEX_ReadImageSizes(out totalHexSize, out hexSizeWoEEPROM, out hexSizeEEPROM, out hexSizeCFG, out hexLastAddress, out m_lastError);
+                int imageFlashSize;
+                int hexConfigSize;
+                int hexEepromSize;
+                int hexNvlUserSize;
+                int hexNvlWoSize;
+                retVal = pp.HEX_ReadImageSizes(out imageFlashSize, out hexConfigSize, out hexEepromSize, out hexNvlUserSize, out hexNvlWoSize, out m_lastError);
                 if (!SUCCEEDED(retVal))
                 {
                     // This early return skips the final log lines and progress updates.
                     return retVal;
                 }
-                if (hexSizeEEPROM > 0)
+                if (hexEepromSize > 0)
                 {
                     AppendTextWithStyleToLog("", "Programming of EEPROM Starting...", false, LogRowType.Regular);
-                    retVal = ProgramEEPROM(hexSizeEEPROM);
+                    retVal = ProgramEEPROM(hexEepromSize);
                     if (!SUCCEEDED(retVal))
                     {
                         UpdateIGenProg(14, "Failed to program EEPROM memory!");
@@ -1780,12 +1779,12 @@ namespace ProgrammerLibrary
 
                 if (m_bChipLockEnabled)
                 {
-                    retVal = ProgramNvlArrays(enumSonosArrays.PP_SA_WONVL, out userNvlProgrammed);
+                    retVal = ProgramNvlArrays(enumSonosArrays.PP_SA_WONVL, out nvlProgrammed);
                     if (!SUCCEEDED(retVal))
                     {
                         throw new Exception();
                     }
-                    if (userNvlProgrammed)
+                    if (nvlProgrammed)
                     {
                         strReport = "Programming of WO NVL Succeeded";
                         AppendTextWithStyleToLog("", strReport, false, LogRowType.Regular);
@@ -1950,15 +1949,15 @@ namespace ProgrammerLibrary
             int arrayId = 0x40;
             int nBlkSize;
             int nBlkCount;
-            int blkSizeInEEPROM;
+            int eepromSize;
 
-            retVal = PSoC3_GetEEPROMSize(out blkSizeInEEPROM);
+            retVal = PSoC3_GetEEPROMSize(out eepromSize);
             if (!SUCCEEDED(retVal))
             {
                 return retVal;
             }
 
-            if (hexEepromSize > blkSizeInEEPROM)
+            if (hexEepromSize > eepromSize)
             {
                 m_lastError = "The EEPROM size in Hex file is greater than EEPROM size of target device.";
                 return CY_ERROR;
@@ -2239,20 +2238,20 @@ namespace ProgrammerLibrary
                 {
                     if (!IsBlockProtected(arData.protectionFlash, blocks))   // If a block is even partially protected, no checksum
                     {
-                        int retChecksum;
-                        retVal = pp.PSoC3_VerifyRowFromHex(nArrayId, blocks, eccOption, out retChecksum, out m_lastError);
+                        int verifyResult;
+                        retVal = pp.PSoC3_VerifyRowFromHex(nArrayId, blocks, eccOption, out verifyResult, out m_lastError);
                         if (!SUCCEEDED(retVal))
                         {
                             return retVal;
                         }
 
-                        if (retChecksum == FALSE)
+                        if (verifyResult == FALSE)
                         {
                             ++distinctBlocks;
-                            object hexad;
+                            object hexRowObj;
                             
-                            retVal = pp.HEX_ReadData(flashAddress, rowSize, out hexad, out m_lastError);// Addr of hexfile where located flash row
-                            byte[] hexadec = hexad as byte[];    // Converted pointer
+                            retVal = pp.HEX_ReadData(flashAddress, rowSize, out hexRowObj, out m_lastError);// Addr of hexfile where located flash row
+                            byte[] hexRow = hexRowObj as byte[];    // Converted pointer
 
                             if (!SUCCEEDED(retVal))   
                             {
@@ -2262,16 +2261,17 @@ namespace ProgrammerLibrary
                             byte[] eccData;
                             if (eccOption != 0)
                             {
-                                int configEccDataSize;
-                                int totalHexSize;
-                                int hexSizeWoEEPROM;
-                                int hexSizeEEPROM;
-                                int hexLastAddress;
-                                pp.HEX_ReadImageSizes(out totalHexSize, out hexSizeWoEEPROM, out hexSizeEEPROM, out configEccDataSize, out hexLastAddress, out m_lastError);
+                                int hexNvlUserSize;
+                                int hexFlashSize;
+                                int hexConfigSize;
+                                int hexEepromSize;
+                                int hexNvlWoSize;
+                                pp.HEX_ReadImageSizes(out hexFlashSize, out hexConfigSize, out hexEepromSize, out hexNvlUserSize, out hexNvlWoSize, out m_lastError);
                                 
-                                // ECC bytes are taken from the hex only when its size fields meet
-                                // this ratio; otherwise zeros are written in their place.
-                                if (hexSizeWoEEPROM == totalHexSize / 8)
+                                // ECC bytes are taken from the hex only when its config (ECC) area
+                                // is one eighth of its flash, i.e. covers the whole flash;
+                                // otherwise zeros are written in their place.
+                                if (hexConfigSize == hexFlashSize / 8)
                                 {
                                     
                                     retVal = pp.HEX_ReadConfig(flashAddress/8, rowSize / 8, out objectRet, out m_lastError);
@@ -2291,19 +2291,19 @@ namespace ProgrammerLibrary
 
                                 for (int k = 0; k < rowSize; ++k)
                                 {
-                                    hexWithEcc[k] = hexadec[k];
+                                    hexWithEcc[k] = hexRow[k];
                                 }
                                 for (int k = 0; k < rowSize / 8; ++k)
                                 {
                                     hexWithEcc[rowSize + k] = eccData[k];
                                 }
-                                hexadec = hexWithEcc;
+                                hexRow = hexWithEcc;
                             }
 
 
 
 
-                            retVal = pp.PSoC3_WriteRow(nArrayId, blocks, hexadec, out m_lastError);   // Puts hexfile into flash
+                            retVal = pp.PSoC3_WriteRow(nArrayId, blocks, hexRow, out m_lastError);   // Puts hexfile into flash
                             if (!SUCCEEDED(retVal))   
                             {
                                 return retVal;

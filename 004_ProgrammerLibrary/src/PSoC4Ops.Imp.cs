@@ -68,13 +68,13 @@ namespace ProgrammerLibrary
         {
             switch (chipProtMode)
             {
-                case 0x0:
+                case CHIP_PROT_VIRGIN:
                     return "VIRGIN";
-                case 0x1:
+                case CHIP_PROT_OPEN:
                     return "OPEN";
-                case 0x2:
+                case CHIP_PROT_PROTECTED:
                     return "PROT";
-                case 0x4:
+                case CHIP_PROT_KILL:
                     return "KILL";
                 default:
                     return "UNKNOWN";
@@ -83,7 +83,6 @@ namespace ProgrammerLibrary
 
         protected override int GetSiliconIdMsg(out string idMsg, out string errMsg, bool doShortMsg = false)
         {
-            string stringet;
             byte[] devId = GetChipID();
             // Silicon ID is the first two bytes, big-endian. Example: 0x04, 0xC1 gives 0x04C1.
             int sid = (devId[0] << 8) | devId[1];
@@ -91,11 +90,10 @@ namespace ProgrammerLibrary
             // "AB". CHIP_PROT_MASK is used here only as a 0x0F nibble mask.
             char revIdMajor = (char)(0x40 + ((devId[2] >> 4) & CHIP_PROT_MASK));
             char revIdMinor = (char)(0x40 + ((devId[2]) & CHIP_PROT_MASK));
-            stringet = "Silicon: " + sid.ToString("X4") +
+            idMsg = "Silicon: " + sid.ToString("X4") +
                        ", Family: " + devId[3].ToString("X2") +
                        ", Major/Minor Rev: " + revIdMajor +
                        revIdMinor;
-            idMsg = stringet;
             errMsg = string.Empty;
             return (int)ERROR_CODES.CY_SUCCESS;
         }
@@ -118,7 +116,7 @@ namespace ProgrammerLibrary
             }
 
             byte[] chipProt = chipProtData as byte[];
-            if ((chipProt[0] & (byte)0x02) == (byte)0x02)
+            if ((chipProt[0] & CHIP_PROT_PROTECTED) == CHIP_PROT_PROTECTED)
             {
                 m_lastError = "Chip is in PROTECTED mode. Any access to Flash is suppressed.";
                 return -1;
@@ -159,21 +157,21 @@ namespace ProgrammerLibrary
 
             switch (chipProt)
             {
-                case 0x00:
+                case CHIP_PROT_VIRGIN:
                     if (chipProtHex == CHIP_PROT_OPEN)
                         flow = M0S8_Transition_Mode.VIRGIN_OPEN;
                     else
                         flow = M0S8_Transition_Mode.WRONG_TRANSITION;
                     break;
 
-                case 0x01:
+                case CHIP_PROT_OPEN:
                     if (chipProtHex == CHIP_PROT_VIRGIN)
                         flow = M0S8_Transition_Mode.OPEN_VIRGIN;
                     else
                         flow = M0S8_Transition_Mode.STANDARD;
                     break;
 
-                case 0x02:
+                case CHIP_PROT_PROTECTED:
                     if (chipProtHex == CHIP_PROT_OPEN || chipProtHex == CHIP_PROT_PROTECTED)
                         flow = M0S8_Transition_Mode.STANDARD;
                     else
@@ -222,12 +220,12 @@ namespace ProgrammerLibrary
             // printout.
             int nRows = protectionImage.GetLength(0) / 2;
             rows = new string[nRows][];
-            string stringet;
+            string line;
 
             for (int i = 0; i < nRows; i++)
             {
                 int k = i * 2;
-                stringet = ((k * BlockMul * BlockSize).ToString("x4") + ":");
+                line = ((k * BlockMul * BlockSize).ToString("x4") + ":");
 
                 for (int j = 0; j < 2; j++)
                 {
@@ -238,14 +236,14 @@ namespace ProgrammerLibrary
                         switch (result)
                         {
                             case 0x00:
-                                stringet = stringet + " " + 'U';
+                                line = line + " " + 'U';
                                 break;
                             case 0x01:
-                                stringet = stringet + " " + 'W';
+                                line = line + " " + 'W';
                                 break;
 
                             default:
-                                stringet = stringet + " " + '?';
+                                line = line + " " + '?';
                                 break;
                         }
                         n >>= 1;
@@ -253,7 +251,7 @@ namespace ProgrammerLibrary
                 }
                 rows[i] = new String[2];
                 rows[i][0] = "";
-                rows[i][1] = stringet;
+                rows[i][1] = line;
             }
 
         }
@@ -402,9 +400,9 @@ namespace ProgrammerLibrary
                 // the failure code. The trailing log line then prints an empty msg.
                 if (SUCCEEDED(hr))
                 {
-                    short usCheckSum;
-                    pp.HEX_ReadChecksum(out usCheckSum, out m_lastError);
-                    fileCheckSum = (ushort)usCheckSum;
+                    short s16CheckSum;
+                    pp.HEX_ReadChecksum(out s16CheckSum, out m_lastError);
+                    fileCheckSum = (ushort)s16CheckSum;
 
                     msg = "Checksum of HEX File is 0x" + fileCheckSum.ToString("X04");
                     AppendTextWithStyleToLog("", msg, false, LogRowType.Regular);
@@ -563,21 +561,21 @@ namespace ProgrammerLibrary
         {
             int nRows = flashImage.GetLength(0) / 16;
             rows = new string[nRows][];
-            string stringet;
+            string line;
 
             for (int i = 0; i < nRows; i++)
             {
                 int k = 16 * i;
-                stringet = (k.ToString("x4") + ":");
+                line = (k.ToString("x4") + ":");
 
                 for (int j = 0; j < 16; j++)
                 {
                     int temp = flashImage[k + j];
-                    stringet = stringet + " " + temp.ToString("x2");
+                    line = line + " " + temp.ToString("x2");
                 }
                 rows[i] = new String[2];
                 rows[i][0] = "";
-                rows[i][1] = stringet;
+                rows[i][1] = line;
             }
         }
 
@@ -589,15 +587,15 @@ namespace ProgrammerLibrary
         {
             rows = new string[1][];
             string output;
-            if ((chipLevelProtection[0] & (byte)CHIP_PROT_MASK) == 0)
+            if ((chipLevelProtection[0] & CHIP_PROT_MASK) == 0)
             {
                 output = "VIRGIN";
             }
-            else if ((chipLevelProtection[0] & (byte)CHIP_PROT_OPEN) == CHIP_PROT_OPEN)
+            else if ((chipLevelProtection[0] & CHIP_PROT_OPEN) == CHIP_PROT_OPEN)
             {
                 output = "OPEN";
             }
-            else if ((chipLevelProtection[0] & (byte)CHIP_PROT_OPEN) == CHIP_PROT_PROTECTED)
+            else if ((chipLevelProtection[0] & CHIP_PROT_OPEN) == CHIP_PROT_PROTECTED)
             {
                 output = "PROTECTED";
             }
@@ -828,9 +826,9 @@ namespace ProgrammerLibrary
             {
                 return hr;
             }
-            // This is the flash protection array, one bit per row, despite the name. It is the one
-            // that IsBlkProtected expects.
-            byte[] chipProt = protDataVal as byte[];
+            // This is the flash protection array, one bit per row. It is the one that
+            // IsBlkProtected expects.
+            byte[] flashProt = protDataVal as byte[];
 
             for (int row = 0; row < numBlocks; row++)
             {
@@ -855,7 +853,7 @@ namespace ProgrammerLibrary
                     verifiedBlocks++;
                 }            
 
-                if (IsBlkProtected(chipProt, row))
+                if (IsBlkProtected(flashProt, row))
                 {
                     protectedBlocks++;
                 }
@@ -1206,8 +1204,8 @@ namespace ProgrammerLibrary
                 // Records the device checksum counter right after the erase. The second reading
                 // after programming is subtracted from it, so only what was programmed is
                 // measured.
-                int flag;
-                hr = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out flag, out m_lastError);
+                int erasedChecksum;
+                hr = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out erasedChecksum, out m_lastError);
                 if (!SUCCEEDED(hr))
                 {
                     throw new System.Exception();
@@ -1281,7 +1279,7 @@ namespace ProgrammerLibrary
 
                 // Checksum Test
                 int deviceCs; // accumulates increasing values each time
-                int fileCs = 0;
+                int programmedCs = 0;
                 hr = pp.PSoC4_CheckSum(CUST_CHECKSUM_READ_CHUNK, out deviceCs, out m_lastError);
                 if (!SUCCEEDED(hr))
                 {
@@ -1289,10 +1287,10 @@ namespace ProgrammerLibrary
                 }
 
                 // Checksum Test
-                fileCs = deviceCs - flag;
+                programmedCs = deviceCs - erasedChecksum;
 
-                ushort fileCsDll;
-                hr = pp.ReadHexChecksum(out fileCsDll, out m_lastError);
+                ushort hexCs;
+                hr = pp.ReadHexChecksum(out hexCs, out m_lastError);
                 if (!SUCCEEDED(hr))
                 {
                     throw new System.Exception();
@@ -1300,13 +1298,13 @@ namespace ProgrammerLibrary
 
                 // Keeps only the low 16 bits. A difference that wraps below zero still compares
                 // correctly after masking.
-                fileCs &= 0xFFFF;
-                if (fileCs != fileCsDll)
+                programmedCs &= 0xFFFF;
+                if (programmedCs != hexCs)
                 {
                     AppendTextWithStyleToLog("", HighlightFailure("Checksum Failed"), false, LogRowType.Error);
                     UpdateIGenProg(16,
-                        "Failed at checksum (Expected: " + fileCsDll.ToString("X4") + " Actual: " +
-                        fileCs.ToString("X4"));
+                        "Failed at checksum (Expected: " + hexCs.ToString("X4") + " Actual: " +
+                        programmedCs.ToString("X4"));
                     throw new System.ApplicationException();
                 }
 

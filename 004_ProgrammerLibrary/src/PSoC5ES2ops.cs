@@ -75,8 +75,9 @@ namespace ProgrammerLibrary
         }
 
         /// <summary>
-        /// Same NVL flow as the PSoC3 ES3 variant, but with no voltage check and no read-back
-        /// verify, and hard reset re-allowed after the final acquire.
+        /// Same NVL flow as the base PSoC5ops, but with no voltage check and no read-back verify;
+        /// the 48-pin fix runs only when the hex and device user NVL call for it, and hard reset is
+        /// re-allowed after the final acquire.
         /// </summary>
         protected override int ProgramNvlArrays(enumSonosArrays nvlArrayType, out bool f_NvlProgrammed)
         {
@@ -128,21 +129,21 @@ namespace ProgrammerLibrary
             {
                 int nvlAddr = (int)arr.GetValue(0, i);
                 int nvlLength = (int)arr.GetValue(1, i);
-                object dataFromDevice;
+                object dataFromHex;
                 /* Read data with appropriate command */
                 if (nvlArrayType == enumSonosArrays.enumSonosArrays_USER)
                 {
-                    returnCode = pp.HEX_ReadNvlCustom(currNvlOffset, nvlLength, out dataFromDevice, out m_lastError);
+                    returnCode = pp.HEX_ReadNvlCustom(currNvlOffset, nvlLength, out dataFromHex, out m_lastError);
                 }
                 else
                 {
-                    returnCode = pp.HEX_ReadNvlWo(currNvlOffset, nvlLength, out dataFromDevice, out m_lastError);
+                    returnCode = pp.HEX_ReadNvlWo(currNvlOffset, nvlLength, out dataFromHex, out m_lastError);
                 }
                 if (!SUCCEEDED(returnCode))
                 {
                     return returnCode;
                 }
-                var data = dataFromDevice as byte[];
+                var data = dataFromHex as byte[];
                 currNvlOffset += nvlLength;
                 bool isDataEqual;
                 returnCode = CompareNVLvsHEX(nvlAddr, data, out isDataEqual);
@@ -316,8 +317,7 @@ namespace ProgrammerLibrary
         public override int Program()
         {
             Allow_Reset_Hard();
-            int returnCode = base.Program();
-            return returnCode;
+            return base.Program();
         }
 
         public override int EraseAll()

@@ -73,21 +73,21 @@ namespace ProgrammerLibrary
             {
                 int nvlAddr = (int)arr.GetValue(0, i);
                 int nvlLength = (int)arr.GetValue(1, i);
-                object dataFromDevice;
+                object dataFromHex;
                 /* Read data with appropriate command */
                 if (nvlArrayType == enumSonosArrays.enumSonosArrays_USER)
                 {
-                    returnCode = pp.HEX_ReadNvlCustom(currNvlOffset, nvlLength, out dataFromDevice, out m_lastError);
+                    returnCode = pp.HEX_ReadNvlCustom(currNvlOffset, nvlLength, out dataFromHex, out m_lastError);
                 }
                 else
                 {
-                    returnCode = pp.HEX_ReadNvlWo(currNvlOffset, nvlLength, out dataFromDevice, out m_lastError);
+                    returnCode = pp.HEX_ReadNvlWo(currNvlOffset, nvlLength, out dataFromHex, out m_lastError);
                 }
                 if (!SUCCEEDED(returnCode))
                 {
                     return returnCode;
                 }
-                var data = dataFromDevice as byte[];
+                var data = dataFromHex as byte[];
                 currNvlOffset += nvlLength;
                 bool isDataEqual;
                 returnCode = CompareNVLvsHEX(nvlAddr, data, out isDataEqual);
@@ -223,8 +223,7 @@ namespace ProgrammerLibrary
             pp.PSoC3_DebugPortConfig(0, out m_lastError);
             pp.DAP_WriteIO(0x400043A0, 0xBF, out m_lastError);
             pp.DAP_WriteIO(0x40004200, 0x02, out m_lastError);
-            int retCode = Program();
-            return retCode;
+            return Program();
         }
 
         protected override int InitEEPROM()
@@ -233,9 +232,7 @@ namespace ProgrammerLibrary
             // IO writes are 32-bit, so the value is shifted into the byte lane given by the low
             // two address bits, e.g. 0x...AC gives lane 0, no shift.
             int eeprom_val = 17 << ((eeprom_addr & 0x3) * 8);
-            int retCode = pp.PSoC3_WriteIO(eeprom_addr, eeprom_val, out m_lastError);
-
-            return retCode;
+            return pp.PSoC3_WriteIO(eeprom_addr, eeprom_val, out m_lastError);
         }
 
         protected override int ReadEEPROMByte(int address, out byte data)

@@ -253,7 +253,7 @@ namespace ProgrammerLibrary
             int iRowSize;
             int iStartRow;
             int iEndRow;
-            bool doErase, doCheckSum;
+            bool doErase;
 
             try {
 
@@ -427,7 +427,6 @@ namespace ProgrammerLibrary
                             // missing from the dictionary, so they are never compared here.
                             foreach (KeyValuePair<string, uint[]> pair in checksums)
                             {
-                                string slaveName = pair.Key;
                                 // Both sums are compared on their low 16 bits only, because the
                                 // flash-loader checksum API returns a 16-bit value while the hex
                                 // sum here is a 32-bit byte total.
@@ -541,9 +540,8 @@ namespace ProgrammerLibrary
                 }
                 else
                 {
-                    // Value 1 is PROT_STATE_VIRGIN. This is only a log note; programming still
-                    // succeeds.
-                    if (protection == 1 && !m_bCreatorMode)
+                    // This is only a log note; programming still succeeds.
+                    if (protection == PROT_STATE_VIRGIN && !m_bCreatorMode)
                     {
                         AppendTextWithStyleToLog(string.Empty, "The device is in the Virgin protection state, the application may not start", false, LogRowType.Error);
                     }
@@ -765,7 +763,7 @@ namespace ProgrammerLibrary
             UpdateProgressBar(0, 1);
 
             // InitBegin
-            rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_PROGRAM, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+            rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_PROGRAM, FL_DEF_API_TIMEOUT, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 return rc;
@@ -827,7 +825,7 @@ namespace ProgrammerLibrary
                         Array.Copy(blockPair.Value, addr - startAddress, baDataToProg, 0, progBulkSize);
 
                         // Program
-                        rc = SmifProgramPage(addr, progBulkSize, baDataToProg, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+                        rc = SmifProgramPage(addr, progBulkSize, baDataToProg, FL_DEF_API_TIMEOUT, out m_lastError);
                         if (!SUCCEEDED(rc))
                         {
                             // A failed page ends SMIF programming and the failure is returned.
@@ -1087,8 +1085,8 @@ namespace ProgrammerLibrary
 
                 // Progress is the byte count up to the end of this row. For example, with 512-byte
                 // rows, the first row reports 512.
-                int completedBlocks = progAdd - (int)FlashRegionAddress.WORK_WORK + iRowSize;
-                UpdateProgressBar(completedBlocks, (int)FlashRegionSize.WORK_WORK);
+                int completedBytes = progAdd - (int)FlashRegionAddress.WORK_WORK + iRowSize;
+                UpdateProgressBar(completedBytes, (int)FlashRegionSize.WORK_WORK);
                 progAdd += iRowSize;
             }
 
@@ -1166,7 +1164,7 @@ namespace ProgrammerLibrary
             int startRow, endRow;
             // Rows are derived from the region bounds, so an area smaller than one row and
             // starting on a row boundary writes no row.
-            DEV_GetRegionBounds(address, size, iRowSize, out startRow, out endRow); // if size is 32 but row size is 64 then data should filled only 32 bytes
+            DEV_GetRegionBounds(address, size, iRowSize, out startRow, out endRow);
 
             for (int iRow = startRow; iRow <= endRow; iRow++)
             {
@@ -1322,7 +1320,7 @@ namespace ProgrammerLibrary
             UpdateProgressBar(0, 1);
 
             // InitBegin
-            rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_ERASE, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+            rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_ERASE, FL_DEF_API_TIMEOUT, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -1391,7 +1389,7 @@ namespace ProgrammerLibrary
                         }
 
                         // Erase page
-                        rc = SmifEraseSector(addr, eraseBulkSize, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+                        rc = SmifEraseSector(addr, eraseBulkSize, FL_DEF_API_TIMEOUT, out m_lastError);
                         if (!SUCCEEDED(rc))
                         {
                             AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -1741,7 +1739,7 @@ namespace ProgrammerLibrary
             UpdateProgressBar(0, 1);
 
             // InitBegin
-            int rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+            int rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, FL_DEF_API_TIMEOUT, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -1803,7 +1801,7 @@ namespace ProgrammerLibrary
                         // verify
                         int failedAddress;
                         string verifyLog;
-                        rc = SmifVerifyPage(addr, verifyBulkSize, baDataToVerify, (int)FL_DEF_API_TIMEOUT, out failedAddress, out verifyLog);
+                        rc = SmifVerifyPage(addr, verifyBulkSize, baDataToVerify, FL_DEF_API_TIMEOUT, out failedAddress, out verifyLog);
                         if (SUCCEEDED(rc))
                         {
                             if (failedAddress >= 0) // function returns -1 if verified successfully and the fail address if did not match
@@ -2090,20 +2088,20 @@ namespace ProgrammerLibrary
                 }
 
                 uint cs;
-                rc = CheckSumFlashSpecificInternal(ChecksumMethod.ForWholeRegionAtOnce, 0, 0, out cs); // calculate checksum by whole  region
+                rc = CheckSumFlashSpecificInternal(ChecksumMethod.ForWholeRegionAtOnce, CHECKSUM_API_REGION_MAIN, 0, out cs); // calculate checksum by whole  region
                 if (!SUCCEEDED(rc)) {
                     throw new Exception();
                 }
 
                 uint csAsWFLASH;
-                rc = CheckSumFlashSpecificInternal(ChecksumMethod.ForWholeRegionAtOnce, 1, 0, out csAsWFLASH); // calculate checksum by whole  region
+                rc = CheckSumFlashSpecificInternal(ChecksumMethod.ForWholeRegionAtOnce, CHECKSUM_API_REGION_WORK, 0, out csAsWFLASH); // calculate checksum by whole  region
                 if (!SUCCEEDED(rc))
                 {
                     throw new Exception();
                 }
 
                 uint csAsSFLASH;
-                rc = CheckSumFlashSpecificInternal(ChecksumMethod.ForWholeRegionAtOnce, 2, 0, out csAsSFLASH); // calculate checksum by whole  region
+                rc = CheckSumFlashSpecificInternal(ChecksumMethod.ForWholeRegionAtOnce, CHECKSUM_API_REGION_SUPE, 0, out csAsSFLASH); // calculate checksum by whole  region
                 if (!SUCCEEDED(rc))
                 {
                     throw new Exception();
@@ -2333,7 +2331,7 @@ namespace ProgrammerLibrary
             UpdateProgressBar(0, 1);
 
             // InitBegin
-            int rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, (int)FL_DEF_API_TIMEOUT, out sLog);
+            int rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, FL_DEF_API_TIMEOUT, out sLog);
             // The Init message goes to sLog, but m_lastError is what gets logged on failure.
             if (!SUCCEEDED(rc))
             {
@@ -2390,7 +2388,7 @@ namespace ProgrammerLibrary
                         // checksum via device
                         uint curBulkChecksum = 0;
                         string checksumLog;
-                        rc = SmifChecksumSector(offsetAddr, checksumBulkSize, (int)FL_DEF_API_TIMEOUT, out curBulkChecksum, out checksumLog);
+                        rc = SmifChecksumSector(offsetAddr, checksumBulkSize, FL_DEF_API_TIMEOUT, out curBulkChecksum, out checksumLog);
                         if (!SUCCEEDED(rc))
                         {
                             AppendTextWithStyleToLog(string.Empty, checksumLog, false, LogRowType.Error);
@@ -2619,12 +2617,11 @@ namespace ProgrammerLibrary
 
                         #region Add checksum data record
 
-                        uint addr = 0x90300000;
                         // When no main-flash data was written, a two-byte zero checksum record and
                         // a metadata record are added, so the programmer can load the file.
                         byte[] data = new byte[2];    // just two bytes
 
-                        HexAppedDataAndThrow(addr, data, out m_lastError);
+                        HexAppedDataAndThrow(GALDENIA_HEX_CHECKSUM_ADDR, data, out m_lastError);
 
                         #endregion
 
@@ -2636,7 +2633,7 @@ namespace ProgrammerLibrary
                             throw new Exception();
                         }
 
-                        HexAppedDataAndThrow((uint)GALDENIA_HEX_METADATA_ADDR, buff as byte[], out m_lastError);
+                        HexAppedDataAndThrow(GALDENIA_HEX_METADATA_ADDR, buff as byte[], out m_lastError);
 
                         #endregion
                     }
@@ -2879,7 +2876,7 @@ namespace ProgrammerLibrary
             UpdateProgressBar(0, 1);
             m_baSmifData.Clear();
 
-            int rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+            int rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, FL_DEF_API_TIMEOUT, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -2986,23 +2983,23 @@ namespace ProgrammerLibrary
                 CyMemEFusePart eFuseSector = memory as CyMemEFusePart;
                 if (eFuseSector != null && eFuseSector.Selected)
                 {
-                    int checkProtectionAffectsAddr;
-                    rc = pp.HEX_GetDataSizeInRange(eFuseSector.AddrStart, (uint)eFuseSector.AddrStart + (uint)eFuseSector.Size - 1,
-                                                   out checkProtectionAffectsAddr, out m_lastError);
+                    int hexDataSize;
+                    rc = pp.HEX_GetDataSizeInRange(eFuseSector.AddrStart, eFuseSector.AddrStart + (uint)eFuseSector.Size - 1,
+                                                   out hexDataSize, out m_lastError);
                     if (!SUCCEEDED(rc))
                     {
                         return rc;
                     }
 
-                    if (0 < checkProtectionAffectsAddr)
+                    if (0 < hexDataSize)
                     {
                         AppendTextWithStyleToLog(string.Empty, string.Format("Verifying {0} bytes of {1} in eFuse", 
-                                                                             checkProtectionAffectsAddr, eFuseSector.Name));
+                                                                             hexDataSize, eFuseSector.Name));
 
                         // eFuse sizes are in bits. Bytes are rounded up, so 12 bits means 2 bytes,
                         // while the offset is the bit distance from 0x90700000 divided by 8.
                         uint eFuseSizeInBytes = Convert.ToUInt32(Math.Ceiling(Convert.ToDouble(eFuseSector.Size) / 8));
-                        UInt32 offset = (eFuseSector.AddrStart - 0x90700000) / 8;
+                        UInt32 offset = (eFuseSector.AddrStart - CyMemParser.PSOC6_EFUSE_ADDR) / 8;
 
                         rc = pp.PSoC6_VerifyProtect(offset, eFuseSizeInBytes, out m_lastError);
                         if (!SUCCEEDED(rc))
@@ -3044,7 +3041,7 @@ namespace ProgrammerLibrary
                 {
                     AppendTextWithStyleToLog(string.Empty, string.Format("Reading {0} bytes of {1} in eFuse", eFuseSector.Size, eFuseSector.Name));
 
-                    UInt32 offset = (eFuseSector.AddrStart - 0x90700000) / 8;
+                    UInt32 offset = (eFuseSector.AddrStart - CyMemParser.PSOC6_EFUSE_ADDR) / 8;
                     UInt32 eFuseSizeInBytes = Convert.ToUInt32(Math.Ceiling(Convert.ToDouble(eFuseSector.Size) / 8));
                     rc = pp.PSoC6_ReadEfuseData(offset, eFuseSizeInBytes, out comData, out m_lastError);
                     eFuseBin = comData as byte[];
@@ -3068,20 +3065,20 @@ namespace ProgrammerLibrary
             // with 512-byte rows gives 96 lines of 16 bytes. Otherwise the count is rows times
             // size over 16, rounded up.
             int rowCount = firstFailedRow >= 0
-                               ? (firstFailedRow * blockSize) / 16
-                               : (int)Math.Ceiling(((double)blockCount * blockSize) / 16);
+                               ? (firstFailedRow * blockSize) / m_PrintBytesPerRow
+                               : (int)Math.Ceiling(((double)blockCount * blockSize) / m_PrintBytesPerRow);
 
             rows = new string[rowCount][];
 
             for (int row = 0; row < rowCount; row++)
             {
-                int rowOffset = 16 * row;
+                int rowOffset = m_PrintBytesPerRow * row;
                 StringBuilder rowString = new StringBuilder((startAddress + rowOffset).ToString("x8") + ":");
 
                 int currRowIdx = rowOffset / blockSize;
 
                 int b;
-                for (b = 0; b < 16 && content.Length > rowOffset + b; b++)
+                for (b = 0; b < m_PrintBytesPerRow && content.Length > rowOffset + b; b++)
                 {
                     // Returns as soon as a line reaches the failed row. Later entries in rows stay
                     // null.
@@ -3104,16 +3101,16 @@ namespace ProgrammerLibrary
         {
             // Only whole 16-byte lines are printed. For example, 8200 bytes show as 512 lines and
             // the last 8 bytes are dropped.
-            int rowCount = slaveBytes.Length / 16;
+            int rowCount = slaveBytes.Length / m_PrintBytesPerRow;
 
             rows = new string[rowCount][];
 
             for (int r = 0; r < rowCount; r++)
             {
-                int rowOffset = 16 * r;
+                int rowOffset = m_PrintBytesPerRow * r;
                 StringBuilder rowString = new StringBuilder((startAddress + rowOffset).ToString("x8") + ":");
 
-                for (int b = 0; b < 16; b++)
+                for (int b = 0; b < m_PrintBytesPerRow; b++)
                 {
                     int value = slaveBytes[rowOffset + b];
                     rowString.Append(" " + value.ToString("x2"));
@@ -3232,11 +3229,11 @@ namespace ProgrammerLibrary
             if (m_baSmifData != null && m_baSmifData.Count > 0)
             {
                 string[][] rows;
-                foreach (KeyValuePair<string, KeyValuePair<int, byte[]>> slaveIdxAndData in m_baSmifData)
+                foreach (KeyValuePair<string, KeyValuePair<int, byte[]>> slaveNameAndData in m_baSmifData)
                 {
-                    PrintSmifSlaveArray(slaveIdxAndData.Value.Value, slaveIdxAndData.Value.Key, out rows);
+                    PrintSmifSlaveArray(slaveNameAndData.Value.Value, slaveNameAndData.Value.Key, out rows);
                     AppendRangeToLog(rows);
-                    AppendTextWithStyleToLog(string.Empty, "    --- SMIF " +  slaveIdxAndData.Key + " ---");
+                    AppendTextWithStyleToLog(string.Empty, "    --- SMIF " +  slaveNameAndData.Key + " ---");
                     AppendTextWithStyleToLog(string.Empty, "");
                 }
             }
@@ -3246,11 +3243,11 @@ namespace ProgrammerLibrary
         {
             if (m_baSmifData != null && m_baSmifData.Count > 0)
             {
-                foreach (KeyValuePair<string, KeyValuePair<int, byte[]>> slaveIdxAndData in m_baSmifData)
+                foreach (KeyValuePair<string, KeyValuePair<int, byte[]>> slaveNameAndData in m_baSmifData)
                 {
                     // Each slave is passed as one row the size of its whole data, so the zero
                     // check drops a slave only if all of its bytes are zero.
-                    PrintFlashArray_Del(slaveIdxAndData.Value.Value, -1, "", slaveIdxAndData.Value.Value.Length, 0, slaveIdxAndData.Value.Key);
+                    PrintFlashArray_Del(slaveNameAndData.Value.Value, -1, "", slaveNameAndData.Value.Value.Length, 0, slaveNameAndData.Value.Key);
                 }
             }
         }
@@ -3261,7 +3258,7 @@ namespace ProgrammerLibrary
             if (m_baEfuseData != null && m_baEfuseData.Count > 0)
             {
                 BitArray bitArray;
-                byte[] eFuse, eFuseBytes;
+                byte[] eFuse;
                 int i;
 
                 foreach (KeyValuePair<string, KeyValuePair<uint, byte[]>> nameAndData in m_baEfuseData)
@@ -3277,11 +3274,10 @@ namespace ProgrammerLibrary
                     }
 
                     string eFuseName = string.Format("eFuse {0}", nameAndData.Key);
-                    eFuseBytes = nameAndData.Value.Value;
                     // The expanded bits form a single block (count 1). The start address converts
                     // the byte offset back to a bit address from 0x90700000, so a byte offset of 2
                     // gives base + 16.
-                    PrintFlashArray_Del(eFuse, -1, eFuseName, eFuse.Length, eFuseBytes.Length / eFuseBytes.Length, 0x90700000 + (nameAndData.Value.Key * 8));
+                    PrintFlashArray_Del(eFuse, -1, eFuseName, eFuse.Length, 1, CyMemParser.PSOC6_EFUSE_ADDR + (nameAndData.Value.Key * 8));
                 }
             }
         }
@@ -3326,7 +3322,7 @@ namespace ProgrammerLibrary
                     throw new ApplicationException();
                 }
 
-                // Verify checksum for 65535 bytes 
+                // Verify main flash by checksum (low 16 bits)
                 bool isCalcChecksumForMain =
                     !CyMemParser.IsMemListScanned(m_memDescrList) ||
                      CyMemParser.IsCyMemSelected(m_memDescrList, CyMemType.Flash) ||
@@ -3368,7 +3364,7 @@ namespace ProgrammerLibrary
                     }
                 }
 
-                // Verify Smif memory 
+                // Patch SMIF memory
                 bool isPatchSmifAndSelectedInProjectSetting = CyMemParser.IsCyMemSelected(m_memDescrList, CyMemType.SmifBlock);
                 if (isPatchSmifAndSelectedInProjectSetting)
                 {
@@ -3610,7 +3606,7 @@ namespace ProgrammerLibrary
             UpdateProgressBar(0, 1);
 
             // InitBegin
-            rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+            rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_VERIFY, FL_DEF_API_TIMEOUT, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -3713,7 +3709,7 @@ namespace ProgrammerLibrary
                 AppendTextWithStyleToLog(string.Empty, "Patching mapped SMIF data...");
 
                 // InitBegin
-                rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_ERASE, (int)FL_DEF_API_TIMEOUT, out m_lastError);
+                rc = SmifInit(smifSlaves[0].AddrStart, (int)SMIF_Stage.SMIF_ERASE, FL_DEF_API_TIMEOUT, out m_lastError);
                 if (!SUCCEEDED(rc))
                 {
                     AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -3795,10 +3791,10 @@ namespace ProgrammerLibrary
                 // The buffered run is flushed when the slave changes, when it reaches 8192 bytes,
                 // or when the next page is not contiguous.
                 if ((0 != currPage.Count && slvIdx != currMemorySectIdx) ||
-                    (currPage.Count >= 8192 || isNewMemory))
+                    (currPage.Count >= SMIF_PATCH_BULK_SIZE || isNewMemory))
                 {
-                    rc = isEraseOp ? SmifEraseSector(currPageStart, currPage.Count, (int)FL_DEF_API_TIMEOUT, out m_lastError)
-                                   : SmifProgramPage(currPageStart, currPage.Count, currPage.ToArray(), (int)FL_DEF_API_TIMEOUT, out m_lastError);
+                    rc = isEraseOp ? SmifEraseSector(currPageStart, currPage.Count, FL_DEF_API_TIMEOUT, out m_lastError)
+                                   : SmifProgramPage(currPageStart, currPage.Count, currPage.ToArray(), FL_DEF_API_TIMEOUT, out m_lastError);
                     if (!SUCCEEDED(rc))
                     {
                         AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -3833,8 +3829,8 @@ namespace ProgrammerLibrary
             // handle last data block
             if (currPage.Count > 0)
             {
-                rc = isEraseOp ? SmifEraseSector(currPageStart, currPage.Count, (int)FL_DEF_API_TIMEOUT, out m_lastError)
-                               : SmifProgramPage(currPageStart, currPage.Count, currPage.ToArray(), (int)FL_DEF_API_TIMEOUT, out m_lastError);
+                rc = isEraseOp ? SmifEraseSector(currPageStart, currPage.Count, FL_DEF_API_TIMEOUT, out m_lastError)
+                               : SmifProgramPage(currPageStart, currPage.Count, currPage.ToArray(), FL_DEF_API_TIMEOUT, out m_lastError);
                 if (!SUCCEEDED(rc))
                 {
                     AppendTextWithStyleToLog(string.Empty, m_lastError, false, LogRowType.Error);
@@ -3878,7 +3874,7 @@ namespace ProgrammerLibrary
 
                 CyMemParser memParser = new CyMemParser(pp);
                 // Memory descriptors are read through ReadData, that is, raw debug-port reads.
-                rc = memParser.GetMemListFromDevice(0x0C, iFlashSize, this.ReadData, m_bCreatorMode, out memTypesList, out m_lastError);
+                rc = memParser.GetMemListFromDevice(LibraryCommon.PSOC6_FAMILY_CODE, iFlashSize, this.ReadData, m_bCreatorMode, out memTypesList, out m_lastError);
                 if(!SUCCEEDED(rc))
                 {
                     return -1;
@@ -3976,10 +3972,10 @@ namespace ProgrammerLibrary
                     {
                         algoPath = Path.Combine(assemblyLocation, xmlAlgNode.Attributes["Path"].Value);
 
-                        TypeConverter intToString = new Int32Converter();
+                        TypeConverter stringToInt = new Int32Converter();
                         // Int32Converter accepts both decimal and "0x"-prefixed hex values.
-                        ramBase = (int)intToString.ConvertFromString(xmlAlgNode.Attributes["RamAddr"].Value);
-                        ramSize = (int)intToString.ConvertFromString(xmlAlgNode.Attributes["RamSize"].Value);
+                        ramBase = (int)stringToInt.ConvertFromString(xmlAlgNode.Attributes["RamAddr"].Value);
+                        ramSize = (int)stringToInt.ConvertFromString(xmlAlgNode.Attributes["RamSize"].Value);
                     }
                 }
                 catch (Exception ex)
@@ -4078,18 +4074,18 @@ namespace ProgrammerLibrary
             }
 
             // prepare target mcu
-            string fileLoaderPath;
+            string flashLoaderPath;
             int flRamAddress, flRamSize;
 
             // The algorithm is loaded, given its RAM window and then started, in that order. Each
             // step needs the one before it.
-            rc = ParseAlgoProps(FL_SMIF_LOADER_ALIASE, out fileLoaderPath, out flRamAddress, out flRamSize);
+            rc = ParseAlgoProps(FL_SMIF_LOADER_ALIASE, out flashLoaderPath, out flRamAddress, out flRamSize);
             if (!SUCCEEDED(rc))
             {
                 return rc;
             }
 
-            rc = pp.FL_LoadElf(fileLoaderPath, out m_lastError);
+            rc = pp.FL_LoadElf(flashLoaderPath, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 return rc;
@@ -4213,7 +4209,7 @@ namespace ProgrammerLibrary
             string errTemp;
             // The UnInit result is ignored, so the target is released from the algorithm even when
             // UnInit fails.
-            SmifUnInit(0, (int) FL_DEF_API_TIMEOUT, out errTemp); // this call wraps back to "wait for go" state
+            SmifUnInit(0, FL_DEF_API_TIMEOUT, out errTemp); // this call wraps back to "wait for go" state
 
             // Release target from SMIF programmer algorithms execution
             int rc = pp.FL_ReleaseTarget(false, out errTemp);
@@ -4547,7 +4543,7 @@ namespace ProgrammerLibrary
                     // Packs major into the high byte and minor into the low byte. For example,
                     // major 2 and minor 1 give 0x0201. FormatRevisionStr reads only the low
                     // nibble, so the revision letter comes from revisionIdMinor alone.
-                    long revisionLong = (long)(revisionIdMajor << 8 | revisionIdMinor);
+                    long revisionLong = revisionIdMajor << 8 | revisionIdMinor;
                     string formattedRevision = FormatRevisionStr(revisionLong).ToUpper();
 
                     idMsg = string.Format("Silicon: 0x{0:X2}{1:X2}, Family: 0x{2:X1}{3:X2}, Rev.: 0x{4:X1}{5:X1} ({6})",
@@ -4561,7 +4557,7 @@ namespace ProgrammerLibrary
                             protectionMode, FormatProtectionStr(protectionMode), lifeCycle, FormatLifeCycleStr(lifeCycle));
 
                     // If the package read fails, the part is treated as dual-core, which gives the
-                    // more lenient build rule above.
+                    // more lenient build rule below.
                     int r2 = IsSingleCore(out bool isSingleCore, out _);
                     if (!SUCCEEDED(r2))
                     {
@@ -4903,18 +4899,18 @@ namespace ProgrammerLibrary
         {
             startRow = endRow = 0;
 
-            int addressStart;
+            int dataBytesBeforeRegion;
             // Passing address - 1 counts only the data that lies before the region.
-            int rc = pp.HEX_GetDataSizeInRange((uint)FlashRegionAddress.MAIN_MAIN, (uint)(address - 1), out addressStart, out m_lastError);
+            int rc = pp.HEX_GetDataSizeInRange((uint)FlashRegionAddress.MAIN_MAIN, (uint)(address - 1), out dataBytesBeforeRegion, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 return rc;
             }
 
-            startRow = addressStart / rowSize;
+            startRow = dataBytesBeforeRegion / rowSize;
 
-            int addressEnd;
-            rc = pp.HEX_GetDataSizeInRange((uint)FlashRegionAddress.MAIN_MAIN, (uint)(address + size - 1), out addressEnd, out m_lastError);
+            int dataBytesThroughRegionEnd;
+            rc = pp.HEX_GetDataSizeInRange((uint)FlashRegionAddress.MAIN_MAIN, (uint)(address + size - 1), out dataBytesThroughRegionEnd, out m_lastError);
             if (!SUCCEEDED(rc))
             {
                 return rc;
@@ -4925,7 +4921,7 @@ namespace ProgrammerLibrary
             // 1024 data bytes before the region, 2048 through its end and 512-byte rows, startRow
             // is 2 and endRow is 3. A region with no hex data gives endRow = startRow - 1, so
             // loops over it do nothing.
-            endRow = addressEnd / rowSize - 1;
+            endRow = dataBytesThroughRegionEnd / rowSize - 1;
 
             return rc;
         }

@@ -107,12 +107,12 @@ namespace ProgrammerLibrary
         }
         protected string GetSiliconIdMsg(bool doShortMsg = false)
         {
-            string s2;
-            string s;
+            string idMsg;
+            string errMsg;
 
-            GetSiliconIdMsg(out s2, out s, doShortMsg);
+            GetSiliconIdMsg(out idMsg, out errMsg, doShortMsg);
 
-            return s2;
+            return idMsg;
         }
 
         /// <summary>
@@ -175,15 +175,15 @@ namespace ProgrammerLibrary
         }
         protected string FormatNumber(int number, int totalPositions)
         {
-            string returnSBuilder = number.ToString();
+            string padded = number.ToString();
 
             // Left-pads with spaces to totalPositions characters. Numbers already that wide or
             // wider are returned unchanged.
-            for (int i = totalPositions - returnSBuilder.Length; i > 0; i--)
+            for (int i = totalPositions - padded.Length; i > 0; i--)
             {
-                returnSBuilder = string.Format(" {0}", returnSBuilder);
+                padded = string.Format(" {0}", padded);
             }
-            return returnSBuilder;
+            return padded;
         }
 
         protected string ConvertSiliconID_2_String(byte[] sID)
@@ -1222,9 +1222,9 @@ namespace ProgrammerLibrary
             m_memDescrList = memTypesList;
         }
 
-        public void SetIsMemTypesFromHex(bool isMmemTypesFromHex)
+        public void SetIsMemTypesFromHex(bool isMemTypesFromHex)
         {
-            m_isMemDescrFromHex = isMmemTypesFromHex;
+            m_isMemDescrFromHex = isMemTypesFromHex;
         }
 
         public int SetCustomChecksumIsIncludeRanges(bool isIncludeRanges)
@@ -1269,8 +1269,8 @@ namespace ProgrammerLibrary
         /// </summary>
         public virtual int CustomChecksum()
         {
-            object CDataInRangeE = null;
-            string strCDataInRange = null;
+            object rangeDataObj = null;
+            string readError = null;
             int hr;
 
             string strOut;
@@ -1279,10 +1279,10 @@ namespace ProgrammerLibrary
             m_CustomChecksumResultRanges = null;
             m_CustomChecksumResultTotal = null;
 
-            long[] arrCpsErrs = null;
+            long[] arrCpsMemory = null;
             long[] arrCpsFile = null;
             long iSumFile = 0;
-            long iSumMatch = 0;
+            long iSumMemory = 0;
 
             try
             {
@@ -1309,16 +1309,14 @@ namespace ProgrammerLibrary
 
                     // -1 marks a range whose device read failed. The table prints it as "N/A" and
                     // the saved result stores it as 0.
-                    arrCpsErrs = new long[m_CustomChecksumAddressRanges.Count];
+                    arrCpsMemory = new long[m_CustomChecksumAddressRanges.Count];
                     for (int i = 0; i < m_CustomChecksumAddressRanges.Count; i++)
                     {
-                        arrCpsErrs[i] = -1;
+                        arrCpsMemory[i] = -1;
                     }
 
                     // Reads go in 32768-byte pieces. A 0x10000-byte range takes two reads, and the
                     // last piece is shortened by Math.Min.
-                    const uint csCaCpsNumBytes = CUST_CHECKSUM_READ_CHUNK;
-
                     for (int i = 0; i < m_CustomChecksumAddressRanges.Count; i++)
                     {
                         uint startAddr = m_CustomChecksumAddressRanges[i][0];
@@ -1328,15 +1326,15 @@ namespace ProgrammerLibrary
                         long cps = 0;
                         while (pos < cpsLength)
                         {
-                            long len = Math.Min(csCaCpsNumBytes, cpsLength - pos);
+                            long len = Math.Min(CUST_CHECKSUM_READ_CHUNK, cpsLength - pos);
 
                             // Address and length are cast to int for the call, so a start above
                             // 0x7FFFFFFF is passed as a negative value.
-                            hr = pp.DAP_ReadIOBytes((int)startAddr + (int)pos, (int)len, 0, out CDataInRangeE, out strCDataInRange);
+                            hr = pp.DAP_ReadIOBytes((int)startAddr + (int)pos, (int)len, 0, out rangeDataObj, out readError);
 
                             if (SUCCEEDED(hr))
                             {
-                                byte[] CDataInRange = CDataInRangeE as byte[];
+                                byte[] CDataInRange = rangeDataObj as byte[];
                                 if (CDataInRange != null && CDataInRange.Length > 0)
                                 {
                                     // The mask here is -1, so chunk sums are added unmasked and
@@ -1353,7 +1351,7 @@ namespace ProgrammerLibrary
                                 if (i == m_CustomChecksumAddressRanges.Count - 1)
                                     break;
                                 // reset Acquire, to be able to move again after failed read from that address
-                                hr = pp.DAP_Acquire(out strCDataInRange);
+                                hr = pp.DAP_Acquire(out readError);
                                 // After a failed read the target is reacquired so later ranges can
                                 // still be read. If that fails the operation aborts through the
                                 // ApplicationException handler.
@@ -1376,13 +1374,13 @@ namespace ProgrammerLibrary
                             // The range sum is masked before it is stored and before it is added
                             // to the total. Failed ranges add nothing, so a failure usually shows
                             // as a total mismatch.
-                            arrCpsErrs[i] = cps &= m_CustomChecksumMask;
-                            iSumMatch += cps;
+                            arrCpsMemory[i] = cps &= m_CustomChecksumMask;
+                            iSumMemory += cps;
                         }
                     }
                     // The total is masked again because adding several masked range sums can
                     // exceed the mask.
-                    iSumMatch &= m_CustomChecksumMask;
+                    iSumMemory &= m_CustomChecksumMask;
 
 
                     // Ranges with no data in the hex file keep 0 here, so they match only a device
@@ -1403,7 +1401,7 @@ namespace ProgrammerLibrary
                     {
                         iTotalChecksumPos = 0;
 
-                        UpdateProgressBar(0, PROGRESS_100);
+                        UpdateProgressBar(PROGRESS_0, PROGRESS_100);
 
                         for (int i = 0; i < m_CustomChecksumAddressRanges.Count; i++)
                         {
@@ -1411,11 +1409,11 @@ namespace ProgrammerLibrary
                             uint endAddr = m_CustomChecksumAddressRanges[i][1];
                             long cpsLength = (long)endAddr - (long)startAddr + 1;
 
-                            hr = pp.HEX_GetDataInRange(startAddr, endAddr, out CDataInRangeE, out strCDataInRange);
+                            hr = pp.HEX_GetDataInRange(startAddr, endAddr, out rangeDataObj, out readError);
 
                             if (SUCCEEDED(hr))
                             {
-                                byte[] CDataInRange = CDataInRangeE as byte[];
+                                byte[] CDataInRange = rangeDataObj as byte[];
                                 if (CDataInRange != null && CDataInRange.Length > 0)
                                 {
                                     long cps = LibraryCommon.CalcChecksum(CDataInRange, m_CustomChecksumMask);
@@ -1430,7 +1428,7 @@ namespace ProgrammerLibrary
                         }
                     }
                     iSumFile &= m_CustomChecksumMask;
-                    resultCustomChecksum = iSumMatch == iSumFile;
+                    resultCustomChecksum = iSumMemory == iSumFile;
 
                     /*
                        Range             | Memory | Hex file |  Match
@@ -1448,17 +1446,17 @@ namespace ProgrammerLibrary
                         int startAddr = (int)m_CustomChecksumAddressRanges[i][0];
                         int endAddr = (int)m_CustomChecksumAddressRanges[i][1];
                         // Padded to the width of "0x0000" so the table columns line up.
-                        string strChecksCps = arrCpsErrs[i] >= 0 ? string.Format("0x{0:X4}", arrCpsErrs[i]) : "N/A   ";
+                        string strChecksCps = arrCpsMemory[i] >= 0 ? string.Format("0x{0:X4}", arrCpsMemory[i]) : "N/A   ";
                         string strChecksCpsFile = string.Format("0x{0:X4}", arrCpsFile[i]);
                         // A failed range (-1) never equals a file sum, which is never negative, so
                         // it always shows "NO".
-                        string strMatch = arrCpsErrs[i] == arrCpsFile[i] ? "YES" : "NO";
+                        string strMatch = arrCpsMemory[i] == arrCpsFile[i] ? "YES" : "NO";
 
                         strLogTable += string.Format("   0x{0:X8}:0x{1:X8} | {2} | {3}   |  {4}", startAddr, endAddr, strChecksCps, strChecksCpsFile, strMatch) + Environment.NewLine;
                     }
                     strLogTable += "   ----------------------|--------|----------|---------";
                     string strMatchAll = resultCustomChecksum ? "YES" : "NO" ;
-                    string strLogFoot = string.Format("        Sum & 0x{0:X8} | 0x{1:X4} | 0x{2:X4}   |  {3}", m_CustomChecksumMask, iSumMatch, iSumFile, strMatchAll);
+                    string strLogFoot = string.Format("        Sum & 0x{0:X8} | 0x{1:X4} | 0x{2:X4}   |  {3}", m_CustomChecksumMask, iSumMemory, iSumFile, strMatchAll);
 
                     // The footer is logged before the table. The log handler prints each call's
                     // lines in reverse order, so this order is how the output ends up laid out on
@@ -1478,18 +1476,18 @@ namespace ProgrammerLibrary
 
                 // Results are saved only when at least one range survived filtering. Otherwise
                 // both result fields stay null.
-                if (arrCpsErrs != null && arrCpsErrs.Length > 0 && arrCpsFile.Length > 0)
+                if (arrCpsMemory != null && arrCpsMemory.Length > 0 && arrCpsFile.Length > 0)
                 {   // save checksum result
-                    m_CustomChecksumResultRanges = new List<uint[]>(arrCpsErrs.Length);
-                    for (int i = 0; i < arrCpsErrs.Length && i < arrCpsFile.Length; i++)
+                    m_CustomChecksumResultRanges = new List<uint[]>(arrCpsMemory.Length);
+                    for (int i = 0; i < arrCpsMemory.Length && i < arrCpsFile.Length; i++)
                     {
                         // A failed device read is stored as 0, which looks the same as a real
                         // checksum of 0.
-                        uint MemoryChecksCps = (uint)(arrCpsErrs[i] >= 0 ? (uint)arrCpsErrs[i] : 0);
-                        uint HexChecksCps = (uint)(arrCpsFile[i] >= 0 ? (uint)arrCpsFile[i] : 0);
+                        uint MemoryChecksCps = arrCpsMemory[i] >= 0 ? (uint)arrCpsMemory[i] : 0;
+                        uint HexChecksCps = arrCpsFile[i] >= 0 ? (uint)arrCpsFile[i] : 0;
                         m_CustomChecksumResultRanges.Add(new uint[2] { MemoryChecksCps, HexChecksCps });
                     }
-                    m_CustomChecksumResultTotal = new uint[2] { (uint)iSumMatch, (uint)iSumFile };
+                    m_CustomChecksumResultTotal = new uint[2] { (uint)iSumMemory, (uint)iSumFile };
                 }
 
                 if (resultCustomChecksum == true)

@@ -15,8 +15,8 @@ namespace ProgrammerLibrary
         /// These are HRESULT-style failure codes, and both are negative, so SUCCEEDED treats them
         /// as failures.
         /// </summary>
-        public const int E_PORT_RECONNECT_REQUIRED = -2147483643; //0x80004005;
-        public const int E_SWITCH_FROM_CMSIS_TO_PROPPRI = -2147483642; //0x80004006;
+        public const int E_PORT_RECONNECT_REQUIRED = -2147483643; //0x80000005;
+        public const int E_SWITCH_FROM_CMSIS_TO_PROPPRI = -2147483642; //0x80000006;
 
 
 
@@ -33,7 +33,7 @@ namespace ProgrammerLibrary
         const int LEOPARD_ID = 0xE0;
         const int PANTHER_ID = 0xE1;
 
-        bool m_isMmemTypesFromHex = false;
+        bool m_isMemTypesFromHex = false;
 
         #region Return value Definition
         /// <summary>
@@ -77,7 +77,7 @@ namespace ProgrammerLibrary
         int m_iStrict = 1;                      // Enable strict flash boundary check
         int m_iAutoReset = 0;                   // Enables or disables automatic reset during program/verify cycles
         bool m_bPartialProgram = true;          // Enable to sync DAP flash with HEX file
-        bool m_iEraseFlash = true;              // Enable erase all during program
+        bool m_bEraseFlash = true;              // Enable erase all during program
 
         bool m_bClearEEPROM = false;            // Enable to clear P3/P5 (CMO) EEPROM data
         bool m_bChipLockEnabled = false;
@@ -339,7 +339,7 @@ namespace ProgrammerLibrary
                 SetEraseFlash(i == 1);
             }
 
-            psocOps.SetEraseFlash(m_iEraseFlash);
+            psocOps.SetEraseFlash(m_bEraseFlash);
             psocOps.SetPPCOM(pp);
             psocOps.SetChipID(m_ChipID);
             psocOps.SetHexFile(m_sHexFile);
@@ -351,7 +351,7 @@ namespace ProgrammerLibrary
             psocOps.SetClearEEPROM(m_bClearEEPROM);
             psocOps.SetChipLock(m_bChipLockEnabled);
             psocOps.SetMemTypesList(m_memTypesList);
-            psocOps.SetIsMemTypesFromHex(m_isMmemTypesFromHex);
+            psocOps.SetIsMemTypesFromHex(m_isMemTypesFromHex);
             psocOps.SetReadHexFile(m_sReadToHexFile);
             psocOps.SetReadHexFileType(m_eHexReadType);
 
@@ -596,7 +596,8 @@ namespace ProgrammerLibrary
                 if (SUCCEEDED(cy_result))
                 {
                     // If the COM call returns something other than a byte array, id is null and
-                    // the next line throws; the caller's catch turns that into E_FAIL.
+                    // the next line throws; only AcquireChip catches that and returns E_FAIL
+                    // (PSoC3_Program_Debugger has no try/catch).
                     byte[] id = oSiliconId as byte[];
 
                     chipId[0] = id[0];
@@ -660,8 +661,7 @@ namespace ProgrammerLibrary
                 {
 
                     // This branch reads m_ChipID rather than the chipId parameter; the result is
-                    // only right while every caller passes m_ChipID by ref, which all callers
-                    // shown here do.
+                    // right only because every caller passes m_ChipID by ref.
                     int iFamily = ((m_ChipID[0] >> 4) & 0xf);
 
                     // The generation byte is built from the low nibble of byte 0 and the high
@@ -1010,7 +1010,7 @@ namespace ProgrammerLibrary
 
         public void SetEraseFlash(bool eraseFlash)
         {
-            this.m_iEraseFlash = eraseFlash;
+            this.m_bEraseFlash = eraseFlash;
         }
 
         public void SetClearEEPROM(bool clearEEPROM)
@@ -1058,14 +1058,14 @@ namespace ProgrammerLibrary
         public void SetMemList(List<MemDescriptors.CyMemBase> memTypesList, bool isScannedFromHex)
         {
             m_memTypesList = memTypesList;
-            m_isMmemTypesFromHex = isScannedFromHex;
+            m_isMemTypesFromHex = isScannedFromHex;
         }
 
         public void GetMemList(out List<MemDescriptors.CyMemBase> memTypesList
             , out bool isScannedFromHex)
         {
             memTypesList = m_memTypesList;
-            isScannedFromHex = m_isMmemTypesFromHex;
+            isScannedFromHex = m_isMemTypesFromHex;
         }
 
         public bool GetCustomChecksumIsIncludeRanges()
@@ -1250,7 +1250,7 @@ namespace ProgrammerLibrary
             if (SUCCEEDED(iResult))
             {
                 m_memTypesList = memTypesList;
-                m_isMmemTypesFromHex = true;
+                m_isMemTypesFromHex = true;
             }
             else
             {
@@ -1404,7 +1404,7 @@ namespace ProgrammerLibrary
                 
                 // The device scan replaces the list and marks it as not coming from hex even when
                 // the scan failed, so memTypesList may be empty afterwards.
-                m_isMmemTypesFromHex = false;
+                m_isMemTypesFromHex = false;
                 m_memTypesList = memTypesList;
             }
 

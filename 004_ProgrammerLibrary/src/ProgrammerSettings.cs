@@ -199,10 +199,10 @@ namespace ProgrammerLibrary
         /// Replaces each entry with the text before its first '='. An entry without '=' stays
         /// whole, and an empty entry becomes null.
         /// </summary>
-        private static bool KeyNames(string sectionNames, out string[] keys)
+        private static bool KeyNames(string sectionName, out string[] keys)
         {
             string[] pairs;
-            bool ret = GetPrivateProfileSection(sectionNames, out pairs);
+            bool ret = GetPrivateProfileSection(sectionName, out pairs);
             if (ret)
             {
                 for (int i = 0; i < pairs.Length; i++)
@@ -260,10 +260,10 @@ namespace ProgrammerLibrary
         /// Unlike the section check, key names here are matched with exact case, so a key written
         /// in a different case is reported as absent.
         /// </summary>
-        private static bool CheckIniKey(string sectionNames, string key)
+        private static bool CheckIniKey(string sectionName, string key)
         {
             string[] keys;
-            bool ret = KeyNames(sectionNames, out keys);
+            bool ret = KeyNames(sectionName, out keys);
             if (!ret)
             {
                 return false;
@@ -637,8 +637,8 @@ namespace ProgrammerLibrary
                 if (result == 4) //SOFT Reset selected
                 {
                     int reset;
-                    bool isSuccessScrl = GetEnableSoftReset(out reset);
-                    if ( !isSuccessScrl || reset == 0) //Check is SOFT reseting disabled 
+                    bool softResetRead = GetEnableSoftReset(out reset);
+                    if ( !softResetRead || reset == 0) //Check is SOFT reseting disabled 
                     {   //  workaround - if SOFT is disabled, let's do HW POWEROFF 
                         result = 1;        //    because the SOFT Reset was selected  
                     }
@@ -1202,7 +1202,7 @@ namespace ProgrammerLibrary
         }
 
         /// <summary>
-        /// Gets the last used type of read operation (Hex or Cycptahex) in GUI
+        /// Gets the last used type of read operation (HexReadType.RawIntel or HexReadType.GaldeniaCompatible) in GUI
         /// </summary>
         /// <param name="result">result value</param>
         /// <returns>true : if information was set successfully; flase : if error was occured</returns>

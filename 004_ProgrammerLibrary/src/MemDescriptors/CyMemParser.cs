@@ -60,7 +60,7 @@ namespace ProgrammerLibrary.MemDescriptors
 
         private PP_COM_Wrapper.PSoCProgrammerCOM_ObjectClass m_pp;                      //PSoCProgrammerCOM Object
 
-        private ReadDataDel m_readDataDlg;                                              //External method to get data via I2C
+        private ReadDataDel m_readDataDlg;                                              //Reads descriptor data (device debug port or loaded HEX file)
         private string m_sHexFile;
 
         private int m_hexImageSize;                                                     //Size of Image in HEX file
@@ -109,9 +109,7 @@ namespace ProgrammerLibrary.MemDescriptors
             m_readDataDlg = readData;
             m_flashSize = flashSize;
 
-            // The family code is compared with the TOC2 offset constant (0xC), which is
-            // numerically equal to the PSoC6 family code 12 in LibraryCommon.
-            if (familyCode == PSOC6_TOC2_SMIFCONFIG_OFFSET) //All blocks available on BackEnd
+            if (familyCode == LibraryCommon.PSOC6_FAMILY_CODE) //All blocks available on BackEnd
             {
                 memTypesList.Add(new CyMemFlash(PSOC6_FLASH_ADDR, flashSize));
                 memTypesList.Add(new CyMemWFlash(PSOC6_WFLASH_ADDR, PSOC6_WFLASH_SIZE));
@@ -319,7 +317,7 @@ namespace ProgrammerLibrary.MemDescriptors
                 }
 
                 //siliconID is at index [2]-[5] in metadata
-                byte[] siliconID = new byte[4] {metadata[2], metadata[3], metadata[4], metadata[5]};
+                byte[] siliconID = new byte[4] {metadata[HEX_FILE_SILICONID_OFFSET], metadata[HEX_FILE_SILICONID_OFFSET + 1], metadata[HEX_FILE_SILICONID_OFFSET + 2], metadata[HEX_FILE_SILICONID_OFFSET + 3]};
                 var siliconRev = 1;                 //Default to revB0
                 rslt = m_pp.GetDeviceListBySiliconID(siliconID, (byte) siliconRev, out objData, out lastError);
                 if (SUCCEEDED(rslt))
@@ -770,7 +768,7 @@ namespace ProgrammerLibrary.MemDescriptors
                 // Reads 28 bytes of slave config: slave select at 0, flags at 4, data select at 8,
                 // address at 12, size at 16, dual-quad slots at 20 and device config pointer at
                 // 24. An array shorter than a field marks that field as failed.
-                rslt = m_readDataDlg(structPtr, 28, out object objData, out lastError);
+                rslt = m_readDataDlg(structPtr, CyMemSmifSlave.SMIFSSCONFIG_SIZE, out object objData, out lastError);
                 if (!SUCCEEDED(rslt))
                 {
                     slave.HasMajorErrors = true;
@@ -783,7 +781,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     continue;                                                            //STOP if array is empty
                 }
 
-                rslt = GetWordFromArr(12, 4, dataIn, out var inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.BASEADDRESS_OFFSET, CyMemSmifSlave.BASEADDRESS_SIZE, dataIn, out var inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.AddrStart = inData;
@@ -793,7 +791,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     slave.HasMajorErrors = true;
                 }
 
-                rslt = GetWordFromArr(16, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.MEMMAPPEDSIZE_OFFSET, CyMemSmifSlave.MEMMAPPEDSIZE_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.Size = slave.MemMappedSize = inData;
@@ -803,7 +801,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     slave.HasMajorErrors = true;
                 }
 
-                rslt = GetWordFromArr(0, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.SLAVESELECT_OFFSET, CyMemSmifSlave.SLAVESELECT_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.SlaveSelect = inData;
@@ -813,7 +811,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     slave.HasMajorErrors = true;
                 }
 
-                rslt = GetWordFromArr(4, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.FLAGS_OFFSET, CyMemSmifSlave.FLAGS_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.Flags = inData;
@@ -823,7 +821,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     slave.HasMajorErrors = true;
                 }
 
-                rslt = GetWordFromArr(8, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DATASELECT_OFFSET, CyMemSmifSlave.DATASELECT_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.DataSelect = inData;
@@ -833,7 +831,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     slave.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(20, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DUALQUADSLOTS_OFFSET, CyMemSmifSlave.DUALQUADSLOTS_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.DualQuadSlots = inData;
@@ -843,7 +841,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     slave.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(24, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DEVICECFGPTR_OFFSET, CyMemSmifSlave.DEVICECFGPTR_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     slave.DeviceCfgPtr = inData;
@@ -885,7 +883,7 @@ namespace ProgrammerLibrary.MemDescriptors
 
             // Reads the 76-byte device config, whose fields are 4-byte little-endian words at the
             // offsets below. A null array returned by a successful read throws on the first field.
-            var rslt = m_readDataDlg(structPtr, 76, out object objData, out lastError);
+            var rslt = m_readDataDlg(structPtr, CyMemSmifSlave.DeviceConfigStruct.DEVICE_CONFIG_STRUCT_SIZE, out object objData, out lastError);
             if (!SUCCEEDED(rslt))
             {
                 deviceConfig.HasMajorErrors = true;
@@ -894,7 +892,7 @@ namespace ProgrammerLibrary.MemDescriptors
             {
                 byte[] dataIn = objData as byte[];
 
-                rslt = GetWordFromArr(4, 4, dataIn, out int inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.MEMSIZE_OFFSET, CyMemSmifSlave.DeviceConfigStruct.MEMSIZE_SIZE, dataIn, out int inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.MemSize = inData;
@@ -904,7 +902,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMajorErrors = true;
                 }
 
-                rslt = GetWordFromArr(24, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.ERASESIZE_OFFSET, CyMemSmifSlave.DeviceConfigStruct.ERASESIZE_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.EraseSize = inData;
@@ -914,7 +912,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMajorErrors = true;
                 }
 
-                rslt = GetWordFromArr(36, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.PROGRAMSIZE_OFFSET, CyMemSmifSlave.DeviceConfigStruct.PROGRAMSIZE_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ProgramSize = inData;
@@ -924,7 +922,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMajorErrors = true;
                 }
                 
-                rslt = GetWordFromArr(64, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.ERASETIME_OFFSET, CyMemSmifSlave.DeviceConfigStruct.ERASETIME_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.EraseTime = inData;
@@ -934,7 +932,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(68, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.CHIPERASETIME_OFFSET, CyMemSmifSlave.DeviceConfigStruct.CHIPERASETIME_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ChipEraseTime = inData;
@@ -944,7 +942,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(72, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.PROGRAMTIME_OFFSET, CyMemSmifSlave.DeviceConfigStruct.PROGRAMTIME_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ProgramTime = inData;
@@ -954,7 +952,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(0, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.NUMOFADDRBYTES_OFFSET, CyMemSmifSlave.DeviceConfigStruct.NUMOFADDRBYTES_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.NumOfAddrBytes = inData;
@@ -964,7 +962,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(8, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.READCMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.READCMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ReadCmd = inData;
@@ -974,7 +972,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(12, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.WRITEENCMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.WRITEENCMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.WriteEnCmd = inData;
@@ -984,7 +982,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(16, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.WRITEDISCMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.WRITEDISCMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.WriteDisCmd = inData;
@@ -994,7 +992,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(20, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.ERASECMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.ERASECMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.EraseCmd = inData;
@@ -1004,7 +1002,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(28, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.CHIPERASECMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.CHIPERASECMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ChipEraseCmd = inData;
@@ -1014,7 +1012,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(32, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.PROGRAMCMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.PROGRAMCMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ProgramCmd = inData;
@@ -1024,7 +1022,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(40, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.READSTSREGWIPCMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.READSTSREGWIPCMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ReadStsRegWipCmd = inData;
@@ -1034,7 +1032,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(44, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.READSTSREGQECMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.READSTSREGQECMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ReadStsRegQeCmd = inData;
@@ -1044,7 +1042,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(48, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.WRITESTSREGQECMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.WRITESTSREGQECMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.WriteStsRegQeCmd = inData;
@@ -1054,7 +1052,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(52, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.READSFDPCMD_OFFSET, CyMemSmifSlave.DeviceConfigStruct.READSFDPCMD_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.ReadSfdpCmd = inData;
@@ -1064,7 +1062,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(56, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.STSREGBUSYMASK_OFFSET, CyMemSmifSlave.DeviceConfigStruct.STSREGBUSYMASK_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.StsRegBusyMask = inData;
@@ -1074,7 +1072,7 @@ namespace ProgrammerLibrary.MemDescriptors
                     deviceConfig.HasMinorErrors = true;
                 }
 
-                rslt = GetWordFromArr(60, 4, dataIn, out inData);
+                rslt = GetWordFromArr(CyMemSmifSlave.DeviceConfigStruct.STSREGQUADENABLEMASK_OFFSET, CyMemSmifSlave.DeviceConfigStruct.STSREGQUADENABLEMASK_SIZE, dataIn, out inData);
                 if (SUCCEEDED(rslt))
                 {
                     deviceConfig.StsRegQuadEnableMask = inData;

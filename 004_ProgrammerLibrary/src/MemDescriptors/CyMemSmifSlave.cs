@@ -262,7 +262,7 @@ namespace ProgrammerLibrary.MemDescriptors
         #region Constructor/destructor
 
         /// <summary>
-        /// The default constructor
+        /// Creates a slave for the given range
         /// </summary>
         public CyMemSmifSlave(int addrStart, int size)
             : base(addrStart, size)
@@ -288,7 +288,7 @@ namespace ProgrammerLibrary.MemDescriptors
             string retValue;
             // SlaveSelect of 0 skips the loop and is shown as slave 0, the same as a value of 1. A
             // negative value still ends the loop because its lowest set bit is found before the
-            // shifting stops matters.
+            // arithmetic shift would stall at -1.
             for (int Slave = SlaveSelect; Slave != 0; Slave >>= 1)
             {
                 if ((Slave & 1) == 1)

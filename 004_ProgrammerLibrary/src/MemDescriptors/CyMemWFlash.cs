@@ -11,7 +11,7 @@ namespace ProgrammerLibrary.MemDescriptors
         #region Constructor/destructor
 
         /// <summary>
-        /// The default constructor
+        /// Creates a WFlash memory for the given range
         /// </summary>
         public CyMemWFlash(int addrStart, int size)
             : base(addrStart, size)
