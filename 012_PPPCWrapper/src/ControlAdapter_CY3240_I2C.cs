@@ -122,9 +122,9 @@ namespace PP_PC_Wrapper
 
         //-----------------------------------------------------------
 
-        private CyErrorCode SetPower(XmlNode powerNode)
+        private CyErrorCode SetPower(XmlNode controlNode)
         {
-            XmlNodeList xmlnl = powerNode.SelectNodes("POWER");
+            XmlNodeList xmlnl = controlNode.SelectNodes("POWER");
             if(xmlnl.Count <= 0) return new CyErrorCode("Incorrect xml structure");
 
             XmlNode firstNode = xmlnl[0];

@@ -92,7 +92,6 @@ namespace PP_PC_Wrapper
                     {
                         return new CyErrorCode("Incorrect format value specified.");
                     }
-                    string val = itemNode.Attributes["PH_Value"].Value;
                     // Only a positive number is accepted, for example "1" or "5"; "0" or "-3" is
                     // rejected. The number itself is not stored, it only selects the external
                     // power button.

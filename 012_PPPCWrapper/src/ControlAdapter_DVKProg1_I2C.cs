@@ -358,7 +358,7 @@ namespace PP_PC_Wrapper
 			
 			
 			
-			return (Control) this.FORM.ctrl_DVKProg1_I2C;			
+			return this.FORM.ctrl_DVKProg1_I2C;			
 		}
 		#endregion
 

@@ -19,12 +19,12 @@ namespace PP_PC_Wrapper
         private CyTransferProtocol  m_Protocol = CyTransferProtocol.SPI;
 
         // XML structure
-        // <PORT_TYPE="" PROTOCOL="">
+        // <CONTROL PORT_TYPE="" PROTOCOL="">
         //      <FREQUENCY GUI_Value="" HW_Value="" PH_Value="" />
         //      <SHIFT_DIR GUI_Value="" HW_Value="" PH_Value="" />
         //      <MODE GUI_Value="" HW_Value="" PH_Value="" />    
         //      <POWER GUI_Value="" HW_Value="" PH_Value="" />        
-        // </PORT_TYPE>
+        // </CONTROL>
 
         public ControlAdapter_DVKProg1_SPI(Settings_DVKProg1 FORM)
         {
@@ -151,7 +151,7 @@ namespace PP_PC_Wrapper
 
 
         //-------------------------------------------------------------
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value,out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value,out string GUI_Value)
         {
             GUI_Value = "";
 
@@ -190,7 +190,7 @@ namespace PP_PC_Wrapper
             // The lookup goes by PH_Value alone, and GUI_Value and HW_Value from the XML are never
             // read. If the attributes exist but PH_Value is missing, the indexer yields null and
             // .Value throws instead of returning an error code.
-            CyErrorCode result = ConvertPhFreqToHw(node.Attributes["PH_Value"].Value, out GUI_Value);
+            CyErrorCode result = ConvertPhFreqToGui(node.Attributes["PH_Value"].Value, out GUI_Value);
             if(result.IsNotOk)
             {
                 return result;

@@ -253,7 +253,7 @@ namespace PP_PC_Wrapper
 			this.FORM.rbExt_SWD.CheckedChanged += eventHandler;
 			this.FORM.rbInt_SWD.CheckedChanged  += eventHandler;
 			
-			return (Control) this.FORM.ctrl_DVKProg1_SWD;			
+			return this.FORM.ctrl_DVKProg1_SWD;			
 		}
 		#endregion
 

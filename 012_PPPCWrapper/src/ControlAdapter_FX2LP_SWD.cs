@@ -18,10 +18,10 @@ namespace PP_PC_Wrapper
         private CyTransferProtocol  m_Protocol = CyTransferProtocol.SWD;
 
         // XML structure
-        // <PORT_TYPE="" PROTOCOL="">
+        // <CONTROL PORT_TYPE="" PROTOCOL="">
         //      <ACQUIRE_MODE GUI_Value="" HW_Value="" PH_Value="" />
         //      <POWER GUI_Value="" HW_Value="" PH_Value="" />
-        // </PORT_TYPE>
+        // </CONTROL>
 
         public ControlAdapter_FX2LP_SWD(Settings_FX2LP FORM, string portType)
         {
@@ -163,14 +163,14 @@ namespace PP_PC_Wrapper
 
             //---
             settingsNode.AppendChild(xmldoc.CreateElement("", "ACQUIRE_MODE",""));
-            XmlNode freqNode = settingsNode.LastChild;
+            XmlNode acqModeNode = settingsNode.LastChild;
             GetAcquireModeValues(out GUI_Value, out HW_Value, out PH_Value);
-            freqNode.Attributes.Append(xmldoc.CreateAttribute("GUI_Value"));
-            freqNode.Attributes[0].Value = GUI_Value;
-            freqNode.Attributes.Append(xmldoc.CreateAttribute("HW_Value"));
-            freqNode.Attributes[1].Value = HW_Value;
-            freqNode.Attributes.Append(xmldoc.CreateAttribute("PH_Value"));
-            freqNode.Attributes[2].Value = PH_Value;
+            acqModeNode.Attributes.Append(xmldoc.CreateAttribute("GUI_Value"));
+            acqModeNode.Attributes[0].Value = GUI_Value;
+            acqModeNode.Attributes.Append(xmldoc.CreateAttribute("HW_Value"));
+            acqModeNode.Attributes[1].Value = HW_Value;
+            acqModeNode.Attributes.Append(xmldoc.CreateAttribute("PH_Value"));
+            acqModeNode.Attributes[2].Value = PH_Value;
 
             //---
             settingsNode.AppendChild(xmldoc.CreateElement("", "POWER",""));

@@ -179,21 +179,21 @@ namespace PP_PC_Wrapper
 
 			if (speedNode.Attributes.Count <= 0) return new CyErrorCode("Incorrect xml structure");
 
-			string GUI_Value = speedNode.Attributes["PH_Value"].Value;
+			string PH_Value = speedNode.Attributes["PH_Value"].Value;
 
-			if (FORM.rb1MHz.Tag.ToString() == GUI_Value)
+			if (FORM.rb1MHz.Tag.ToString() == PH_Value)
 			{
 				FORM.rb1MHz.Checked = true;
 			}
-			else if (FORM.rb400K.Tag.ToString() == GUI_Value)
+			else if (FORM.rb400K.Tag.ToString() == PH_Value)
 			{
 				FORM.rb400K.Checked = true;
 			}
-			else if (FORM.rb100K.Tag.ToString() == GUI_Value)
+			else if (FORM.rb100K.Tag.ToString() == PH_Value)
 			{
 				FORM.rb100K.Checked = true;
 			}
-			else if (FORM.rb50K.Tag.ToString() == GUI_Value)
+			else if (FORM.rb50K.Tag.ToString() == PH_Value)
 			{
 				FORM.rb50K.Checked = true;
 			}

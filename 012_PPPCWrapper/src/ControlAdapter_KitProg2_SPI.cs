@@ -138,7 +138,7 @@ namespace PP_PC_Wrapper
         /// Accepts only a value that exactly matches one of the drop-down items' text, with no
         /// numeric normalising. On failure GUI_Value is left empty.
         /// </summary>
-        private CyErrorCode ConvertPhFreqToHw(String PH_Value, out String GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(String PH_Value, out String GUI_Value)
         {
             GUI_Value = "";
             //Find string in drop down items
@@ -170,7 +170,7 @@ namespace PP_PC_Wrapper
             }
 
             String GUI_Value = "";
-            CyErrorCode res = ConvertPhFreqToHw(FrequencyNode.Attributes["PH_Value"].Value, out GUI_Value);
+            CyErrorCode res = ConvertPhFreqToGui(FrequencyNode.Attributes["PH_Value"].Value, out GUI_Value);
             if (res.IsNotOk)
             {
                 return res;

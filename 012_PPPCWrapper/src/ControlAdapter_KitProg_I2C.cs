@@ -81,11 +81,11 @@ namespace PP_PC_Wrapper
             XmlNodeList FreqList = controlNode.SelectNodes("FREQUENCY");
             if (FreqList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = FreqList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = FreqList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            string _PH_Value = Items.Attributes["PH_Value"].Value;
+            string _PH_Value = node.Attributes["PH_Value"].Value;
             if (FORM.rb1MHz.Tag.ToString() == _PH_Value) FORM.rb1MHz.Checked = true;
             else if (FORM.rb400K.Tag.ToString() == _PH_Value) FORM.rb400K.Checked = true;
             else if (FORM.rb100K.Tag.ToString() == _PH_Value) FORM.rb100K.Checked = true;
@@ -120,8 +120,8 @@ namespace PP_PC_Wrapper
             string HW_Value = "";
             string PH_Value = "";
             XmlDocument xmldoc = new XmlDocument();
-            XmlElement root = xmldoc.CreateElement("", "CONTROL", "");
-            xmldoc.AppendChild(root);
+            XmlElement element = xmldoc.CreateElement("", "CONTROL", "");
+            xmldoc.AppendChild(element);
             XmlNode CONTROL = xmldoc.LastChild;
             // set attributes
             XmlAttributeCollection tmpItems = CONTROL.Attributes;
@@ -130,8 +130,8 @@ namespace PP_PC_Wrapper
             tmpItems.Append(xmldoc.CreateAttribute("PROTOCOL"));
             tmpItems[1].Value = m_Protocol.ToString();
             //CONTROL/FREQUENCY
-            root = xmldoc.CreateElement("", "FREQUENCY", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "FREQUENCY", "");
+            CONTROL.AppendChild(element);
             XmlNode Frequency = CONTROL.LastChild;
             GetSpeedValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = Frequency.Attributes;

@@ -141,13 +141,11 @@ namespace PP_PC_Wrapper
 
         #region PreTable recognition
         /// <summary>
-        /// Despite the name, no hardware conversion happens. The PH value is returned as the
-        /// display text only if it exactly equals one of the combo items. Otherwise an error is
-        /// returned and the out value stays empty.
+        /// The PH value is returned as the display text only if it exactly equals one of the
+        /// combo items. Otherwise an error is returned and the out value stays empty.
         /// </summary>
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value, out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value, out string GUI_Value)
         {
-            CyErrorCode ret = CyErrorCode.OK;
             GUI_Value = "";
             for (int i = 0; i < FORM.cbFreq.Items.Count; i++)
             {
@@ -164,19 +162,19 @@ namespace PP_PC_Wrapper
             XmlNodeList FreqList = controlNode.SelectNodes("FREQUENCY");
             if (FreqList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = FreqList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = FreqList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            string ph_value = "";
+            string GUI_Value = "";
 
             // A missing PH_Value attribute throws here instead of producing an error code.
-            CyErrorCode err = ConvertPhFreqToHw(Items.Attributes["PH_Value"].Value, out ph_value);
+            CyErrorCode err = ConvertPhFreqToGui(node.Attributes["PH_Value"].Value, out GUI_Value);
             if (err.IsNotOk)
                 return err;
             // Setting Text to a listed item selects it, which can raise SelectedIndexChanged and
             // so OnControlChanged.
-            FORM.cbFreq.Text = ph_value;
+            FORM.cbFreq.Text = GUI_Value;
 
             return CyErrorCode.OK;
         }
@@ -185,13 +183,13 @@ namespace PP_PC_Wrapper
             XmlNodeList SDirList = controlNode.SelectNodes("SHIFT_DIR");
             if (SDirList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = SDirList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = SDirList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
             // The match ignores case on both sides, so "msb" and "MSB" are treated the same if a
             // Tag matches.
-            string _PH_Value = Items.Attributes["PH_Value"].Value.ToUpper();
+            string _PH_Value = node.Attributes["PH_Value"].Value.ToUpper();
             if (_PH_Value == FORM.rbMSB.Tag.ToString().ToUpper()) FORM.rbMSB.Checked = true;
             else if (_PH_Value == FORM.rbLSB.Tag.ToString().ToUpper()) FORM.rbLSB.Checked = true;
             else
@@ -205,12 +203,12 @@ namespace PP_PC_Wrapper
             XmlNodeList ModeList = controlNode.SelectNodes("MODE");
             if (ModeList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = ModeList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = ModeList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
             // Unlike the shift-direction match, the mode match keeps case.
-            string _PH_Value = Items.Attributes["PH_Value"].Value;
+            string _PH_Value = node.Attributes["PH_Value"].Value;
             if (_PH_Value == FORM.rbMode00.Tag.ToString()) FORM.rbMode00.Checked = true;
             else if (_PH_Value == FORM.rbMode01.Tag.ToString()) FORM.rbMode01.Checked = true;
             else if (_PH_Value == FORM.rbMode02.Tag.ToString()) FORM.rbMode02.Checked = true;
@@ -226,8 +224,8 @@ namespace PP_PC_Wrapper
             XmlNodeList PowerList = controlNode.SelectNodes("POWER");
             if (PowerList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = PowerList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = PowerList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
             // Any positive integer picks internal power before the external Tag is even compared.
@@ -236,14 +234,14 @@ namespace PP_PC_Wrapper
             int _PH_Value_int = 0;
             try
             {
-                _PH_Value_int = int.Parse(Items.Attributes["PH_Value"].Value);
+                _PH_Value_int = int.Parse(node.Attributes["PH_Value"].Value);
             }
             catch
             {
                 return new CyErrorCode("Incorrect format value specified.");
             }
 
-            string _PH_Value = Items.Attributes["PH_Value"].Value;
+            string _PH_Value = node.Attributes["PH_Value"].Value;
             if (_PH_Value_int > 0) FORM.rbInt_SPI.Checked = true;
             else if (_PH_Value == FORM.rbExt_SPI.Tag.ToString()) FORM.rbExt_SPI.Checked = true;
             else
@@ -280,8 +278,8 @@ namespace PP_PC_Wrapper
             string HW_Value = "";
             string PH_Value = "";
             XmlDocument xmldoc = new XmlDocument();
-            XmlElement root = xmldoc.CreateElement("", "CONTROL", "");
-            xmldoc.AppendChild(root);
+            XmlElement element = xmldoc.CreateElement("", "CONTROL", "");
+            xmldoc.AppendChild(element);
             XmlNode CONTROL = xmldoc.LastChild;
             // set attributes
             XmlAttributeCollection tmpItems = CONTROL.Attributes;
@@ -291,8 +289,8 @@ namespace PP_PC_Wrapper
             tmpItems[1].Value = m_Protocol.ToString();
 
             //CONTROL/FREQUENCY
-            root = xmldoc.CreateElement("", "FREQUENCY", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "FREQUENCY", "");
+            CONTROL.AppendChild(element);
             XmlNode Frequency = CONTROL.LastChild;
             GetFrequencyValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = Frequency.Attributes;
@@ -304,8 +302,8 @@ namespace PP_PC_Wrapper
             tmpItems[2].Value = PH_Value;
 
             //CONTROL/SHIFT_DIR
-            root = xmldoc.CreateElement("", "SHIFT_DIR", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "SHIFT_DIR", "");
+            CONTROL.AppendChild(element);
             XmlNode shiftdir = CONTROL.LastChild;
             GetShiftDirValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = shiftdir.Attributes;
@@ -317,8 +315,8 @@ namespace PP_PC_Wrapper
             tmpItems[2].Value = PH_Value;
             
             //CONTROL/MODE
-            root = xmldoc.CreateElement("", "MODE", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "MODE", "");
+            CONTROL.AppendChild(element);
             XmlNode mode = CONTROL.LastChild;
             GetModeValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = mode.Attributes;
@@ -330,8 +328,8 @@ namespace PP_PC_Wrapper
             tmpItems[2].Value = PH_Value;
             
             //CONTROL/power
-            root = xmldoc.CreateElement("", "POWER", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "POWER", "");
+            CONTROL.AppendChild(element);
             XmlNode power = CONTROL.LastChild;
             GetPowerValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = power.Attributes;

@@ -6,7 +6,7 @@ using PP_Accessor;
 namespace PP_PC_Wrapper
 {
     /// <summary>
-    /// Adapter for the debug-wire link of the bridge device: builds and applies the CONTROL XML
+    /// Adapter for the SWD link of the bridge device: builds and applies the CONTROL XML
     /// with one ACQUIRE_MODE and one POWER element. Both options have a single choice, so the XML
     /// always carries that choice.
     /// </summary>
@@ -77,12 +77,12 @@ namespace PP_PC_Wrapper
             XmlNodeList AMList = controlNode.SelectNodes("ACQUIRE_MODE");
             if (AMList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = AMList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = AMList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
 
-            string _PH_Value = Items.Attributes["PH_Value"].Value.ToUpper();
+            string _PH_Value = node.Attributes["PH_Value"].Value.ToUpper();
             if (_PH_Value == FORM.rbReset_SWD.Tag.ToString().ToUpper()) FORM.rbReset_SWD.Checked = true;
             else
                 return new CyErrorCode("Not valid acquire mode attribute value");
@@ -100,21 +100,20 @@ namespace PP_PC_Wrapper
             XmlNodeList PowerList = controlNode.SelectNodes("POWER");
             if (PowerList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
-            XmlNode Items = PowerList[0];
-            if (Items.Attributes.Count <= 0)
+            XmlNode node = PowerList[0];
+            if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
             int _PH_Value_int = 0;
             try
             {
-                _PH_Value_int = int.Parse(Items.Attributes["PH_Value"].Value);  
+                _PH_Value_int = int.Parse(node.Attributes["PH_Value"].Value);  
             }
             catch
             {
                 return new CyErrorCode("Incorrect format value specified.");
             }
 
-            string _PH_Value = Items.Attributes["PH_Value"].Value;
             // The number is only checked for being above zero and is not compared with the
             // button's Tag, so "1" and "5" give the same result.
             if (_PH_Value_int > 0) FORM.rbInt_SWD.Checked = true;
@@ -154,8 +153,8 @@ namespace PP_PC_Wrapper
             string HW_Value = "";
             string PH_Value = "";
             XmlDocument xmldoc = new XmlDocument();
-            XmlElement root = xmldoc.CreateElement("", "CONTROL", "");
-            xmldoc.AppendChild(root);
+            XmlElement element = xmldoc.CreateElement("", "CONTROL", "");
+            xmldoc.AppendChild(element);
             XmlNode CONTROL = xmldoc.LastChild;
             // set attributes
             XmlAttributeCollection tmpItems = CONTROL.Attributes;
@@ -165,8 +164,8 @@ namespace PP_PC_Wrapper
             tmpItems[1].Value = m_Protocol.ToString();
 
             //CONTROL/ACQUIRE_MODE
-            root = xmldoc.CreateElement("", "ACQUIRE_MODE", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "ACQUIRE_MODE", "");
+            CONTROL.AppendChild(element);
             XmlNode acqmode = CONTROL.LastChild;
             GetAcquireModeValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = acqmode.Attributes;
@@ -179,8 +178,8 @@ namespace PP_PC_Wrapper
          
 
             //CONTROL/power
-            root = xmldoc.CreateElement("", "POWER", "");
-            CONTROL.AppendChild(root);
+            element = xmldoc.CreateElement("", "POWER", "");
+            CONTROL.AppendChild(element);
             XmlNode power = CONTROL.LastChild;
             GetPowerValues(out GUI_Value, out HW_Value, out PH_Value);
             tmpItems = power.Attributes;

@@ -31,7 +31,7 @@ namespace PP_PC_Wrapper
         /// The thirteen values must stay in the same order as the Items list and as the table in
         /// GetFrequencyValues. For example, "3000000" maps to Items[7].
         /// </summary>
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value, out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value, out string GUI_Value)
         {
             CyErrorCode errRes = CyErrorCode.OK;
             GUI_Value = "";
@@ -259,7 +259,7 @@ namespace PP_PC_Wrapper
                 return new CyErrorCode("Incorrect xml structure");
             }
             string GUI_Value = "";
-            CyErrorCode errRes = ConvertPhFreqToHw(node.Attributes["PH_Value"].Value, out GUI_Value);
+            CyErrorCode errRes = ConvertPhFreqToGui(node.Attributes["PH_Value"].Value, out GUI_Value);
             if (errRes.IsNotOk)
             {
                 return errRes;
@@ -368,13 +368,13 @@ namespace PP_PC_Wrapper
             // LastChild is the element just appended, because the document was empty.
             XmlNode controlNode = myXmlDocument.LastChild;
                         // append attributes
-            XmlAttributeCollection ctrlChildAttColl = controlNode.Attributes;
-            ctrlChildAttColl.Append(myXmlDocument.CreateAttribute("PORT_TYPE"));
+            XmlAttributeCollection controlAttrs = controlNode.Attributes;
+            controlAttrs.Append(myXmlDocument.CreateAttribute("PORT_TYPE"));
             // Attributes are set by position right after each Append, so the Append order fixes
             // the indexes used. For example, PORT_TYPE is 0 and PROTOCOL is 1.
-            ctrlChildAttColl[0].Value = m_PortType;
-            ctrlChildAttColl.Append(myXmlDocument.CreateAttribute("PROTOCOL"));
-            ctrlChildAttColl[1].Value = m_Protocol.ToString();
+            controlAttrs[0].Value = m_PortType;
+            controlAttrs.Append(myXmlDocument.CreateAttribute("PROTOCOL"));
+            controlAttrs[1].Value = m_Protocol.ToString();
 
             // set FREQUENCY tag
             controlNode.AppendChild(myXmlDocument.CreateElement("", "FREQUENCY", ""));
@@ -385,28 +385,28 @@ namespace PP_PC_Wrapper
                                 , out PH_Value);
             // Each child gets GUI_Value, HW_Value and PH_Value in that order. Only PH_Value is
             // read back by SetData.
-            XmlAttributeCollection timingAtrrTextBox = frequencyNode.Attributes;
-            timingAtrrTextBox.Append(myXmlDocument.CreateAttribute("GUI_Value"));
-            timingAtrrTextBox[0].Value = GUI_Value;
-            timingAtrrTextBox.Append(myXmlDocument.CreateAttribute("HW_Value"));
-            timingAtrrTextBox[1].Value = HW_Value;
-            timingAtrrTextBox.Append(myXmlDocument.CreateAttribute("PH_Value"));
-            timingAtrrTextBox[2].Value = PH_Value;
+            XmlAttributeCollection frequencyAttrs = frequencyNode.Attributes;
+            frequencyAttrs.Append(myXmlDocument.CreateAttribute("GUI_Value"));
+            frequencyAttrs[0].Value = GUI_Value;
+            frequencyAttrs.Append(myXmlDocument.CreateAttribute("HW_Value"));
+            frequencyAttrs[1].Value = HW_Value;
+            frequencyAttrs.Append(myXmlDocument.CreateAttribute("PH_Value"));
+            frequencyAttrs[2].Value = PH_Value;
 
             // set ACQUIRE_MODE tag
             controlNode.AppendChild(myXmlDocument.CreateElement("", "ACQUIRE_MODE", ""));
-            XmlNode ackModeNode = controlNode.LastChild;
+            XmlNode acquireModeNode = controlNode.LastChild;
 
             GetAcquireModeValues(out GUI_Value
                                 , out HW_Value
                                 , out PH_Value);
-            XmlAttributeCollection modeAtrrTextBox = ackModeNode.Attributes;
-            modeAtrrTextBox.Append(myXmlDocument.CreateAttribute("GUI_Value"));
-            modeAtrrTextBox[0].Value = GUI_Value;
-            modeAtrrTextBox.Append(myXmlDocument.CreateAttribute("HW_Value"));
-            modeAtrrTextBox[1].Value = HW_Value;
-            modeAtrrTextBox.Append(myXmlDocument.CreateAttribute("PH_Value"));
-            modeAtrrTextBox[2].Value = PH_Value;
+            XmlAttributeCollection acquireModeAttrs = acquireModeNode.Attributes;
+            acquireModeAttrs.Append(myXmlDocument.CreateAttribute("GUI_Value"));
+            acquireModeAttrs[0].Value = GUI_Value;
+            acquireModeAttrs.Append(myXmlDocument.CreateAttribute("HW_Value"));
+            acquireModeAttrs[1].Value = HW_Value;
+            acquireModeAttrs.Append(myXmlDocument.CreateAttribute("PH_Value"));
+            acquireModeAttrs[2].Value = PH_Value;
 
             // set POWER tag
             controlNode.AppendChild(myXmlDocument.CreateElement("", "POWER", ""));
@@ -415,13 +415,13 @@ namespace PP_PC_Wrapper
             GetPowerValues(out GUI_Value
                                 , out HW_Value
                                 , out PH_Value);
-            XmlAttributeCollection powerAtrrTextBox = powerNode.Attributes;
-            powerAtrrTextBox.Append(myXmlDocument.CreateAttribute("GUI_Value"));
-            powerAtrrTextBox[0].Value = GUI_Value;
-            powerAtrrTextBox.Append(myXmlDocument.CreateAttribute("HW_Value"));
-            powerAtrrTextBox[1].Value = HW_Value;
-            powerAtrrTextBox.Append(myXmlDocument.CreateAttribute("PH_Value"));
-            powerAtrrTextBox[2].Value = PH_Value;
+            XmlAttributeCollection powerAttrs = powerNode.Attributes;
+            powerAttrs.Append(myXmlDocument.CreateAttribute("GUI_Value"));
+            powerAttrs[0].Value = GUI_Value;
+            powerAttrs.Append(myXmlDocument.CreateAttribute("HW_Value"));
+            powerAttrs[1].Value = HW_Value;
+            powerAttrs.Append(myXmlDocument.CreateAttribute("PH_Value"));
+            powerAttrs[2].Value = PH_Value;
             return myXmlDocument;
         }
         

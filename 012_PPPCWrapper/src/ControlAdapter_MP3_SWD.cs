@@ -46,7 +46,7 @@ namespace PP_PC_Wrapper
         /// item order on the form must match this table and the one in GetFrequencyValues. Any
         /// other value leaves GUI_Value empty and returns an error.
         /// </summary>
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value, out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value, out string GUI_Value)
         {
             CyErrorCode err = CyErrorCode.OK;
             GUI_Value = "";
@@ -225,13 +225,13 @@ namespace PP_PC_Wrapper
             {
                 GUI_Value = FORM.rb5p_SWD.Text;
                 HW_Value = "00";
-                PH_Value = ((RadioButton)FORM.rb5p_SWD).Tag.ToString();
+                PH_Value = FORM.rb5p_SWD.Tag.ToString();
             }
             else // 10 pin
             {
                 GUI_Value = FORM.rb10p_SWD.Text;
                 HW_Value = "01";
-                PH_Value = ((RadioButton)FORM.rb10p_SWD).Tag.ToString();
+                PH_Value = FORM.rb10p_SWD.Tag.ToString();
             }
 
         }
@@ -246,20 +246,20 @@ namespace PP_PC_Wrapper
             {
                 GUI_Value = FORM.rbReset_SWD.Text;
                 HW_Value = "Reset";
-                PH_Value = ((RadioButton)FORM.rbReset_SWD).Tag.ToString();
+                PH_Value = FORM.rbReset_SWD.Tag.ToString();
             }
             else
                 if (FORM.rbSoftReset_SWD.Checked)
                 {
                     GUI_Value = FORM.rbSoftReset_SWD.Text;
                     HW_Value = "SoftReset";
-                    PH_Value = ((RadioButton)FORM.rbSoftReset_SWD).Tag.ToString();
+                    PH_Value = FORM.rbSoftReset_SWD.Tag.ToString();
                 }
                 else
                 {
                     GUI_Value = FORM.rbPowerCycle_SWD.Text;
                     HW_Value = "Power";
-                    PH_Value = ((RadioButton)FORM.rbPowerCycle_SWD).Tag.ToString();
+                    PH_Value = FORM.rbPowerCycle_SWD.Tag.ToString();
                 }
         }
 
@@ -273,41 +273,41 @@ namespace PP_PC_Wrapper
             {
                 GUI_Value = FORM.rb50V_SWD.Text;
                 HW_Value = "5.0";
-                PH_Value = ((RadioButton)FORM.rb50V_SWD).Tag.ToString();
+                PH_Value = FORM.rb50V_SWD.Tag.ToString();
             }
             else
             if (FORM.rb33V_SWD.Checked)
             {
                 GUI_Value = FORM.rb33V_SWD.Text;
                 HW_Value = "3.3";
-                PH_Value = ((RadioButton)FORM.rb33V_SWD).Tag.ToString();
+                PH_Value = FORM.rb33V_SWD.Tag.ToString();
             }
              else
             if (FORM.rb18V_SWD.Checked)
             {
                 GUI_Value = FORM.rb18V_SWD.Text;
                 HW_Value = "1.8";
-                PH_Value = ((RadioButton)FORM.rb18V_SWD).Tag.ToString();
+                PH_Value = FORM.rb18V_SWD.Tag.ToString();
             }
             else
             if (FORM.rb25V_SWD.Checked)
             {
                 GUI_Value = FORM.rb25V_SWD.Text;
                 HW_Value = "2.5";
-                PH_Value = ((RadioButton)FORM.rb25V_SWD).Tag.ToString();
+                PH_Value = FORM.rb25V_SWD.Tag.ToString();
             }
             else
             if (FORM.rbExt_SWD.Checked)
             {
                 GUI_Value = FORM.rbExt_SWD.Text;
                 HW_Value = "Ext";
-                PH_Value = ((RadioButton)FORM.rbExt_SWD).Tag.ToString();
+                PH_Value = FORM.rbExt_SWD.Tag.ToString();
             }
             else
             {
                 GUI_Value = FORM.rb50V_SWD.Text;
                 HW_Value = "5.0";
-                PH_Value = ((RadioButton)FORM.rb50V_SWD).Tag.ToString();
+                PH_Value = FORM.rb50V_SWD.Tag.ToString();
 
             }
         }
@@ -319,17 +319,17 @@ namespace PP_PC_Wrapper
         /// </summary>
         private CyErrorCode SetFrequency(XmlNode controlNode)
         {
-            XmlNodeList nations = controlNode.SelectNodes("FREQUENCY");
-            if (nations.Count <= 0)
+            XmlNodeList nodeList = controlNode.SelectNodes("FREQUENCY");
+            if (nodeList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            XmlNode oneFreq = nations[0];
+            XmlNode oneFreq = nodeList[0];
 
             if (oneFreq.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
             string Freq = "";
-            CyErrorCode err = ConvertPhFreqToHw(oneFreq.Attributes["PH_Value"].Value, out Freq);
+            CyErrorCode err = ConvertPhFreqToGui(oneFreq.Attributes["PH_Value"].Value, out Freq);
             if (err.IsNotOk) return err;
             // Setting Text to an item's text selects that item, which raises SelectedIndexChanged
             // and so OnControlChanged during loading.
@@ -345,11 +345,11 @@ namespace PP_PC_Wrapper
         /// </summary>
         private CyErrorCode SetConnector(XmlNode controlNode)
         {
-            XmlNodeList nations = controlNode.SelectNodes("CONNECTOR");
-            if (nations.Count <= 0)
+            XmlNodeList nodeList = controlNode.SelectNodes("CONNECTOR");
+            if (nodeList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            XmlNode oneConnector = nations[0];
+            XmlNode oneConnector = nodeList[0];
 
             if (oneConnector.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
@@ -375,11 +375,11 @@ namespace PP_PC_Wrapper
 
         private CyErrorCode SetAcquireMode(XmlNode controlNode)
         {
-            XmlNodeList nations = controlNode.SelectNodes("ACQUIRE_MODE");
-            if (nations.Count <= 0)
+            XmlNodeList nodeList = controlNode.SelectNodes("ACQUIRE_MODE");
+            if (nodeList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            XmlNode oneMode = nations[0];
+            XmlNode oneMode = nodeList[0];
 
             if (oneMode.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
@@ -426,16 +426,16 @@ namespace PP_PC_Wrapper
         /// </summary>
         private CyErrorCode SetPower(XmlNode controlNode)
         {
-            XmlNodeList nations = controlNode.SelectNodes("POWER");
-            if (nations.Count <= 0)
+            XmlNodeList nodeList = controlNode.SelectNodes("POWER");
+            if (nodeList.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            XmlNode oneMode = nations[0];
+            XmlNode onePower = nodeList[0];
 
-            if (oneMode.Attributes.Count <= 0)
+            if (onePower.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
 
-            string value = oneMode.Attributes["PH_Value"].Value;
+            string value = onePower.Attributes["PH_Value"].Value;
 
             if (value == FORM.rb50V_SWD.Tag.ToString())
             {
@@ -529,17 +529,17 @@ namespace PP_PC_Wrapper
             node_ConnAttrList[2].Value = PH_Value;
 
             root.AppendChild(doc.CreateElement("", "ACQUIRE_MODE", ""));
-            XmlNode node_Chip_A = root.LastChild;
+            XmlNode node_AcqMode = root.LastChild;
 
             GetAcquireModeValues(out GUI_Value, out HW_Value, out PH_Value);
 
-            XmlAttributeCollection node_Chip_AttrList = node_Chip_A.Attributes;
-            node_Chip_AttrList.Append(doc.CreateAttribute("GUI_Value"));
-            node_Chip_AttrList[0].Value = GUI_Value;
-            node_Chip_AttrList.Append(doc.CreateAttribute("HW_Value"));
-            node_Chip_AttrList[1].Value = HW_Value;
-            node_Chip_AttrList.Append(doc.CreateAttribute("PH_Value"));
-            node_Chip_AttrList[2].Value = PH_Value;
+            XmlAttributeCollection node_AcqModeAttrList = node_AcqMode.Attributes;
+            node_AcqModeAttrList.Append(doc.CreateAttribute("GUI_Value"));
+            node_AcqModeAttrList[0].Value = GUI_Value;
+            node_AcqModeAttrList.Append(doc.CreateAttribute("HW_Value"));
+            node_AcqModeAttrList[1].Value = HW_Value;
+            node_AcqModeAttrList.Append(doc.CreateAttribute("PH_Value"));
+            node_AcqModeAttrList[2].Value = PH_Value;
 
 
             // power node

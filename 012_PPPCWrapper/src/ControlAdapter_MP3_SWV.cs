@@ -10,7 +10,7 @@ using PP_Accessor;
 namespace PP_PC_Wrapper
 {
     /// <summary>
-    /// This class represents a control adapter for MiniProg3 SWV (Single Wire Viewer) protocol.
+    /// This class represents a control adapter for MiniProg3 SWV (Serial Wire Viewer) protocol.
     /// It implements IControlAdapter interface.
     /// </summary>
     public class ControlAdapter_MP3_SWV : IControlAdapter
@@ -39,7 +39,7 @@ namespace PP_PC_Wrapper
         /// <param name="PH_Value">String containing value in PH format e.g. ("6000000").</param>
         /// <param name="GUI_Value">String containing value in GUI format. This value is changed by the method after execution.</param>
         /// <returns>Return CyErrorCode.OK if the frequency is found in the list; else return an error code.</returns>
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value, out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value, out string GUI_Value)
         {
             // The out value must be assigned on every path, so a failed lookup leaves the caller
             // with an empty string.
@@ -244,7 +244,7 @@ namespace PP_PC_Wrapper
             string GUI_Value = "";
             // The value must be one of the combobox items. A frequency absent from the list is
             // rejected before the form is touched.
-            CyErrorCode tError = this.ConvertPhFreqToHw(nodeFrequency.Attributes["PH_Value"].Value, out GUI_Value);
+            CyErrorCode tError = this.ConvertPhFreqToGui(nodeFrequency.Attributes["PH_Value"].Value, out GUI_Value);
             if (tError.IsNotOk)
             {
                 return tError;
@@ -484,7 +484,7 @@ namespace PP_PC_Wrapper
         /// </summary>
         /// <returns>Returns XmlDocument representing interface parameters.</returns>
         /// <code>
-        /// <CONTROL PORT_TYPE="MiniProg3" PROTOCOL="SINGLE_WIRE_VIEWER">
+        /// <CONTROL PORT_TYPE="MiniProg3" PROTOCOL="SWV">
         ///  <FREQUENCY GUI_Value="1000000" HW_Value="f4240" PH_Value="1000000" />
         ///  <CONNECTOR GUI_Value="5 PIN" HW_Value="00" PH_Value="5 PIN" />
         ///  <MODE GUI_Value="TX8" HW_Value="01" PH_Value="TX8" />
@@ -575,7 +575,7 @@ namespace PP_PC_Wrapper
         /// <param name="xmldoc">New settings for this control adapter.</param>
         /// <returns>Returns <c>CyErrorCode.OK</c> if settings were succeeded to apply, error code otherwise.</returns>
         /// <code>
-        /// <CONTROL PORT_TYPE="MiniProg3" PROTOCOL="SINGLE_WIRE_VIEWER">
+        /// <CONTROL PORT_TYPE="MiniProg3" PROTOCOL="SWV">
         ///  <FREQUENCY GUI_Value="1000000" HW_Value="f4240" PH_Value="1000000" />
         ///  <CONNECTOR GUI_Value="5 PIN" HW_Value="00" PH_Value="5 PIN" />
         ///  <MODE GUI_Value="TX8" HW_Value="01" PH_Value="TX8" />

@@ -184,14 +184,14 @@ namespace PP_PC_Wrapper
             // The PH_Value attribute is matched against each button's Tag, so the Tags must hold
             // the hertz strings that GetSpeedValues writes. If the attribute is missing, the
             // indexer returns null and .Value throws.
-            string GUI_Value = frequencyNode.Attributes["PH_Value"].Value;
+            string PH_Value = frequencyNode.Attributes["PH_Value"].Value;
 
             // Setting Checked raises CheckedChanged, which fires OnControlChanged while the data
             // is being loaded.
-            if (FORM.rb1MHz.Tag.ToString() == GUI_Value) FORM.rb1MHz.Checked = true;
-            else if (FORM.rb400K.Tag.ToString() == GUI_Value) FORM.rb400K.Checked = true;
-            else if (FORM.rb100K.Tag.ToString() == GUI_Value) FORM.rb100K.Checked = true;
-            else if (FORM.rb50K.Tag.ToString() == GUI_Value) FORM.rb50K.Checked = true;
+            if (FORM.rb1MHz.Tag.ToString() == PH_Value) FORM.rb1MHz.Checked = true;
+            else if (FORM.rb400K.Tag.ToString() == PH_Value) FORM.rb400K.Checked = true;
+            else if (FORM.rb100K.Tag.ToString() == PH_Value) FORM.rb100K.Checked = true;
+            else if (FORM.rb50K.Tag.ToString() == PH_Value) FORM.rb50K.Checked = true;
             else return new CyErrorCode("Not valid speed attribute value");
 
             return CyErrorCode.OK;
@@ -223,7 +223,6 @@ namespace PP_PC_Wrapper
             {
                 return new CyErrorCode("Incorrect format value specified.");
             }
-            string GUI_Value = powerNode.Attributes["PH_Value"].Value;
 
             // Any positive integer means probe power on and 0 means off. Negative values are
             // rejected with no change to the controls.
@@ -293,7 +292,7 @@ namespace PP_PC_Wrapper
 
         // *********************************************************
         /// <summary>
-        /// Collects user specified accuire parameters.
+        /// Collects the I2C speed, power and voltage settings.
         /// </summary>
         /// @return Function returns xmldocument with collected user data.
         // *********************************************************
@@ -364,7 +363,7 @@ namespace PP_PC_Wrapper
         /// <summary>
         /// Sets user parameters to the active module.
         /// </summary>
-        /// <param name="xmldoc">XmlDocument that contains user acquire settings.</param>
+        /// <param name="xmldoc">XmlDocument that contains the I2C speed, power and voltage settings.</param>
         /// @return Function returns errorcode.
         // *********************************************************
         public CyErrorCode SetData(XmlDocument xmldoc)

@@ -9,7 +9,7 @@ namespace PP_PC_Wrapper{
 //-----------------------------------------------------------------------------
 // Project: PSoC Programmer (PC Version)
 //
-// File Name: ControlAdapter.cs
+// File Name: ControlAdapter_MP4_SPI.cs
 // Version: 3.27
 //
 // Description:
@@ -226,7 +226,7 @@ namespace PP_PC_Wrapper{
         /// <returns>
         /// Indicates if PH_Value exists
         /// </returns>
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value, out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value, out string GUI_Value)
         {
             // On failure GUI_Value stays empty and the caller must not apply it.
             GUI_Value = "";
@@ -270,7 +270,7 @@ namespace PP_PC_Wrapper{
             string GUI_Value = "";
             // If the element has other attributes but no PH_Value, the indexer returns null and
             // reading Value throws rather than returning an error code.
-            CyErrorCode rc = ConvertPhFreqToHw(n.Attributes["PH_Value"].Value, out GUI_Value);
+            CyErrorCode rc = ConvertPhFreqToGui(n.Attributes["PH_Value"].Value, out GUI_Value);
 
             // update GUI with values from xml
             if (rc.IsNotOk)

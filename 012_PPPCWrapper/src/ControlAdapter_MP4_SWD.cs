@@ -189,7 +189,6 @@ namespace PP_PC_Wrapper
             {
                 return new CyErrorCode("Incorrect format value specified.");
             }
-            string PH_string = powerNode.Attributes["PH_Value"].Value;
 
             // Any positive value selects probe power on and 0 selects off. Negative values are
             // rejected.

@@ -193,7 +193,7 @@ namespace PP_PC_Wrapper
 			}
 
 			string PH_Id = src.Attributes["PH_Value"].Value;
-			// As in the debug-wire adapter, a positive number means internal power and only a
+			// As in the SWD adapter, a positive number means internal power and only a
 			// non-positive value is checked against the external tag.
 			if (val > 0)
 			{

@@ -25,15 +25,15 @@ namespace PP_PC_Wrapper
             // A radio switch raises CheckedChanged on both the button turned off and the one
             // turned on, so one click fires the notification twice.
             EventHandler eh = new EventHandler(this.Handler_OnControlChanged);
-            FORM.cbFreq.SelectedIndexChanged += new EventHandler(eh);
-            FORM.rbMSB.CheckedChanged += new EventHandler(eh);
-            FORM.rbLSB.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode00.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode01.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode02.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode03.CheckedChanged += new EventHandler(eh);
-            FORM.rbInt_SPI.CheckedChanged += new EventHandler(eh);
-            FORM.rbExt_SPI.CheckedChanged += new EventHandler(eh);
+            FORM.cbFreq.SelectedIndexChanged += eh;
+            FORM.rbMSB.CheckedChanged += eh;
+            FORM.rbLSB.CheckedChanged += eh;
+            FORM.rbMode00.CheckedChanged += eh;
+            FORM.rbMode01.CheckedChanged += eh;
+            FORM.rbMode02.CheckedChanged += eh;
+            FORM.rbMode03.CheckedChanged += eh;
+            FORM.rbInt_SPI.CheckedChanged += eh;
+            FORM.rbExt_SPI.CheckedChanged += eh;
         }
 
         /// <summary>
@@ -143,10 +143,8 @@ namespace PP_PC_Wrapper
         /// Only an exact, case-sensitive match against a combo item is accepted, so "1000000"
         /// matches but "1 MHz" or " 1000000" is rejected.
         /// </summary>
-        private CyErrorCode ConvertPhFreqToHw(string PH_Value,out string GUI_Value)
+        private CyErrorCode ConvertPhFreqToGui(string PH_Value,out string GUI_Value)
         {
-            // This local is never read; every path returns directly.
-            CyErrorCode err = CyErrorCode.OK;
             GUI_Value = "";
             for (int i=0;i<FORM.cbFreq.Items.Count;i++)
             {
@@ -173,7 +171,7 @@ namespace PP_PC_Wrapper
             if (node.Attributes.Count <= 0)
                 return new CyErrorCode("Incorrect xml structure");
             string GUI_Value="";
-            CyErrorCode err = ConvertPhFreqToHw(node.Attributes["PH_Value"].Value,out GUI_Value);
+            CyErrorCode err = ConvertPhFreqToGui(node.Attributes["PH_Value"].Value,out GUI_Value);
             if (err.IsNotOk)
                 return err;
             FORM.cbFreq.Text = GUI_Value;
@@ -399,15 +397,15 @@ namespace PP_PC_Wrapper
             // Workaround: Store loaded data to OLD Form, create a new one, copy data to it
             FORM = new Settings_TTBridge(FORM);
             EventHandler eh = new EventHandler(this.Handler_OnControlChanged);
-            FORM.cbFreq.SelectedIndexChanged += new EventHandler(eh);
-            FORM.rbMSB.CheckedChanged += new EventHandler(eh);
-            FORM.rbLSB.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode00.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode01.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode02.CheckedChanged += new EventHandler(eh);
-            FORM.rbMode03.CheckedChanged += new EventHandler(eh);
-            FORM.rbInt_SPI.CheckedChanged += new EventHandler(eh);
-            FORM.rbExt_SPI.CheckedChanged += new EventHandler(eh);
+            FORM.cbFreq.SelectedIndexChanged += eh;
+            FORM.rbMSB.CheckedChanged += eh;
+            FORM.rbLSB.CheckedChanged += eh;
+            FORM.rbMode00.CheckedChanged += eh;
+            FORM.rbMode01.CheckedChanged += eh;
+            FORM.rbMode02.CheckedChanged += eh;
+            FORM.rbMode03.CheckedChanged += eh;
+            FORM.rbInt_SPI.CheckedChanged += eh;
+            FORM.rbExt_SPI.CheckedChanged += eh;
             return FORM.ctrl_TTBridge_SPI;
         }
         private void Handler_OnControlChanged(object sender,EventArgs e)

@@ -6,7 +6,7 @@ using PP_Accessor;
 namespace PP_PC_Wrapper
 {
 	/// <summary>
-	/// Adapter between the debug-wire options on the shared bridge settings form and their XML
+	/// Adapter between the SWD options on the shared bridge settings form and their XML
 	/// form: acquire mode and power source.
 	/// </summary>
 	public class ControlAdapter_TTBridge_SWD : IControlAdapter
@@ -276,7 +276,7 @@ namespace PP_PC_Wrapper
 			FORM.rbExt_SWD.CheckedChanged += handler;
 			FORM.rbInt_SWD.CheckedChanged += handler;
 
-			// Only the debug-wire panel of the copied form is returned, while the adapter keeps
+			// Only the SWD panel of the copied form is returned, while the adapter keeps
 			// the whole form for later reads.
 			return FORM.ctrl_TTBridge_SWD;
 		}

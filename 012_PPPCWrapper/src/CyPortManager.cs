@@ -90,7 +90,8 @@ namespace PP_PC_Wrapper
                 return new CyErrorCode("Improper reference to IPortManager passed. Check whether it is not NULL.");
             }
 
-            // Remove all references to ActivePort objects. Let collect them in Destructor.
+            // portManager is passed by value, so this clears only the local copy; the caller's
+            // reference is unchanged.
             portManager = null;
 
             // Manually call gc, to be sure that all unused objects will be deleted.
@@ -293,7 +294,7 @@ namespace PP_PC_Wrapper
                             // Any other port is accepted if its name starts with a requested type
                             // or resolves to it, as the FX2LP names resolve to FX2LP-SWD.
                             if (port.Contains("CMSIS-DAP") && (type != "CMSIS-DAP")) continue;
-                            if ((port.StartsWith(type) || port.Contains("CMSIS-DAP")) || portType == type) //Corrected for "CMSIS-DAP-(CY8CKIT-042)" port naming
+                            if ((port.StartsWith(type) || port.Contains("CMSIS-DAP")) || portType == type) // any name containing "CMSIS-DAP" matches, e.g. "CMSIS-DAP-(CY8CKIT-042)"
                             {
                                 filteredPorts.Add(port);
                                 // Stop at the first matching type so a port is listed once.

@@ -20,10 +20,10 @@ namespace PP_PC_Wrapper
 
     struct CyPortType
     {
-        public readonly string TYPE;            // Type of Port, one of the following:
-                                                // "FIRSTTOUCH3","FIRSTTOUCH5","WAFERMAP",
-                                                // "MINIPROG3", "MINIPROG3_NONA","HIGHSPEED",
-                                                // "COMPANION"
+        public readonly string TYPE;            // Type of Port, one of the CyPortTypes values:
+                                                // "MiniProg3", "MiniProg4", "FX2LP-SWD", "Bridge",
+                                                // "TrueTouchBridge", "DVKProg1", "KitProg",
+                                                // "KitProg2", "CMSIS-DAP"
                                                 // It's like an interface ID
 
         public readonly CyTransferProtocol PROTOCOLS;  // supported protocols

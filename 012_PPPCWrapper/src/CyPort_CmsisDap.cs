@@ -37,8 +37,7 @@ namespace PP_PC_Wrapper
         }
 
         /// <summary>
-        /// Reads the port settings from an XML document, verifies the values specified
-        /// in the binary library and uploads the values to the device.
+        /// Selects SWD; the XML settings are not read.
         /// </summary>
         /// <param name="xmlSettings">The XML settings.</param>
         /// <returns>

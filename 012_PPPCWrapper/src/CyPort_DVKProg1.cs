@@ -41,22 +41,21 @@ namespace PP_PC_Wrapper
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            string acquire = "";
-            error = xmlParsers.GetHwValue(xmlSettings, "ACQUIRE_MODE", out acquire);
+            string value = "";
+            error = xmlParsers.GetHwValue(xmlSettings, "ACQUIRE_MODE", out value);
             if (error.IsNotOk)
                 return error;
 
-            comResult = ppCom.SetAcquireMode(acquire, out result);
+            comResult = ppCom.SetAcquireMode(value, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            // The acquire variable now holds the POWER value. "Ext" turns the adapter's supply
-            // off, and anything else turns it on.
-            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out acquire);
+            // "Ext" turns the adapter's supply off, and anything else turns it on.
+            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out value);
             if (error.IsNotOk)
                 return error;
 
-            if (acquire == "Ext")
+            if (value == "Ext")
                 comResult = ppCom.PowerOff(out result);
             else comResult = ppCom.PowerOn(out result);
             if (!SUCCEEDED(comResult))
@@ -78,31 +77,31 @@ namespace PP_PC_Wrapper
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            string speed = "";
-            error = xmlParsers.GetHwValue(xmlSettings, "FREQUENCY", out speed);
+            string value = "";
+            error = xmlParsers.GetHwValue(xmlSettings, "FREQUENCY", out value);
             if (error.IsNotOk)
                 return error;
             // The cast to enumI2Cspeed does not check that the value is a defined member.
-            enumI2Cspeed I2CSpeed = (enumI2Cspeed)int.Parse(speed, NumberStyles.AllowHexSpecifier);
+            enumI2Cspeed I2CSpeed = (enumI2Cspeed)int.Parse(value, NumberStyles.AllowHexSpecifier);
             comResult = ppCom.I2C_SetSpeed(I2CSpeed, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out speed);
+            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out value);
             if (error.IsNotOk)
             {
                 return error;
             }
-            if (speed == "Ext")
+            if (value == "Ext")
                 comResult = ppCom.PowerOff(out result);
             else comResult = ppCom.PowerOn(out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            error = xmlParsers.GetHwValue(xmlSettings, "PINS", out speed);
+            error = xmlParsers.GetHwValue(xmlSettings, "PINS", out value);
             if (error.IsNotOk)
                 return error;
-            int pinsConnection = int.Parse(speed, NumberStyles.AllowHexSpecifier);
+            int pinsConnection = int.Parse(value, NumberStyles.AllowHexSpecifier);
             comResult = ppCom.SetProtocolConnector(pinsConnection, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);

@@ -100,9 +100,6 @@ namespace PP_PC_Wrapper
         {
             CyErrorCode err = CyErrorCode.OK;
             
-            // check the port and protocol
-            CyTransferProtocol cyProtocol = GetProtocol();
-        
             portStats = null;
 
 
@@ -120,14 +117,13 @@ namespace PP_PC_Wrapper
             }
 
             portStats = new Dictionary<string, object>();
-            portStats.Add("POWER", (int)power);  // Add POWER Status
+            portStats.Add("POWER", power);  // Add POWER Status
 
-            // Fixed clock is reported because this port never sets one; note that the MP3 port
-            // reports kHz read from settings.
+            // Fixed clock is reported because this port never sets one.
             int clock = 1500000; // Fixed value.
-            portStats.Add("FREQUENCY", (int)clock);
+            portStats.Add("FREQUENCY", clock);
             // PROTOCOL is always reported as SWD, whatever GetProtocol returns.
-            portStats.Add("PROTOCOL", (CyTransferProtocol)CyTransferProtocol.SWD);
+            portStats.Add("PROTOCOL", CyTransferProtocol.SWD);
 
             return err;
         }

@@ -7,8 +7,8 @@ using PP_Accessor;
 namespace PP_PC_Wrapper
 {
     /// <summary>
-    /// Port driver for the KitProg adapter. It advertises only SWD and I2C, and it sets the supply
-    /// voltage from m_PowerMode instead of reading a POWER setting from the XML.
+    /// Port driver for the KitProg adapter. It advertises only SWD and I2C. Apply_I2C sets the
+    /// supply from m_PowerMode; Apply_SWD and Apply_SPI read POWER from the XML.
     /// </summary>
     class CyPort_KitProg : CyPort_COM
     {
@@ -40,20 +40,20 @@ namespace PP_PC_Wrapper
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
             
-            string acquire = "";
-            error = xmlParsers.GetHwValue(xmlSettings, "ACQUIRE_MODE", out acquire);
+            string value = "";
+            error = xmlParsers.GetHwValue(xmlSettings, "ACQUIRE_MODE", out value);
             if (error.IsNotOk)
                 return error;
             
-            comResult = ppCom.SetAcquireMode(acquire, out result);
+            comResult = ppCom.SetAcquireMode(value, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out acquire);
+            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out value);
             if (error.IsNotOk)
                 return error;
 
-            if (acquire == "Ext")
+            if (value == "Ext")
                 comResult = ppCom.PowerOff(out result);
             else comResult = ppCom.PowerOn(out result);   
             if (!SUCCEEDED(comResult))
@@ -156,17 +156,15 @@ namespace PP_PC_Wrapper
             portStats = null;
             int comResult;
 
-            int PowerMode, VoltageADC, powerMode;
+            int power, VoltageADC;
 
-            comResult = ppCom.GetPower1(out PowerMode, out VoltageADC, out result);
+            comResult = ppCom.GetPower1(out power, out VoltageADC, out result);
 
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(comResult, result);
 
-            powerMode = PowerMode;
-
             portStats = new Dictionary<string, object>();
-            portStats.Add("POWER", powerMode);
+            portStats.Add("POWER", power);
             portStats.Add("VOLTAGE_ADC", VoltageADC);
 
             string cntrlID;
@@ -211,14 +209,13 @@ namespace PP_PC_Wrapper
         private CyErrorCode SetPower(string powerMode)
         {
             int comResult;
-            string PowerMode;
             string result;
 
             try
             {
                 // Convert.ToInt32 throws on text that is not a number, and the catch below turns
                 // that into the same error as a failed COM call.
-                switch (Convert.ToInt32(PowerMode = powerMode))
+                switch (Convert.ToInt32(powerMode))
                 {
                     // The voltage must be set before PowerOn, so that the supply comes up at the
                     // chosen level.

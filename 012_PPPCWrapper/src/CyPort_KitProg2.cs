@@ -227,7 +227,7 @@ namespace PP_PC_Wrapper
             //Set the SPI mode
             enumSpiMode mode;
             mode = (enumSpiMode)int.Parse(val, NumberStyles.AllowHexSpecifier);
-            // null is passed for the fourth argument, which the shown code never supplies.
+            // null for "extra": no extra bus-setup data is sent.
             r = ppCom.SPI_ConfigureBus(bitOrder, mode, frequency, null, out str);
             if (!SUCCEEDED(r))
                 return new CyErrorCode(str);

@@ -638,9 +638,9 @@ namespace PP_PC_Wrapper
 
             portStats = new Dictionary<string, object>();
 
-            portStats.Add("POWER", (int)power);
+            portStats.Add("POWER", power);
 
-            portStats.Add("VOLTAGE_ADC", (int) voltage_adc);
+            portStats.Add("VOLTAGE_ADC", voltage_adc);
 
             // Find the appropriate hardware key collection for the given protocol
             string protID = "";
@@ -670,9 +670,9 @@ namespace PP_PC_Wrapper
                 return err;
             }
             // Convert.ToInt32 reads decimal here, unlike the hex parsing in the Apply_* methods.
-            int clock = Convert.ToInt32(item);  // OK, we get clock in kHz and add it without any conversion
+            int clock = Convert.ToInt32(item);  // the PH_Value is already in Hz
 
-            portStats.Add("FREQUENCY", (int)clock);
+            portStats.Add("FREQUENCY", clock);
 
             if (cyProtocol == CyTransferProtocol.SWD)
             {
@@ -682,9 +682,9 @@ namespace PP_PC_Wrapper
                     return err;
                 }
                 int connector = Convert.ToInt32(item);
-                portStats.Add("CONNECTOR", (int)connector);
+                portStats.Add("CONNECTOR", connector);
             }
-            portStats.Add("PROTOCOL", (CyTransferProtocol)GetProtocol());
+            portStats.Add("PROTOCOL", GetProtocol());
             return err;
         }
 

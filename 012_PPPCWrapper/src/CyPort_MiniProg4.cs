@@ -10,8 +10,7 @@ using System.Windows.Forms;
 namespace PP_PC_Wrapper
 {
     /// <summary>
-    /// The CyPort_MiniProg4 class inherits CyPort.  
-    /// This class downloads the design to the device.
+    /// Port driver for the MiniProg4 probe: SWD, I2C and SPI settings pushed through ppCom.
     /// </summary>
     internal class CyPort_MiniProg4 : CyPort_COM
     {

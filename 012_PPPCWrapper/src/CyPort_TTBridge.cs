@@ -46,23 +46,22 @@ namespace PP_PC_Wrapper
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            string acquire = "";
-            error = xmlParsers.GetHwValue(xmlSettings, "ACQUIRE_MODE", out acquire);
+            string value = "";
+            error = xmlParsers.GetHwValue(xmlSettings, "ACQUIRE_MODE", out value);
             if (error.IsNotOk)
                 return error;
 
-            comResult = ppCom.SetAcquireMode(acquire, out result);
+            comResult = ppCom.SetAcquireMode(value, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            // The acquire variable is reused to hold the POWER value. "Ext" means the target is
-            // powered externally, so the adapter's supply is turned off, and any other value turns
-            // it on.
-            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out acquire);
+            // "Ext" means the target is powered externally, so the adapter's supply is turned
+            // off, and any other value turns it on.
+            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out value);
             if (error.IsNotOk)
                 return error;
 
-            if (acquire == "Ext")
+            if (value == "Ext")
                 comResult = ppCom.PowerOff(out result);
             else comResult = ppCom.PowerOn(out result);
             if (!SUCCEEDED(comResult))
@@ -84,33 +83,33 @@ namespace PP_PC_Wrapper
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            string speed = "";
-            error = xmlParsers.GetHwValue(xmlSettings, "FREQUENCY", out speed);
+            string value = "";
+            error = xmlParsers.GetHwValue(xmlSettings, "FREQUENCY", out value);
             if (error.IsNotOk)
                 return error;
             // The parsed value is cast straight to enumI2Cspeed with no range check, so an
             // undefined number passes through to the COM call.
-            enumI2Cspeed I2CSpeed = (enumI2Cspeed)int.Parse(speed, NumberStyles.AllowHexSpecifier);
+            enumI2Cspeed I2CSpeed = (enumI2Cspeed)int.Parse(value, NumberStyles.AllowHexSpecifier);
             comResult = ppCom.I2C_SetSpeed(I2CSpeed, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
-            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out speed);
+            error = xmlParsers.GetHwValue(xmlSettings, "POWER", out value);
             if (error.IsNotOk)
             {
                 return error;
             }
-            if (speed == "Ext")
+            if (value == "Ext")
                 comResult = ppCom.PowerOff(out result);
             else comResult = ppCom.PowerOn(out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
 
             // The pin connector is applied last, after power has already been switched.
-            error = xmlParsers.GetHwValue(xmlSettings, "PINS", out speed);
+            error = xmlParsers.GetHwValue(xmlSettings, "PINS", out value);
             if (error.IsNotOk)
                 return error;
-            int pinsConnection = int.Parse(speed, NumberStyles.AllowHexSpecifier);
+            int pinsConnection = int.Parse(value, NumberStyles.AllowHexSpecifier);
             comResult = ppCom.SetProtocolConnector(pinsConnection, out result);
             if (!SUCCEEDED(comResult))
                 return new CyErrorCode(result);
@@ -151,7 +150,7 @@ namespace PP_PC_Wrapper
                 return error;
             enumSpiMode mode = (enumSpiMode)int.Parse(parameter, NumberStyles.AllowHexSpecifier);
 
-            // The null argument is passed through as it stands.
+            // null for "extra": no extra bus-setup data is sent.
             comResult = ppCom.SPI_ConfigureBus
                                             (bit, mode, speed, null, out result);
             if (!SUCCEEDED(comResult))

@@ -60,7 +60,7 @@ namespace PP_PC_Wrapper
             // in the same InitializeComponent. An index of -1 carries over as no selection.
             this.cbFreq.SelectedIndex = oldControl.cbFreq.SelectedIndex;
 
-            //TTBridge I2C
+            //I2C
             this.rb1MHz.Checked = oldControl.rb1MHz.Checked;
             this.rb400K.Checked = oldControl.rb400K.Checked;
             this.rb100K.Checked = oldControl.rb100K.Checked;

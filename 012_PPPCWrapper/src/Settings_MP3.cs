@@ -16,7 +16,8 @@ namespace PP_PC_Wrapper
         {
             InitializeComponent();
 
-            // Defaults: 3.0 MHz, 5 pin connector, reset acquire and 3.3 V for every protocol.
+            // Defaults: SWD/JTAG 3.0 MHz, SWV 1 MHz, I2C 100 kHz; 5 pin connector, reset acquire
+            // and 3.3 V where the panel has them.
             cbClkSpeed_SWD.SelectedIndex = 7;
             cbClkSpeed_JTAG.SelectedIndex = 7;
             cbClkSpeed_SWV.SelectedIndex = 1;

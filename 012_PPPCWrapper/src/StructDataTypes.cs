@@ -6,7 +6,7 @@ namespace PP_PC_Wrapper
     static class ClockSpeed
     {
         /////////////////////////////////////
-        /// I2C clock speeds (hz/s)
+        /// I2C clock speeds (Hz)
         /////////////////////////////////////
         public const string GUI_CLK_50K     = "50000";
         public const string GUI_CLK_100K    = "100000";
