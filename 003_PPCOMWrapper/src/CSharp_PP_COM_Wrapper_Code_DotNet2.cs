@@ -56,7 +56,7 @@ namespace PP_COM_Wrapper
         FREQ_00_4 = 0x0000001a,
         FREQ_00_2 = 0x0000009a,
         FREQ_RESET = 0x000000fc,
-        // Names used by ProgrammerLibrary; 0.5, 0.75 and 1.0 MHz have no code in this table.
+        // Names used by ProgrammerLibrary; 0.5, 0.75 and 1.0 MHz have no FREQ_ code, so ProgrammerLibrary's own codes follow.
         MHz_6 = FREQ_06_0,
         MHz_3 = FREQ_03_0,
         MHz_1_5 = FREQ_01_5,

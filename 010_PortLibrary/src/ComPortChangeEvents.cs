@@ -53,8 +53,7 @@ namespace PortLibrary {
 
         public static string[] GetPortNames() {
             List<string> ports = new List<string>();
-            string subKey = m_ComPortsRegistryPath;
-            Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subKey);
+            Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(m_ComPortsRegistryPath);
             // If the key is absent, an empty array is returned.
             if (rk == null) {
                 return ports.ToArray();
@@ -196,14 +195,14 @@ namespace PortLibrary {
                     // A port in the old list but not the new one raises DeviceRemoved.
                     for (var i = 0; i < this.m_ports_prev.Length; i++) {
                         //减少了端口
-                        bool already_remove = false;
+                        bool still_present = false;
                         for (var j = 0; j < ports.Length; j++) {
                             if (ports[j] == this.m_ports_prev[i]) {
-                                already_remove = true;
+                                still_present = true;
                                 break;
                             }
                         }
-                        if (!already_remove) {
+                        if (!still_present) {
                             if (this.DeviceRemoved != null) {
                                 this.DeviceRemoved(this.m_ports_prev[i]);
                             }

@@ -433,7 +433,7 @@ namespace PortLibrary
             {
 		       // to return flag if COM is supported
                 byte[] cap = new byte[6] {0,0,0,0,32,0};
-                caps = (object) cap;
+                caps = cap;
                 return S_OK;
             }
 
@@ -491,7 +491,7 @@ namespace PortLibrary
         /// The virtual method to clean up all the internal data in PP device used for RX8 protocol. 
         /// I.e. buffers of PP device.
         /// </summary>
-        /// <remarks>Takes effect only for PSoCProgrammer, RS232 is not worked</remarks>
+        /// <remarks>Overridden by PSoCProgrammer and by RS232, which drains pending data with one read</remarks>
         /// <param name="strError">The description of error occurred</param>
         /// <returns>The value could be HRESULT in hexadecimal format or 0 if it succeeded</returns>
         public virtual int RX8_CleanUp(out string strError)
@@ -802,7 +802,7 @@ namespace PortLibrary
             {
                 return hr;
             }
-            dataOUT = (object)pDataIN;
+            dataOUT = pDataIN;
             return hr;
         }
         public override int GetProgrammerVersion(out string version, out string strError)
@@ -818,7 +818,7 @@ namespace PortLibrary
             ClearErrorMsg(out strError);
             // I2C: false, SPI:false, RX8: true;
             byte[] cap = new byte[6] {0,0,0,0,32,0};
-            caps = (object) cap;
+            caps = cap;
             return S_OK;
         }
         public override int RX8_GetBaudRate(out int[] baudRate)

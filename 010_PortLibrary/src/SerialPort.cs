@@ -450,8 +450,7 @@ namespace PortLibrary
                 return E_FAIL;
             }
 
-            // The abort flags end pending reads and writes, and the clear flags discard both
-            // driver queues.
+            // Both the input and the output buffer are discarded.
             try
             {
                 if (m_port != null)
@@ -563,8 +562,8 @@ namespace PortLibrary
         public enum StopBits : byte
         {
             /// <summary>
-            /// Values equal the Win32 ONESTOPBIT, ONE5STOPBITS and TWOSTOPBITS codes, and the field
-            /// is copied straight into the DCB, so they must not be renumbered.
+            /// Values equal the Win32 ONESTOPBIT, ONE5STOPBITS and TWOSTOPBITS codes, so they must
+            /// not be renumbered.
             /// </summary>
             One = 0, //ONESTOPBIT,
             OneAndHalf = 1, // ONE5STOPBITS
@@ -577,8 +576,7 @@ namespace PortLibrary
         public enum Parity : byte
         {
             /// <summary>
-            /// Values equal the Win32 parity codes and the field is copied straight into the DCB,
-            /// so they must not be renumbered.
+            /// Values equal the Win32 parity codes, so they must not be renumbered.
             /// </summary>
             None = 0, //NOPARITY,
             Odd = 1, //ODDPARITY,
@@ -651,9 +649,7 @@ namespace PortLibrary
         private struct DCB
         {
             /// <summary>
-            /// Passed by ref to kernel32, so the fields must keep the native DCB order and sizes.
-            /// Adding, removing or reordering a field breaks GetCommState, SetCommState and
-            /// BuildCommDCB.
+            /// Mirrors the native DCB layout: the fields keep the native DCB order and sizes.
             /// </summary>
             internal uint DCBLength;
             internal uint BaudRate;

@@ -301,8 +301,7 @@ public class PP_Accessor
 		}
 		string path = pps[foundIdx].path;
 
-		CyErrorCode rc = ConnectToSpecified(path, out portManager);
-		return rc;
+		return ConnectToSpecified(path, out portManager);
 	}
 
 	public static CyErrorCode EnableAllDevices(IPortManager_v1 portManager)
@@ -474,8 +473,7 @@ public class PP_Accessor
 		try {
 			Assembly asm = Assembly.LoadFrom(asmPath);
 			version = asm.GetName().Version;
-		} catch (Exception ex) {
-			string str = ex.Message;
+		} catch (Exception) {
 			version = new Version();
 			rc = E_FAIL;
 		}
@@ -551,8 +549,7 @@ public class PP_Accessor
 		try {
 			Object[] methodArgs = { portManager };
 			object ret = mi_Destroy.Invoke(null, methodArgs);
-			CyErrorCode cy_ret = (CyErrorCode)ret;
-			return cy_ret;
+			return (CyErrorCode)ret;
 		} catch {
 			return new CyErrorCode(STR_NoPP_Connected);
 		}

@@ -581,7 +581,7 @@ namespace PRoC_UI_Programmer
             }
             if (dlgOpenHex.ShowDialog(this) == DialogResult.OK)
             {
-                PersistantData.SetOpenScriptFilePath(Path.GetDirectoryName(dlgOpenHex.FileName));
+                PersistantData.SetOpenHexFilePath(Path.GetDirectoryName(dlgOpenHex.FileName));
                 actSetHexFile(dlgOpenHex.FileName);
             }
 

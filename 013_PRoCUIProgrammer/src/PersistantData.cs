@@ -64,7 +64,7 @@ namespace PRoC_UI_Programmer
             string path = GetCurrentUserPath();
             string ret;
 
-            ret = path + "pd_" + Environment.UserName.ToString() + ".ini";
+            ret = path + "pd_" + Environment.UserName + ".ini";
             if (!System.IO.Directory.Exists(path))
             {
                 System.IO.Directory.CreateDirectory(path);
@@ -115,7 +115,7 @@ namespace PRoC_UI_Programmer
                 return false;
             }
 
-            string local = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned).ToString();
+            string local = Marshal.PtrToStringAnsi(pReturnedString, (int)bytesReturned);
 
             Marshal.FreeCoTaskMem(pReturnedString);
 
@@ -145,9 +145,9 @@ namespace PRoC_UI_Programmer
             }
             else if ((CheckRegistryKey(Section) == true) && (CheckRegistryValue(Section, Key) == true)) //backward compatible
             {
-                RegistryKey RegistryPath = Registry.CurrentUser.OpenSubKey(Section);
-                Result = Convert.ToInt32(RegistryPath.GetValue(Key).ToString());
-                RegistryPath.Close();
+                RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(Section);
+                Result = Convert.ToInt32(registryKey.GetValue(Key).ToString());
+                registryKey.Close();
             }
             else
             {
@@ -206,16 +206,15 @@ namespace PRoC_UI_Programmer
         /// <summary>
         /// Read the ini file key names in section
         /// </summary>
-        private static bool KeyNames(string sectionNames, out string[] keys)
+        private static bool KeyNames(string sectionName, out string[] keys)
         {
-            string[] sections = null;
-            bool GetSectionResult = GetPrivateProfileSection(sectionNames, out sections);
-            if (GetSectionResult == true)
+            string[] entries = null;
+            if (GetPrivateProfileSection(sectionName, out entries) == true)
             {
-                for (int i = 0; i < sections.Length; i++)
+                for (int i = 0; i < entries.Length; i++)
                 {
-                    int count = sections[i].Length;
-                    string oldStr = sections[i];
+                    int count = entries[i].Length;
+                    string oldStr = entries[i];
                     string newStr = null;
 
                     for (int j = 0; j < count; j++)
@@ -231,7 +230,7 @@ namespace PRoC_UI_Programmer
 
                     }
 
-                    sections[i] = newStr;
+                    entries[i] = newStr;
                 }
             }
             else
@@ -241,7 +240,7 @@ namespace PRoC_UI_Programmer
             }
 
 
-            keys = sections;
+            keys = entries;
             return true;
         } //-- KeyNames
 
@@ -254,8 +253,7 @@ namespace PRoC_UI_Programmer
         {
 
             string[] sectionNames = null;
-            bool GetSectionResult = SectionNames(out sectionNames);
-            if (GetSectionResult == true)
+            if (SectionNames(out sectionNames) == true)
             {
                 for (int i = 0; i < sectionNames.Length; i++)
                 {
@@ -272,12 +270,11 @@ namespace PRoC_UI_Programmer
 
         //*************************************************************************************
 
-        private static bool CheckIniKey(string sectionNames, string key)
+        private static bool CheckIniKey(string sectionName, string key)
         {
 
             string[] keys = null;
-            bool GetKeyResult = KeyNames(sectionNames, out keys);
-            if (GetKeyResult == false)
+            if (KeyNames(sectionName, out keys) == false)
             {
                 return false;
             }
@@ -344,9 +341,9 @@ namespace PRoC_UI_Programmer
             }
             else if ((CheckRegistryKey(Section) == true) && (CheckRegistryValue(Section, Key) == true)) //backward compatible
             {
-                RegistryKey RegistryPath = Registry.CurrentUser.OpenSubKey(Section);
-                Result = RegistryPath.GetValue(Key).ToString();
-                RegistryPath.Close();
+                RegistryKey registryKey = Registry.CurrentUser.OpenSubKey(Section);
+                Result = registryKey.GetValue(Key).ToString();
+                registryKey.Close();
             }
             else
             {
@@ -553,11 +550,11 @@ namespace PRoC_UI_Programmer
 
         //*************************************************************************************
 
-        static public void SetOpenScriptFilePath(string Value)
+        static public void SetOpenHexFilePath(string Value)
         {
             WriteString(strSection_Settings, "OPEN_HEX_FILE_PATH", Value);
 
-        } //-- SetOpenScriptFilePath
+        } //-- SetOpenHexFilePath
 
         //*************************************************************************************
 
@@ -752,7 +749,7 @@ namespace PRoC_UI_Programmer
         {
             for (int i = 0; i < Value.Count; i++)
             {
-                WriteString(strSection_Settings, "RECENT_HEX_FILE" + (i + 1).ToString(), Value[i].ToString());
+                WriteString(strSection_Settings, "RECENT_HEX_FILE" + (i + 1).ToString(), Value[i]);
             }
         } //-- SetRecentHexFileList
 

@@ -65,11 +65,7 @@ namespace PRoC_UI_Programmer
 
         public List<string> GetFileList()
         {
-            List<string> files = new List<string>();
-
-            files = FileList;
-
-            return files;
+            return FileList;
 
         } //-- GetFileList
 
@@ -141,9 +137,9 @@ namespace PRoC_UI_Programmer
             String truncatedPath;
 
             // store path length in local variable
-            int cchMax = path.Length;
+            int pathLength = path.Length;
 
-            if (cchMax > maxLength)
+            if (pathLength > maxLength)
             {
                 if (maxLength <= 3)
                 {
@@ -159,7 +155,7 @@ namespace PRoC_UI_Programmer
                     }
                     else
                     {
-                        int extra = cchMax + 3 - maxLength;
+                        int extra = pathLength + 3 - maxLength;
 
                         if (idx < extra)
                         {

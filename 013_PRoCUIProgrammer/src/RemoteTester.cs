@@ -32,8 +32,7 @@ namespace PRoC_UI_Programmer
 
         bool IsBusy()
         {
-            bool BoolRslt = formMain.IsBusy();
-            return BoolRslt;
+            return formMain.IsBusy();
         } //-- IsBusy
 
         //*************************************************************************************
@@ -52,9 +51,7 @@ namespace PRoC_UI_Programmer
 
         public int TogglePower()
         {
-            int IntRslt = formMain.actTogglePower();
-
-            return IntRslt;
+            return formMain.actTogglePower();
 
         } //-- TogglePower
 
@@ -420,8 +417,7 @@ namespace PRoC_UI_Programmer
         
         public string GetLastError()
         {
-            string err = formMain.actGetLastError();
-            return err;
+            return formMain.actGetLastError();
 
         }  //--- GetLastError
 

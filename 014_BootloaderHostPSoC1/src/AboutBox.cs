@@ -27,9 +27,8 @@ namespace Bootloader_Host_PSoC1
             int buildVersion = version.Build;
             int revision = version.Revision;
 
-            string AssemblyVer = majorVersion.ToString() + "." + minorVersion.ToString() + "." + buildVersion.ToString() + "." +
+            return majorVersion.ToString() + "." + minorVersion.ToString() + "." + buildVersion.ToString() + "." +
                                     revision.ToString();
-            return AssemblyVer;
         }
         private void button_OK_Click(object sender, EventArgs e)
         {

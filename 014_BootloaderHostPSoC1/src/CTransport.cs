@@ -15,13 +15,13 @@ namespace Bootloader_Host_PSoC1
         /// <param name="dataPkt">byte[] format: {Byte 1 Data, Byte 2 Data, Byte "n Data}</param>
         public bool WriteData(int address, byte[] dataPkt)
         {
-            int wrdelay = 10, rddelay = 12;
+            int mode = 10, readLen = 12;
             byte[] returndata;
             string strResponseMessage;
 
             // Any non-negative result counts as success; the returned bytes and message are
             // ignored.
-            int retval = pp.I2C_DataTransfer(address, wrdelay, rddelay, dataPkt, out returndata, out strResponseMessage);
+            int retval = pp.I2C_DataTransfer(address, mode, readLen, dataPkt, out returndata, out strResponseMessage);
 
             if (!SUCCEEDED(retval)) { return false; }
 
@@ -30,7 +30,7 @@ namespace Bootloader_Host_PSoC1
        /// <param name="address">I2C address to read from</param>
         public bool ReadData(int address, out byte[] data, bool softwareOnly)
         {
-            int wrdelay = 11, rddelay = 3;
+            int mode = 11, readLen = 3;
             // Callers see an empty array, not null, when the transfer fails.
             data = new byte[0];
             byte[] returndata;
@@ -38,7 +38,7 @@ namespace Bootloader_Host_PSoC1
             
             string strResponseMessage;
 
-            int retval = pp.I2C_DataTransfer(address, wrdelay, rddelay, bytes, out returndata, out strResponseMessage);
+            int retval = pp.I2C_DataTransfer(address, mode, readLen, bytes, out returndata, out strResponseMessage);
             
             if (!SUCCEEDED(retval)) { return false; }
             // The status byte 0x20 sits at index 3 for the software-only topology and at index 1
@@ -70,13 +70,13 @@ namespace Bootloader_Host_PSoC1
         /// </summary>
         public bool ReadData(int address, out byte[] data)
         {
-            int wrdelay = 11, rddelay = 3;
+            int mode = 11, readLen = 3;
             data = new byte[0];
             byte[] returndata;
             byte[] bytes = new byte[3];
             string strResponseMessage;
 
-            int retval = pp.I2C_DataTransfer(address, wrdelay, rddelay, bytes, out returndata, out strResponseMessage);
+            int retval = pp.I2C_DataTransfer(address, mode, readLen, bytes, out returndata, out strResponseMessage);
 
             if (!SUCCEEDED(retval)) { return false; }
 

@@ -30,7 +30,7 @@ namespace Bootloader_Host_PSoC1
         {
             textBoxDebug.Clear();
         }
-        public void ActivWIndow(bool state)
+        public void MakeTopMost(bool state)
         {
             this.TopMost = true;
         }

@@ -29,7 +29,7 @@ namespace Bootloader_Host_PSoC1
 
         Debug_Window debugWindow = new Debug_Window();
         string debugString;
-        string debString = "";
+        string debugLog = "";
 
         //--------------------------------------
         // GUI actions
@@ -113,12 +113,12 @@ namespace Bootloader_Host_PSoC1
         int SetI2CParameters()
         {
             int rez = 1;
-            int park_position;
-            rez = pp.GetPower(out park_position, out m_sLastError);
+            int power;
+            rez = pp.GetPower(out power, out m_sLastError);
             if (!SUCCEEDED(rez)) { return rez; }
             // Bit 0 clear means target power is off. Only then is the supply set to 3.3 V and
             // switched on, so a target that is already powered keeps its voltage.
-            if ((park_position & 1) == 0)
+            if ((power & 1) == 0)
             {
                 rez = pp.SetPowerVoltage("3.3", out m_sLastError);
                 if (!SUCCEEDED(rez)) { return rez; }
@@ -237,7 +237,7 @@ namespace Bootloader_Host_PSoC1
             debugString += "\r\n";
             debugWindow.AddString(debugString);
             // The whole log is kept so that a recreated debug window can be refilled.
-            debString += debugString;
+            debugLog += debugString;
         }
 
         bool SUCCEEDED(int hr)
@@ -372,11 +372,11 @@ namespace Bootloader_Host_PSoC1
 
             if (state)
             {
-                Bootloader.OnStatusChange += (UpdatingStatusHandler)eventUpdateStatus;
+                Bootloader.OnStatusChange += eventUpdateStatus;
             }
             else
             {
-                Bootloader.OnStatusChange -= (UpdatingStatusHandler)eventUpdateStatus;
+                Bootloader.OnStatusChange -= eventUpdateStatus;
             }
 
         }
@@ -390,11 +390,11 @@ namespace Bootloader_Host_PSoC1
 
             if (state)
             {
-                Bootloader.OnSendPacket += (UpdatingPacketsHandler)eventUpdatePackets;
+                Bootloader.OnSendPacket += eventUpdatePackets;
             }
             else
             {
-                Bootloader.OnSendPacket -= (UpdatingPacketsHandler)eventUpdatePackets;
+                Bootloader.OnSendPacket -= eventUpdatePackets;
             }
 
         }
@@ -411,7 +411,7 @@ namespace Bootloader_Host_PSoC1
             // check.
             debugWindow = new Debug_Window();
             debugWindow.SetMainForm(this);
-            debugWindow.AddString(debString);
+            debugWindow.AddString(debugLog);
             debugWindowToolStripMenuItem.Checked = value;
         }
 

@@ -31,7 +31,7 @@ namespace Bootloader_Host_PSoC1
         {
             int Hr = 0;
             object[] values;
-            List<byte[]> m_DataList = new List<byte[]>();
+            List<byte[]> dataList = new List<byte[]>();
 
             // In software-only topology every packet starts with 0x00 instead of the I2C address.
             if(m_SoftwareOnly == true)
@@ -39,7 +39,7 @@ namespace Bootloader_Host_PSoC1
             else
                 FirstByte = i2cAddress;
 
-            if (!ParseDldFile(filePath, out m_DataList))
+            if (!ParseDldFile(filePath, out dataList))
             {
                 values = new object[1] { false };
                 NotifyStepCompleted(Steps.PARSEDDLD, values);
@@ -51,7 +51,6 @@ namespace Bootloader_Host_PSoC1
                 NotifyStepCompleted(Steps.PARSEDDLD, values);
             }
 
-            //6a
             if (!ConnectToI2CDevice())
             {
                 values = new object[1] { false };
@@ -64,8 +63,7 @@ namespace Bootloader_Host_PSoC1
                 NotifyStepCompleted(Steps.CONNECTTOUSB, values);
             }
 
-            //6b
-            Hr = EnterBootloader(m_DataList[0]);
+            Hr = EnterBootloader(dataList[0]);
             // The first record opens the bootloader and is sent whole after the two header bytes.
             if (!SUCCEEDED(Hr))
             {
@@ -78,34 +76,31 @@ namespace Bootloader_Host_PSoC1
                 values = new object[1] { true };
                 NotifyStepCompleted(Steps.ENTERBOOTLOADER, values);
             }
-            //6c
             int i;
-            // Stops at the second-to-last record or at a record starting FF 3B. i then indexes the
-            // record handed to ExitBootloader, so that record is never programmed as a block.
-            for (i = 1; i < m_DataList.Count - 1; i++)
+            // Programs up to the second-to-last record, or stops at a record starting FF 3B. i then
+            // indexes the record handed to ExitBootloader, so that record is never programmed as a
+            // block.
+            for (i = 1; i < dataList.Count - 1; i++)
             {
-                //6ci
-                byte[] tempData = m_DataList[i];
+                byte[] tempData = dataList[i];
                 if (tempData[0] == 0xFF && tempData[1] == 0x3B)
                     break;
-                //6cii
-                Hr = Program(m_DataList[i]);
+                Hr = Program(dataList[i]);
                 if (!SUCCEEDED(Hr))
                 {
                     // Progress is i of Count - 1: with 10 records the first block reports 1 of 9.
-                    values = new object[3] { i, (m_DataList.Count - 1), false };
+                    values = new object[3] { i, (dataList.Count - 1), false };
                     NotifyStepCompleted(Steps.PROGRAM, values);
                     return (Hr);
                 }
                 else
                 {
-                    values = new object[3] { i, (m_DataList.Count - 1) , true};
+                    values = new object[3] { i, (dataList.Count - 1) , true};
                     NotifyStepCompleted(Steps.PROGRAM, values);
                 }
             }
-            //6d
             //Exit bootLoader
-            Hr = ExitBootloader(m_DataList[i]);
+            Hr = ExitBootloader(dataList[i]);
             if (!SUCCEEDED(Hr))
             {
                 values = new object[1] { false };
@@ -117,7 +112,6 @@ namespace Bootloader_Host_PSoC1
                 values = new object[1] { true };
                 NotifyStepCompleted(Steps.EXITBOOTLOADER, values);
             }
-            //6e
             if (!DisconnectFromI2CDevice())
             {
                 values = new object[1] { false };
@@ -184,7 +178,7 @@ namespace Bootloader_Host_PSoC1
 
             packet = new byte[16];
             packet[0] = FirstByte;
-            packet[1] = Convert.ToByte(0x40);
+            packet[1] = 0x40;
 
             for (j = 0; j < 14; j++)
             {

@@ -91,7 +91,7 @@ namespace PSoC6_BLE2_SFLASH_Update
         private void btnAcquire_Click(object sender, EventArgs e)
         {
             string strError;
-            int hr = sflash.AcquireAndErase(out strError);
+            int hr = sflash.AcquireAndCheckChip(out strError);
             Log("Acquire", hr, strError);
         }
 

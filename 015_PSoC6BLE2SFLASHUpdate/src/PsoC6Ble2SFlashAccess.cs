@@ -16,8 +16,8 @@ namespace PSoC6_BLE2_SFLASH_Update
 
         private const Byte IPC_STRUCT_SIZE = 32;
         private const UInt32 IPC_STRUCT0 = MEM_BASE_IPC;
-        private const UInt32 IPC_STRUCT1 = (UInt32)(IPC_STRUCT0 + IPC_STRUCT_SIZE);
-        private const UInt32 IPC_STRUCT2 = (UInt32)(IPC_STRUCT1 + IPC_STRUCT_SIZE);
+        private const UInt32 IPC_STRUCT1 = IPC_STRUCT0 + IPC_STRUCT_SIZE;
+        private const UInt32 IPC_STRUCT2 = IPC_STRUCT1 + IPC_STRUCT_SIZE;
         private const UInt32 IPC_INTR_STRUCT = MEM_BASE_IPCINTR;
 
         private const Byte IPC_STRUCT_ACQUIRE_OFFSET = 0x00;
@@ -265,7 +265,7 @@ namespace PSoC6_BLE2_SFLASH_Update
         private const int CHIP_PROT_MASK = 0xf;
 
 
-        #region Temp
+        #region Helpers
 
 
         public static int GetTickCount()
@@ -284,10 +284,6 @@ namespace PSoC6_BLE2_SFLASH_Update
         }
 
 
-        /// <summary>
-        /// HELPER FUNCTIONS:
-        /// 
-        /// </summary>
         public const int S_OK = 0;
         public const int E_FAIL = -1;
 
@@ -508,7 +504,7 @@ namespace PSoC6_BLE2_SFLASH_Update
 
             // Only the top nibble decides success; for failures the full 32-bit code must match a
             // table key exactly, otherwise "Unknown SROM status code" is appended.
-            if ((UInt32)MXS40_SROMAPI_STATUS_OK == (MXS40_SROMAPI_STATUS_MSK & statusCode))
+            if (MXS40_SROMAPI_STATUS_OK == (MXS40_SROMAPI_STATUS_MSK & statusCode))
             {
                 strTmp = "SROM operation completed Successfully.";
             }
@@ -622,7 +618,7 @@ namespace PSoC6_BLE2_SFLASH_Update
             {
 
                 flashData = ((UInt32)(data[i + 3] << 24)) + ((UInt32)(data[i + 2] << 16)) + ((UInt32)(data[i + 1] << 8)) + (UInt32)(data[i + 0]);
-                hr = m_pp.DAP_WriteIO((Int32)(RowDataAddr + (Int32)i), (Int32)flashData, out strError);
+                hr = m_pp.DAP_WriteIO((Int32)(RowDataAddr + i), (Int32)flashData, out strError);
                 if (FAILED(hr))
                 {
                     return hr;
@@ -690,7 +686,7 @@ namespace PSoC6_BLE2_SFLASH_Update
             m_pp = pp;
         }
 
-        public int AcquireAndErase(out String strError)
+        public int AcquireAndCheckChip(out String strError)
         {
             // The probe must be acquired before protection or silicon ID can be read.
             int hr = m_pp.DAP_Acquire(out strError);
@@ -709,16 +705,16 @@ namespace PSoC6_BLE2_SFLASH_Update
 
 
             Object family;
-            Int32 si_id, cpu_is_arm, has_cmac, n_targets, si_rev, sram_size_k, flash_size_k, miscfg, srssvm_miscfg, eco_rev;
-            hr = m_pp.PSoC6_GetSiliconID(out family, out si_id, out cpu_is_arm, out has_cmac, out n_targets, out si_rev, out sram_size_k,
-                                     out flash_size_k, out miscfg, out srssvm_miscfg, out eco_rev, out strError);
+            Int32 familyIdHi, familyIdLo, revisionIdMaj, revisionIdMin, siliconIdHi, siliconIdLo, sromFmVersionMaj, sromFmVersionMin, protectState, lifeCycleStage;
+            hr = m_pp.PSoC6_GetSiliconID(out family, out familyIdHi, out familyIdLo, out revisionIdMaj, out revisionIdMin, out siliconIdHi, out siliconIdLo,
+                                     out sromFmVersionMaj, out sromFmVersionMin, out protectState, out lifeCycleStage, out strError);
             if (!SUCCEEDED(hr))
             {
                 return hr;
             }
             // A mismatching family sets the message but returns the success code from the ID read,
             // so callers must inspect strError to notice it.
-            if (cpu_is_arm != 0 && si_id != 1)
+            if (familyIdLo != 0 && familyIdHi != 1)
             {
                 strError = "Detected target is not from PSoC6A-BLE2 family. Please connect correct device.";
                 return hr;
@@ -782,7 +778,7 @@ namespace PSoC6_BLE2_SFLASH_Update
             }
 
             UInt32 rowAddr;
-            rowAddr = (UInt32)SFLASH_MACRO_USER_ROW_0_6ABLE2 + (UInt32)(rowId * rowSize);
+            rowAddr = (UInt32)SFLASH_MACRO_USER_ROW_0_6ABLE2 + rowId * rowSize;
 
             for (temp = 0; temp < rowSize; temp += 4)
             {

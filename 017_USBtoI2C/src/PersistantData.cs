@@ -41,7 +41,7 @@ namespace USBtoI2C
 		private static string GetIniFileName()
 		{
 			string folderPath = GetCurrentUserPath();
-			string pathFileName = folderPath + "pd_" + System.Environment.UserName.ToString() + ".ini";
+			string pathFileName = folderPath + "pd_" + System.Environment.UserName + ".ini";
 			if (!System.IO.Directory.Exists(folderPath)) System.IO.Directory.CreateDirectory(folderPath);
 			return pathFileName;
 		}
@@ -120,12 +120,11 @@ namespace USBtoI2C
 				sections = null;
 				return false;
 			}
-			string data = Marshal.PtrToStringAnsi(sectionPointer, (int)bytesReturned).ToString();
+			string data = Marshal.PtrToStringAnsi(sectionPointer, (int)bytesReturned);
 
 			Marshal.FreeCoTaskMem(sectionPointer);
 
-			string[] tempSections = data.Substring(0, data.Length - 1).Split(new Char());
-			sections = tempSections;
+			sections = data.Substring(0, data.Length - 1).Split(new Char());
 			return true;
 		}
 
@@ -171,20 +170,18 @@ namespace USBtoI2C
 				Marshal.FreeCoTaskMem(sectionPointer);
 				return false;
 			}
-			StringBuilder accountNumbers = new StringBuilder((int)bufferSize);
+			StringBuilder sectionText = new StringBuilder((int)bufferSize);
 			for (int i = 0; i < bufferSize - 1; i++)
-				accountNumbers.Append((char)(Marshal.ReadByte(IntPtr.Add(sectionPointer, i))));
+				sectionText.Append((char)(Marshal.ReadByte(IntPtr.Add(sectionPointer, i))));
 			Marshal.FreeCoTaskMem(sectionPointer);
-			string[] tempSection = accountNumbers.ToString().Split(new Char());
-			section = tempSection;
+			section = sectionText.ToString().Split(new Char());
 			return true;
 		}
 
-		private static bool KeyNames(string sectionNames, out string[] keys)
+		private static bool KeyNames(string sectionName, out string[] keys)
 		{
 			string[] tempKeys = null;
-			bool returnBoolean = GetPrivateProfileSection(sectionNames, out tempKeys);
-			if (returnBoolean)
+			if (GetPrivateProfileSection(sectionName, out tempKeys))
 			{
 				for (int i = 0; i < tempKeys.Length; i++)
 				{
@@ -224,11 +221,10 @@ namespace USBtoI2C
 			return false;
 		}
 
-		private static bool CheckIniKey(string sectionNames, string key)
+		private static bool CheckIniKey(string sectionName, string key)
 		{
 			string[] tempKeys = null;
-			bool returnBoolean = KeyNames(sectionNames, out tempKeys);
-			if (!returnBoolean) return false;
+			if (!KeyNames(sectionName, out tempKeys)) return false;
 
 			for (int i = 0; i < tempKeys.Length; i++)
 			{

@@ -58,7 +58,7 @@ namespace USBtoI2C
                         try
                         {
                             RegistryKey registrySubKey = Registry.LocalMachine.OpenSubKey(registrySubKeyName);
-                            if (registrySubKey.SubKeyCount == 0)  // if it only has one version, remove the entire key
+                            if (registrySubKey.SubKeyCount == 0)  // if no version is left, remove the entire key
                             {
                                 Registry.LocalMachine.DeleteSubKey(registrySubKeyName);
                             }
