@@ -61,7 +61,7 @@ namespace Tests
             List<byte[]> records = new List<byte[]>();
             for (int i = 0; i < count; i++)
             {
-                byte[] record = new byte[78];
+                byte[] record = new byte[BootloaderSlave.RECORD_SIZE];
                 random.NextBytes(record);
                 record[0] = 0xFF;
                 record[1] = (byte)(i == 0 ? 0x38 : i == count - 1 ? 0x3B : 0x39);

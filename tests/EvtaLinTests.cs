@@ -230,7 +230,7 @@ namespace Tests
         public void OpenProject_FromTheRecentListAndMenu()
         {
             Start();
-            string first = NewProject("first", "CY8CMBR2110");
+            NewProject("first", "CY8CMBR2110");
             NewProject("second", "CY8CMBR2110");
             ListView recent = Get<ListView>("listViewRecentProject");
             Assert.Equal(new[] { "second", "first" }, recent.Items.Cast<ListViewItem>().Take(2).Select(i => i.Text));

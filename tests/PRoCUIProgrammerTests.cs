@@ -50,7 +50,7 @@ namespace Tests
         {
             File.Delete(IniPath);
             Directory.CreateDirectory(m_dir);
-            Environment.SetEnvironmentVariable("PP_SIMULATED_TARGET", PSOC4);
+            Environment.SetEnvironmentVariable(SimulatedTarget.SETTING, PSOC4);
         }
 
         public void Dispose()
@@ -330,7 +330,7 @@ namespace Tests
         {
             string hex = HexFile("remote.hex", Pattern(9), PSOC4_ID);
             ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + typeof(MainForm).Assembly.Location + "\"") { UseShellExecute = false };
-            info.EnvironmentVariables["PP_SIMULATED_TARGET"] = PSOC4;
+            info.EnvironmentVariables[SimulatedTarget.SETTING] = PSOC4;
             FileStream ipcLock = LockIpcName();
             Process app = Process.Start(info);
             try

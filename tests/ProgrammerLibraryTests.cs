@@ -42,7 +42,7 @@ namespace Tests
         ProgrammerOperations Open(string device, enumInterfaces protocol, string port = PORT)
         {
             string err;
-            Environment.SetEnvironmentVariable("PP_SIMULATED_TARGET", device);
+            Environment.SetEnvironmentVariable(SimulatedTarget.SETTING, device);
             SimulatedProbe.Plug(m_Port = port);
             Assert.Equal(0, m_pp.OpenPort(port, out err));
             ProgrammerOperations ops = new ProgrammerOperations();

@@ -27,7 +27,7 @@ namespace PP_COM_Wrapper
 
         private static uint FlashBase(SimulatedTarget target)
         {
-            return target.m_Device.IsPSoC6 ? 0x10000000u : 0u;
+            return target.m_Device.IsPSoC6 ? PSOC6_FLASH : 0u;
         }
 
         private static byte ReadMemory(SimulatedTarget target, uint addr)

@@ -190,15 +190,15 @@ namespace PP_COM_Wrapper
 
         private HexImage m_RowsOf;
         private List<uint> m_Rows;
-        private int m_RowsCount;
+        private int m_RowsOfByteCount;
 
         /// <summary>The hex's rows: the 512-byte rows below the config region that hold data.</summary>
         private List<uint> HexRows()
         {
-            if (m_RowsOf == m_Hex && m_Hex.Count == m_RowsCount)
+            if (m_RowsOf == m_Hex && m_Hex.Count == m_RowsOfByteCount)
                 return m_Rows;
             m_RowsOf = m_Hex;
-            m_RowsCount = m_Hex.Count;
+            m_RowsOfByteCount = m_Hex.Count;
             List<uint> rows = m_Rows = new List<uint>();
             foreach (uint addr in m_Hex.InRange(0, HexImage.CONFIG - 1))
                 if (rows.Count == 0 || rows[rows.Count - 1] != (addr & ~511u))

@@ -235,7 +235,7 @@ namespace PP_COM_Wrapper
             return result;
         }
 
-        /// <summary>Fails when bits the hex asks to blow (protection and custom data) are blown already.</summary>
+        /// <summary>Fails when an eFuse bit the hex leaves unblown (0) is blown on the chip.</summary>
         public int PSoC6_CheckEfuseIntegrity(out string strError)
         {
             SimulatedTarget target;

@@ -1,7 +1,9 @@
 // Stand-in for the programmer COM server's programming members: the device database
 // (DeviceTable.cs), the programmer firmware upgrade, and the acquire, ID, read, write, erase,
 // verify, checksum and protection calls on the simulated chip (SimulatedTarget.cs, chosen by
-// PP_SIMULATED_TARGET): the generic ISSP calls of PSoC 1, DAP_* and PSoC4_*.
+// PP_SIMULATED_TARGET): the generic ISSP calls of PSoC 1, and the chip lookup and acquire
+// (GetTarget/AcquireTarget) that the DAP_* and PSoC4_* members of
+// PSoCProgrammerCOM_ObjectClass.Dap.cs share.
 using System;
 using System.Collections.Generic;
 

@@ -19,7 +19,7 @@ namespace PP_COM_Wrapper
         public readonly byte[] m_Flash;
         /// <summary>One protection entry per row (PSoC 4/6: 0 or 1; PSoC 1/3/5: the 2-bit code).</summary>
         public readonly byte[] m_RowProtection;
-        /// <summary>PSoC 4: 0 VIRGIN, 1 OPEN, 2 PROTECTED, 4 KILL. PSoC 6: the protection state 1..4.</summary>
+        /// <summary>PSoC 4: 0 VIRGIN, 1 OPEN, 2 PROTECTED, 4 KILL. PSoC 6: the protection state minus 1 (0 VIRGIN, 1 NORMAL, 2 SECURE, 3 DEAD).</summary>
         public byte m_ChipProtection = 1;
         public readonly byte[] m_Config, m_NvlUser = new byte[4], m_NvlWo = new byte[4], m_Eeprom = new byte[2048];
         public readonly byte[] m_Efuse = new byte[0x400];
