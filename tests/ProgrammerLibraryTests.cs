@@ -371,6 +371,30 @@ namespace Tests
         }
 
         /// <summary>
+        /// FM0+: an image that ends inside a row programs that row too; Patch mends a row past the
+        /// first of its sector and then the next sector's first row; a row that fails fails Program.
+        /// </summary>
+        [Fact]
+        public void Fm0_PartialLastRow_PatchAcrossSectors_AndAFailedRow()
+        {
+            byte[] id = { 0xE1, 0x20, 0x00, 0x11 };
+            ProgrammerOperations ops = Open("S6E1A11C0AGV2", enumInterfaces.SWD);
+            ops.SetHexFile(DeviceHex(Pattern(0x4100, 3), id, 0));
+            Assert.Equal(0, ops.Program());
+            Assert.Equal(0, ops.EraseBlock(1, 0));
+            Assert.Equal(0, ops.EraseBlock(16, 0));
+            Assert.Equal(0, ops.Patch());
+            Assert.Equal(0, ops.Verify());
+
+            // The loader is gone after the first row, so the second (blank) row fails.
+            string err;
+            ops.SetPartialProgram(false);
+            ops.SetHexFile(DeviceHex(Pattern(512, 3).Concat(Enumerable.Repeat((byte)0xFF, 512)).ToArray(), id, 0));
+            ops.Event_IGenProg += (code, text) => { if (text == "  1 of 2 blocks") m_pp.FL_UnInit(out err); };
+            Assert.NotEqual(0, ops.Program());
+        }
+
+        /// <summary>
         /// Program; read back and checksum; read to a hex file that verifies; erase a block, which
         /// Verify sees and Patch mends; erase all.
         /// </summary>

@@ -828,15 +828,14 @@ namespace ProgrammerLibrary
                 transferRateStr = FormatTransferRateMsg(PSoCxOps.m_transferRateSw.ElapsedMilliseconds, programmedRows, flashProgramRowSize);
             }
 
-            // The loader is always uninitialised after the loop, and this result replaces any row
-            // failure, so a failed row does not by itself make the return value fail.
-            returnValue = pp.FL_UnInit(out m_lastError);
+            // The loader is always uninitialised after the loop; a failed row keeps its own result.
+            int unInitResult = pp.FL_UnInit(out m_lastError);
             if (!SUCCEEDED(returnValue))
             {
                 return returnValue;
             }
 
-            return returnValue;
+            return unInitResult;
         }
 
         private bool IsNeededToProgramRow(int address, int rowSize)
@@ -917,7 +916,8 @@ namespace ProgrammerLibrary
                 }
                 else
                 {
-                    totalRows = tmpNum;
+                    // An image that ends inside a row takes that row as well.
+                    totalRows = (flashSize + flashProgramRowSize - 1) / flashProgramRowSize;
                     return returnValue;
                 }
             }
@@ -1453,11 +1453,11 @@ namespace ProgrammerLibrary
                             return returnValue;
                         }
 
-                        // PatchData rewrote the whole sector, so the rows it covered are skipped.
-                        // The for-loop adds the remaining 1.
+                        // PatchData rewrote the whole sector, so its rows after this one are
+                        // skipped. The for-loop adds the remaining 1.
                         if (progSectorSize > 1) 
                         {
-                            rowID += progSectorSize - 1;
+                            rowID += progSectorSize - 1 - (tmpStart - secor_adress) / rowDataSize;
                         }
                     }
                     else
