@@ -273,6 +273,28 @@ namespace Tests
             Assert.Equal(CyTransferProtocol.I2C, status["PROTOCOL"]);
         }
 
+        /// <summary>A voltage on the panel that the probe refuses fails the settings, and its supply stays off.</summary>
+        [Theory]
+        [InlineData(CyTransferProtocol.SWD)]
+        [InlineData(CyTransferProtocol.I2C)]
+        public void AVoltageTheMiniProg4RefusesFailsTheSettings(CyTransferProtocol protocol)
+        {
+            string name = "MiniProg4/PMVOLTAGE";
+            SimulatedProbe.Plug(name);
+            Control panel;
+            IPort_v1 port;
+            m_Manager.GetSettings("MiniProg4", protocol, out panel);
+            ComboBox voltage = Find<ComboBox>(panel, "cbVoltage_" + protocol);
+            voltage.SelectedItem = "2.0";
+            Assert.True(m_Manager.OpenPort(name, out port).IsOk);
+            bool refused = port.ApplySettings(protocol).IsNotOk;
+            voltage.SelectedItem = "3.3";
+            bool powered = SimulatedProbe.Find(name).m_PowerOn;
+            SimulatedProbe.Pull(name);
+            Assert.True(refused);
+            Assert.False(powered);
+        }
+
         [Fact]
         public void FirmwareUpgradeStatus()
         {

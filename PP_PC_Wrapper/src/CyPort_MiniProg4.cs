@@ -81,7 +81,7 @@ namespace PP_PC_Wrapper
                 return e;
 
             //Set programming port voltage          
-            ppCom.SetPowerVoltage(val, out str);
+            r = ppCom.SetPowerVoltage(val, out str);
 
             //Read 'POWER' from settings
             e = xmlParsers.GetHwValue(xmlSettings, "POWER", out val);
@@ -91,7 +91,7 @@ namespace PP_PC_Wrapper
             //Enable or disable power
             if (val == "Ext")
                 r = ppCom.PowerOff(out str);
-            else
+            else if (SUCCEEDED(r))
                 r = ppCom.PowerOn(out str);
             if (!SUCCEEDED(r))
                 return new CyErrorCode(str);
@@ -153,7 +153,7 @@ namespace PP_PC_Wrapper
             //Enable or disable power
             if (val == "Ext")
                 r = ppCom.PowerOff(out str);
-            else
+            else if (SUCCEEDED(r))
                 r = ppCom.PowerOn(out str);
             if (!SUCCEEDED(r))
                 return new CyErrorCode(str);
