@@ -449,6 +449,12 @@ namespace Tests
             Click("applyCurrentConfigToolStripMenuItem");
             Assert.Equal(new[] { "The configuration was written to the device." }, m_messages);
             Assert.Equal(4, CY8CMBR2110.Flash[0]);
+
+            // On an external supply the programmer's own stays off after the write.
+            Get<ToolStripComboBox>("toolStripComboPower").SelectedItem = "External";
+            Click("applyCurrentConfigToolStripMenuItem");
+            Assert.Equal("The configuration was written to the device.", m_messages.Last());
+            Assert.False(SimulatedProbe.Find(Bridge).m_PowerOn);
         }
 
         [Fact]

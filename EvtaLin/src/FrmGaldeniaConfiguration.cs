@@ -2747,11 +2747,12 @@ namespace EvtaLin
                                 {
                                     m_logger.Error(ex);
                                 }
-                                //Reset device - power off
+                                //Reset device - power off; on an External supply the programmer's stays off
                                 
                                 I2CBridge.GetInstance().SetDevicePowerStatus(DevicePower.ExtVTGOff);
                                 System.Threading.Thread.Sleep(1000);
-                                I2CBridge.GetInstance().SetDevicePowerStatus(DevicePower.PowerOnIICOn);
+                                if (toolStripComboPower.SelectedIndex != toolStripComboPower.Items.Count - 1)
+                                    I2CBridge.GetInstance().SetDevicePowerStatus(DevicePower.PowerOnIICOn);
                                 System.Threading.Thread.Sleep(55);
                                 
                                 MessageBox.Show(ResourceManager.GetString("Msg_DeviceConfigWriteSuccess"),
