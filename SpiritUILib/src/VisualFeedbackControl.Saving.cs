@@ -221,16 +221,17 @@ namespace SpiritUILib
                 int globalPeriodVal4 = SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod4, false, "LED global period", "Visual config");
 
                 // This must run before the text comparison. It resets period 1's maximum to 2000
-                // or 5100, overriding maxPeriod, and any clamp it causes has to count as a change.
+                // or 5100, overriding maxPeriod, and any clamp it causes has to count as a change
+                // and be the value kept.
                 SetGlobalPeriodTooltip();
+                globalPeriodVal1 = SpiritUIFactory.GetInstance().CheckLEDPeriod(numericUpDownPeriod1, false, "LED global period", "Visual config");
 
                 // Only enabled controls whose text moved are reported and written. The list holds
                 // the period numbers 1 to 4 in ascending order.
                 if (oldText1 != numericUpDownPeriod1.Text &&  numericUpDownPeriod1.Enabled)
                     {
                         changedPeriod.Add(1);
-                        // The value comes from the check made before the tooltip step, not from
-                        // the control's text after it.
+                        // The value comes from the check made after the tooltip step.
                         m_device.VisualFeedback.GlobalPeriod1 = (short)globalPeriodVal1;
                         reVal = true;
                     }
