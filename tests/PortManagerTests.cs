@@ -284,11 +284,9 @@ namespace Tests
             Control panel;
             IPort_v1 port;
             m_Manager.GetSettings("MiniProg4", protocol, out panel);
-            ComboBox voltage = Find<ComboBox>(panel, "cbVoltage_" + protocol);
-            voltage.SelectedItem = "2.0";
+            Find<ComboBox>(panel, "cbVoltage_" + protocol).SelectedItem = "2.0";
             Assert.True(m_Manager.OpenPort(name, out port).IsOk);
             bool refused = port.ApplySettings(protocol).IsNotOk;
-            voltage.SelectedItem = "3.3";
             bool powered = SimulatedProbe.Find(name).m_PowerOn;
             SimulatedProbe.Pull(name);
             Assert.True(refused);
